@@ -1,0 +1,89 @@
+using UnityEngine;
+
+/// <summary>
+/// Probe for the left neighbour cell; it uses the same rules as the downward probe, but its
+/// blocking list holds the "NoLeft" variants.
+/// </summary>
+public class GoLeftKamen : MonoBehaviour {
+	
+	public GameObject right;
+	public GameObject left;
+	public GameObject up;
+	public GameObject down;
+	public int mousedown = 0;
+	public GameObject share_shot;
+	public GameObject flowertriger;
+	public bool flower;
+	public GameObject pers;
+	public bool most;
+	public int CountCube;
+	
+	/// <summary>
+	/// The last collider entered sets flower, which decides whether the next ToLeft is allowed.
+	/// </summary>
+	void OnTriggerEnter (Collider flowertriger)
+	{
+		if(most)
+		{
+		// A bridge can only pass onto a cell named "reka".
+		if(flowertriger.gameObject.name == "reka")
+		{
+			flower = true;
+		}
+		else
+		{
+			flower = false;
+		}
+		}
+		if(!most)
+		{
+		// Any name in this list blocks a leftward move and sets CountCube to 1; any other name
+		// allows the move and sets it to 0.
+		if(flowertriger.gameObject.name == "Sphere2" || flowertriger.gameObject.name == "Cube" || flowertriger.gameObject.name == "Gorizontal" || flowertriger.gameObject.name == "kamen"
+				||flowertriger.gameObject.name == "NoLeft" || flowertriger.gameObject.name == "NoDownNoLeft" || flowertriger.gameObject.name == "NoUpNoLeft" || flowertriger.gameObject.name == "NoRightNoLeft"
+				|| flowertriger.gameObject.name == "NoLeftRightDown" || flowertriger.gameObject.name == "NoLeftDownUp" || flowertriger.gameObject.name == "NoLeftUpRight"
+				||flowertriger.gameObject.name == "MNoLeft" || flowertriger.gameObject.name == "MNoDownNoLeft" || flowertriger.gameObject.name == "MNoUpNoLeft" || flowertriger.gameObject.name == "MNoRightNoLeft"
+				 || flowertriger.gameObject.name == "fire"
+				|| flowertriger.gameObject.name == "water"|| flowertriger.gameObject.name == "teleport"|| flowertriger.gameObject.name == "MNoUpNoRight"|| flowertriger.gameObject.name == "MNoUpNoLeft"
+				||flowertriger.gameObject.name == "MNoDownNoLeft" || flowertriger.gameObject.name == "MNoDownNoRight") 
+		{
+			flower = false;
+			CountCube = 1;
+		}
+		else
+		{
+			flower = true;
+			CountCube = 0;
+		}
+		}
+	}
+	
+	/// <summary>
+	/// Has no effect unless the last trigger cleared the way.
+	/// </summary>
+	void ToLeft ()
+	{
+		if(flower == true)
+		{
+			if(!most)
+			{
+		// A stone uses an overshooting ease, while a bridge moves linearly over the same 0.3
+		// seconds.
+		iTween.MoveTo(pers, iTween.Hash("position", new Vector3(left.transform.localPosition.x, 8, left.transform.localPosition.z), 
+		                                           "time", 0.3, "easetype", iTween.EaseType.easeOutBack));
+			}
+			else
+			{
+				iTween.MoveTo(pers, iTween.Hash("position", new Vector3(left.transform.localPosition.x, 8, left.transform.localPosition.z), 
+		                                           "time", 0.3,  "easetype", iTween.EaseType.linear));
+			}
+		share_shot.transform.localPosition = new Vector3(left.transform.localPosition.x, 2, left.transform.localPosition.z);
+			// Every probe moves one cell (2.56) along negative x, so the ring of four probes stays
+			// centred on the piece.
+			right.transform.localPosition = new Vector3(right.transform.localPosition.x - 2.56f, 2.2f, right.transform.localPosition.z);
+			left.transform.localPosition = new Vector3(left.transform.localPosition.x - 2.56f, 2.2f, left.transform.localPosition.z);
+			down.transform.localPosition = new Vector3(down.transform.localPosition.x - 2.56f, 2.2f, down.transform.localPosition.z);
+			up.transform.localPosition = new Vector3(up.transform.localPosition.x - 2.56f, 2.2f, up.transform.localPosition.z);
+		}
+	}
+}

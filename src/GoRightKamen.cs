@@ -1,0 +1,88 @@
+using UnityEngine;
+
+/// <summary>
+/// Probe for the right neighbour cell; its blocking list holds the "NoRight" variants.
+/// </summary>
+public class GoRightKamen : MonoBehaviour {
+	
+	public GameObject right;
+	public GameObject left;
+	public GameObject up;
+	public GameObject down;
+	public int mousedown = 0;
+	public GameObject share_shot;
+	public GameObject flowertriger;
+	public bool flower;
+	public GameObject pers;
+	public bool most;
+	public int CountCube;
+	
+	/// <summary>
+	/// Only the most recent trigger entry counts, because flower is overwritten each time.
+	/// </summary>
+	void OnTriggerEnter (Collider flowertriger)
+	{
+		if(most)
+		{
+		// A bridge piece passes only onto a cell named "reka".
+		if(flowertriger.gameObject.name == "reka")
+		{
+			flower = true;
+		}
+		else
+		{
+			flower = false;
+		}
+		}
+		if(!most)
+		{
+		// A name in this list blocks a rightward move and sets CountCube to 1; anything else
+		// allows the move and sets it to 0.
+		if(flowertriger.gameObject.name == "Sphere2" || flowertriger.gameObject.name == "Cube" || flowertriger.gameObject.name == "Gorizontal" || flowertriger.gameObject.name == "kamen"
+				|| flowertriger.gameObject.name == "MNoRight"|| flowertriger.gameObject.name == "MNoDownNoRight"|| flowertriger.gameObject.name == "MNoUpNoRight"|| flowertriger.gameObject.name == "MNoRightNoLeft"
+				|| flowertriger.gameObject.name == "NoRight" || flowertriger.gameObject.name == "NoDownNoRight" || flowertriger.gameObject.name == "NoUpNoRight" || flowertriger.gameObject.name == "NoRightNoLeft"
+				|| flowertriger.gameObject.name == "NoLeftUpRight" || flowertriger.gameObject.name == "NoLeftRightDown" || flowertriger.gameObject.name == "NoUpDownRight" || flowertriger.gameObject.name == "fire"
+				|| flowertriger.gameObject.name == "water"|| flowertriger.gameObject.name == "teleport" || flowertriger.gameObject.name == "MNoUpNoRight"|| flowertriger.gameObject.name == "MNoUpNoLeft"
+				||flowertriger.gameObject.name == "MNoDownNoLeft" || flowertriger.gameObject.name == "MNoDownNoRight") 
+		{
+			flower = false;
+			CountCube = 1;
+		}
+		else
+		{
+			flower = true;
+			CountCube = 0;
+		}
+		}
+	}
+	
+	/// <summary>
+	/// Moves the piece only if the last trigger allowed it.
+	/// </summary>
+	void ToRight ()
+	{
+		if(flower == true)
+		{
+			if(!most)
+			{
+				// A stone uses an overshooting ease and a bridge moves linearly, both over 0.3
+				// seconds.
+				iTween.MoveTo(pers, iTween.Hash("position", new Vector3(right.transform.localPosition.x, 8, right.transform.localPosition.z), 
+		                                           "time", 0.3,  "easetype", iTween.EaseType.easeOutBack));
+			}
+			else
+			{
+				iTween.MoveTo(pers, iTween.Hash("position", new Vector3(right.transform.localPosition.x, 8, right.transform.localPosition.z), 
+		                                           "time", 0.3, "easetype", iTween.EaseType.linear));
+			}
+		share_shot.transform.localPosition = new Vector3(right.transform.localPosition.x, 2, right.transform.localPosition.z);
+		// All probes shift one cell (+2.56 on x), so the next move checks the cells around the new
+		// position.
+		right.transform.localPosition = new Vector3(right.transform.localPosition.x + 2.56f, 2.2f, right.transform.localPosition.z);
+		left.transform.localPosition = new Vector3(left.transform.localPosition.x + 2.56f, 2.2f, left.transform.localPosition.z);
+		down.transform.localPosition = new Vector3(down.transform.localPosition.x + 2.56f, 2.2f, down.transform.localPosition.z);
+		up.transform.localPosition = new Vector3(up.transform.localPosition.x + 2.56f, 2.2f, up.transform.localPosition.z);
+			
+		}
+	}
+}

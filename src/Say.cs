@@ -1,0 +1,46 @@
+using UnityEngine;
+using System.Xml;
+using System.IO;
+
+public class Say : MonoBehaviour {
+	public static string lng;
+	
+	/// <summary>
+	/// Reads the language file named by settings.xml, entry LevelNumber of page id 0; an index past
+	/// the end throws.
+	/// </summary>
+	public static string ShowSay (int LevelNumber) {
+
+		if(PlayerPrefs.GetString("language") == string.Empty) {PlayerPrefs.SetString("language", "lang_en");}
+
+			XmlDocument xmldoc = new XmlDocument();
+			xmldoc.XmlResolver = null;
+			
+			xmldoc.LoadXml(File.ReadAllText(Application.streamingAssetsPath + "/" + ShowSay(0, "settings") + ".xml").ToString());
+			XmlNodeList nodeList;
+			XmlNode myPers = xmldoc.DocumentElement;
+			string myWay2 = "descendant::page[@id='0']";
+			nodeList = myPers.SelectNodes(myWay2);
+			
+			nodeList = nodeList[0].ChildNodes;
+			return nodeList[LevelNumber].InnerText;
+		}
+	
+	/// <summary>
+	/// Returns the text of child LevelNumber under the first page with id 0 in the given
+	/// StreamingAssets file; throws if none exists.
+	/// </summary>
+	public static string ShowSay (int LevelNumber, string filename) {
+		XmlDocument xmldoc = new XmlDocument();
+		xmldoc.XmlResolver = null;
+		
+		xmldoc.LoadXml(File.ReadAllText(Application.streamingAssetsPath + "/" + filename + ".xml").ToString());
+		XmlNodeList nodeList;
+		XmlNode myPers = xmldoc.DocumentElement;
+		string myWay2 = "descendant::page[@id='0']";
+		nodeList = myPers.SelectNodes(myWay2);
+		
+		nodeList = nodeList[0].ChildNodes;
+		return nodeList[LevelNumber].InnerText;
+	}
+}
