@@ -16,9 +16,9 @@ public class MyLoadXML : MonoBehaviour {
 		TextAsset textAssets = (TextAsset)Resources.Load(PlayerPrefs.GetString("language"), typeof(TextAsset));
 		
 		xmldoc.XmlResolver = null;
-		// File name comes from the first entry of settings.xml; XmlResolver is null so external
+		// File name comes from the "language" pref; XmlResolver is null so external
 		// entities are not fetched.
-		xmldoc.LoadXml(File.ReadAllText(Application.streamingAssetsPath + "/" + Say.ShowSay(0, "settings") + ".xml").ToString());
+		xmldoc.LoadXml(File.ReadAllText(Application.streamingAssetsPath + "/" + PlayerPrefs.GetString("language") + ".xml").ToString());
 		XmlNode myPers = xmldoc.DocumentElement;
 		string myWay2 = "descendant::page[@id='0']";
 		nodeList = myPers.SelectNodes(myWay2);

@@ -6,7 +6,7 @@ public class Say : MonoBehaviour {
 	public static string lng;
 	
 	/// <summary>
-	/// Reads the language file named by settings.xml, entry LevelNumber of page id 0; an index past
+	/// Reads the file the "language" pref names, entry LevelNumber of page id 0; an index past
 	/// the end throws.
 	/// </summary>
 	public static string ShowSay (int LevelNumber) {
@@ -16,7 +16,7 @@ public class Say : MonoBehaviour {
 			XmlDocument xmldoc = new XmlDocument();
 			xmldoc.XmlResolver = null;
 			
-			xmldoc.LoadXml(File.ReadAllText(Application.streamingAssetsPath + "/" + ShowSay(0, "settings") + ".xml").ToString());
+			xmldoc.LoadXml(File.ReadAllText(Application.streamingAssetsPath + "/" + PlayerPrefs.GetString("language") + ".xml").ToString());
 			XmlNodeList nodeList;
 			XmlNode myPers = xmldoc.DocumentElement;
 			string myWay2 = "descendant::page[@id='0']";

@@ -17,7 +17,7 @@ public class SendMail : MonoBehaviour {
 	public GameObject[] titles;
 	void Start(){
 		bool enters = false;
-		string text = Say.ShowSay(0,Say.ShowSay(0,"settings"));
+		string text = Say.ShowSay(0);
 		Debug.Log(text);
 		for(int i = 0; i < titles.Length; i ++){
 			titles[i].SetActive(false);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class ShowShop : MonoBehaviour {
+public class DestroyObj : MonoBehaviour {
 	public GameObject obj;
 	public string glob;
 	void OnMouseDown(){

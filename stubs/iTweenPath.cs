@@ -1,0 +1,23 @@
+// Stand-in for iTweenPath (iTween's path editor component): a named list of nodes placed in a
+// scene; GetPath finds the path of that name (case-insensitively, as iTweenPath) among the active
+// iTweenPath components and returns a copy of its nodes, or null after a log line if none has it.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class iTweenPath : MonoBehaviour
+{
+	public string pathName = "";
+	public List<Vector3> nodes = new List<Vector3>();
+
+	public static Vector3[] GetPath(string requestedName)
+	{
+		foreach (Object found in FindObjectsOfType(typeof(iTweenPath)))
+		{
+			iTweenPath path = (iTweenPath)found;
+			if (path.pathName != null && string.Equals(path.pathName, requestedName, System.StringComparison.OrdinalIgnoreCase))
+				return path.nodes.ToArray();
+		}
+		Debug.Log("No path with that name (" + requestedName + ") exists! Are you sure you wrote it correctly?");
+		return null;
+	}
+}

@@ -1,0 +1,48 @@
+using UnityEngine;
+using Xunit;
+
+// Job 1: choose language by flag.
+public class LanguageTests : EngineTest
+{
+	GameObject Flag(string name)
+	{
+		GameObject flag = null;
+		Host.Build(() =>
+		{
+			MainCamera(new Vector3(0, 20, 0));
+			flag = Make(name, Vector3.zero);
+			flag.AddComponent<BoxCollider>();
+			flag.AddComponent<AudioSource>();
+			flag.AddComponent<Language>();
+		});
+		return flag;
+	}
+
+	[Fact]
+	public void FlagSavesLanguageAndLoadsMainMenuLater()
+	{
+		var flag = Flag("flag_rus");
+		Host.Click(flag);
+		Assert.Equal(3, PlayerPrefs.GetInt("Language"));
+		Host.Seconds(0.3f);
+		Assert.Equal("", Application.loadedLevelName);
+		Host.Seconds(0.2f);
+		Assert.Equal("mainmenu", Application.loadedLevelName);
+		NoErrors();
+	}
+
+	[Fact]
+	public void OtherNameOnlyPlaysThePress()
+	{
+		var flag = Flag("flag_other");
+		Host.MouseDown(flag);
+		Host.Seconds(0.4f);
+		Assert.Equal(0.8f, flag.transform.localScale.x, 3);
+		Host.MouseUp();
+		Host.Seconds(1);
+		Assert.Equal(1f, flag.transform.localScale.x, 3);
+		Assert.False(PlayerPrefs.HasKey("Language"));
+		Assert.Equal("", Application.loadedLevelName);
+		NoErrors();
+	}
+}
