@@ -75,7 +75,7 @@ public class CreateFile : MonoBehaviour {
 		{
 			Debug.LogError("ERROR LOAD FILE");
 		}
-		Debug.LogError(readText);
+		Debug.Log(readText);
 		LevelLoadFile(count);
 	}
 	
@@ -274,8 +274,6 @@ public class CreateFile : MonoBehaviour {
 						}
 					if(lvl[mycount,global.GetComponent<Global>().countobject+i]-lvl[mycount,global.GetComponent<Global>().countobject+i+1]==-(col+1))
 						{
-						if(objects[lvl[mycount,global.GetComponent<Global>().countobject+i]+col]!=null)
-						{
 						 if(
 						         objects[lvl[mycount,global.GetComponent<Global>().countobject+i]+col]!=null &&
 			                    objects[lvl[mycount,global.GetComponent<Global>().countobject+i]+col].GetComponent<DestroyOzer>().Cube==false && 
@@ -288,11 +286,10 @@ public class CreateFile : MonoBehaviour {
 						}
 						else
 						{
-							GameObject hint=Instantiate(Resources.Load("prefabs/Hint"+i.ToString()),new Vector3(objects[lvl[mycount,global.GetComponent<Global>().countobject+i]-1].transform.position.x,11,objects[lvl[mycount,global.GetComponent<Global>().countobject+i]-1].transform.position.z),Quaternion.Euler(0,0,0))as GameObject;
+							GameObject hint=Instantiate(Resources.Load("prefabs/Hint"+i.ToString()),new Vector3(objects[lvl[mycount,global.GetComponent<Global>().countobject+i]+1].transform.position.x,11,objects[lvl[mycount,global.GetComponent<Global>().countobject+i]+1].transform.position.z),Quaternion.Euler(0,0,0))as GameObject;
 							hint.name="ObjectHint";
-							objects[lvl[mycount,global.GetComponent<Global>().countobject+i]-1].GetComponent<DestroyOzer>().hints=hint;
+							objects[lvl[mycount,global.GetComponent<Global>().countobject+i]+1].GetComponent<DestroyOzer>().hints=hint;
 						
-						}
 						}
 	}
 						if(lvl[mycount,global.GetComponent<Global>().countobject+i]-lvl[mycount,global.GetComponent<Global>().countobject+i+1]==(col-1))
@@ -305,13 +302,13 @@ public class CreateFile : MonoBehaviour {
 							hint.name="ObjectHint";
 							objects[lvl[mycount,global.GetComponent<Global>().countobject+i]+1].GetComponent<DestroyOzer>().hints=hint;
 							}
-							else if(objects[lvl[mycount,global.GetComponent<Global>().countobject+i]+1]!=null && 
-							        objects[lvl[mycount,global.GetComponent<Global>().countobject+i]+1].GetComponent<DestroyOzer>().Cube==false && 
-							        objects[lvl[mycount,global.GetComponent<Global>().countobject+i]+1].GetComponent<DestroyOzer>().hints==null)
+							else if(objects[lvl[mycount,global.GetComponent<Global>().countobject+i]-col]!=null && 
+							        objects[lvl[mycount,global.GetComponent<Global>().countobject+i]-col].GetComponent<DestroyOzer>().Cube==false && 
+							        objects[lvl[mycount,global.GetComponent<Global>().countobject+i]-col].GetComponent<DestroyOzer>().hints==null)
 							{
-								GameObject hint=Instantiate(Resources.Load("prefabs/Hint"+i.ToString()),new Vector3(objects[lvl[mycount,global.GetComponent<Global>().countobject+i]+1].transform.position.x,11,objects[lvl[mycount,global.GetComponent<Global>().countobject+i]+1].transform.position.z),Quaternion.Euler(0,0,0))as GameObject;
+								GameObject hint=Instantiate(Resources.Load("prefabs/Hint"+i.ToString()),new Vector3(objects[lvl[mycount,global.GetComponent<Global>().countobject+i]-col].transform.position.x,11,objects[lvl[mycount,global.GetComponent<Global>().countobject+i]-col].transform.position.z),Quaternion.Euler(0,0,0))as GameObject;
 								hint.name="ObjectHint";
-								objects[lvl[mycount,global.GetComponent<Global>().countobject+i]+1].GetComponent<DestroyOzer>().hints=hint;
+								objects[lvl[mycount,global.GetComponent<Global>().countobject+i]-col].GetComponent<DestroyOzer>().hints=hint;
 							}
 						}
 						if(lvl[mycount,global.GetComponent<Global>().countobject+i]-lvl[mycount,global.GetComponent<Global>().countobject+i+1]==(col+1))
@@ -323,11 +320,11 @@ public class CreateFile : MonoBehaviour {
 							hint.name="ObjectHint";
 							objects[lvl[mycount,global.GetComponent<Global>().countobject+i]-1].GetComponent<DestroyOzer>().hints=hint;
 							}
-							else if(objects[lvl[mycount,global.GetComponent<Global>().countobject+i]+1]!=null && objects[lvl[mycount,global.GetComponent<Global>().countobject+i]+1].GetComponent<DestroyOzer>().Cube==false && objects[lvl[mycount,global.GetComponent<Global>().countobject+i]+1].GetComponent<DestroyOzer>().hints==null)
+							else if(objects[lvl[mycount,global.GetComponent<Global>().countobject+i]-col]!=null && objects[lvl[mycount,global.GetComponent<Global>().countobject+i]-col].GetComponent<DestroyOzer>().Cube==false && objects[lvl[mycount,global.GetComponent<Global>().countobject+i]-col].GetComponent<DestroyOzer>().hints==null)
 							{
-							GameObject hint=Instantiate(Resources.Load("prefabs/Hint"+i.ToString()),new Vector3(objects[lvl[mycount,global.GetComponent<Global>().countobject+i]+col].transform.position.x,11,objects[lvl[mycount,global.GetComponent<Global>().countobject+i]+col].transform.position.z),Quaternion.Euler(0,0,0))as GameObject;
+							GameObject hint=Instantiate(Resources.Load("prefabs/Hint"+i.ToString()),new Vector3(objects[lvl[mycount,global.GetComponent<Global>().countobject+i]-col].transform.position.x,11,objects[lvl[mycount,global.GetComponent<Global>().countobject+i]-col].transform.position.z),Quaternion.Euler(0,0,0))as GameObject;
 							hint.name="ObjectHint";
-							objects[lvl[mycount,global.GetComponent<Global>().countobject+i]+col].GetComponent<DestroyOzer>().hints=hint;
+							objects[lvl[mycount,global.GetComponent<Global>().countobject+i]-col].GetComponent<DestroyOzer>().hints=hint;
 							}
 							
 
@@ -458,7 +455,7 @@ public class CreateFile : MonoBehaviour {
 				{
 					writereadtxt=true;
 					i=levels_rows.Length+1;
-					Debug.LogError("TEXT TRUE"+writeup);
+					Debug.Log("TEXT TRUE"+writeup);
 				}	
 			}
 		}

@@ -38,13 +38,13 @@ public class Slider : MonoBehaviour
         if (GameObject.Find("MainMenuMusic") == null)
         {
             GameObject music = Instantiate(Resources.Load("prefabs/MainMenuMusic")) as GameObject;
-            // Sound 1 mutes and 2 plays at full volume; any other stored value leaves the volume
+            // Music 1 mutes and 2 plays at full volume; any other stored value leaves the volume
             // as it is.
-            if (PlayerPrefs.GetInt("Sound") == 1)
+            if (PlayerPrefs.GetInt("Music") == 1)
             {
                 music.GetComponent<AudioSource>().audio.volume = 0;
             }
-            if (PlayerPrefs.GetInt("Sound") == 2)
+            if (PlayerPrefs.GetInt("Music") == 2)
             {
                 music.GetComponent<AudioSource>().audio.volume = 1;
             }

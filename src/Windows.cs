@@ -19,6 +19,7 @@ public class Windows : MonoBehaviour {
 		// The scene position is kept as the return point for closewin.
 		pos2 = transform.position;
 		StartCoroutine(gettext());
+		StartCoroutine(Win());
 	}
 	public IEnumerator Win() {
 		// The delay in seconds is the saved WinTimeSecond, which grows by one on every close, so

@@ -98,6 +98,8 @@ public class iTween : MonoBehaviour
 
 	void Update()
 	{
+		// A copy made by Instantiate carries no arguments: only the original tween runs.
+		if (args == null) { Destroy(this); return; }
 		if (stopped) return;
 		clock += Time.deltaTime;
 		if (clock < delay - Slack) return;

@@ -272,6 +272,19 @@ namespace UnityEngine
 			foreach (var cc in copy.components.Skip(1)) ComponentAdded(cc);
 			return copy;
 		}
+		// As Unity's serializer does, an inspector string, array or list of a script is never null.
+		internal static void Serialized(Component c)
+		{
+			if (IsEngineType(c.GetType())) return;
+			foreach (var f in Fields(c.GetType(), typeof(Component), true))
+			{
+				if (f.GetValue(c) != null) continue;
+				var t = f.FieldType;
+				if (t == typeof(string)) f.SetValue(c, "");
+				else if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(t));
+			}
+		}
 		static bool IsEngineType(Type t) { return t.Namespace != null && t.Namespace.StartsWith("UnityEngine"); }
 		static IEnumerable<FieldInfo> Fields(Type type, Type stop, bool serializedOnly)
 		{
@@ -397,6 +410,8 @@ namespace UnityEngine
 			{
 				if (c.go.layer == 2) continue;
 				Bounds(c, out var mn, out var mx);
+				// world.y is the camera's height: a collider wholly above the camera is behind it.
+				if (mn.y > world.y) continue;
 				if (world.x >= mn.x && world.x <= mx.x && world.z >= mn.z && world.z <= mx.z && mx.y > top) { top = mx.y; best = c.go; }
 			}
 			return best;

@@ -21,6 +21,7 @@ namespace UnityEngine
 			Random.rng = new System.Random(0);
 			Application.loadedLevelName = "";
 			Application.quitRequested = false;
+			Application.platform = RuntimePlatform.LinuxPlayer;
 		}
 
 		public static void RegisterScene(string name, Action builder) { Engine.builders[name] = builder; }
@@ -70,6 +71,8 @@ namespace UnityEngine
 			for (int i = 1; i <= frames; i++) { MouseMove(Vector3.Lerp(from, world, i / (float)frames)); Frames(1); }
 		}
 		public static void Click(GameObject target) { MouseDown(target); MouseUp(); }
+		// Fingers on the screen (Input.touchCount) from the next frame until changed.
+		public static void Touch(int fingers) { Input.touches = fingers; Frames(1); }
 		public static void PressKey(KeyCode key) { Input.keysHeld.Add(key); Input.keysDown.Add(key); Frames(1); }
 		public static void HoldKey(KeyCode key) { Input.keysHeld.Add(key); }
 		public static void Type(string text) { Input.typedNext += text; Frames(1); }

@@ -79,6 +79,7 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			var c = (Component)Activator.CreateInstance(type);
+			Engine.Serialized(c);
 			c.go = this;
 			components.Add(c);
 			Engine.ComponentAdded(c);

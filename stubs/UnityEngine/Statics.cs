@@ -20,17 +20,19 @@ namespace UnityEngine
 		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
 		public static void Quit() { quitRequested = true; }
-		// The folder that holds Assets/: found above the program's own folder, else the current one.
+		// The folder that holds Assets/: found above the program's own folder, else above the current
+		// one, else above this source file (a build put elsewhere, e.g. with --artifacts-path).
 		internal static string ProjectRoot
 		{
 			get
 			{
-				foreach (var start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
+				foreach (var start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory(), SourceFolder() })
 					for (var d = new DirectoryInfo(start); d != null; d = d.Parent)
 						if (Directory.Exists(Path.Combine(d.FullName, "Assets"))) return d.FullName;
 				return Directory.GetCurrentDirectory();
 			}
 		}
+		static string SourceFolder([System.Runtime.CompilerServices.CallerFilePath] string file = "") { return Path.GetDirectoryName(file) ?? "."; }
 	}
 
 	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32 }
@@ -43,7 +45,8 @@ namespace UnityEngine
 		internal static string typed = "", typedNext = "";
 		public static Vector3 mousePosition { get { return new Vector3(mouse.x, mouse.y, 0); } }
 		public static string inputString { get { return typed; } }
-		public static int touchCount { get { return 0; } }
+		internal static int touches;
+		public static int touchCount { get { return touches; } }
 		public static bool GetMouseButton(int button) { return button == 0 && held; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
@@ -59,7 +62,7 @@ namespace UnityEngine
 			typedNext = "";
 		}
 		internal static void EndFrame() { keysDown.Clear(); keysHeld.Clear(); down = up = false; typed = ""; }
-		internal static void Reset() { held = wasHeld = down = up = false; mouse = new Vector2(); keysHeld.Clear(); keysDown.Clear(); typed = typedNext = ""; }
+		internal static void Reset() { held = wasHeld = down = up = false; touches = 0; mouse = new Vector2(); keysHeld.Clear(); keysDown.Clear(); typed = typedNext = ""; }
 	}
 
 	public static class Screen
