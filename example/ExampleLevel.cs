@@ -24,7 +24,9 @@ public static class ExampleLevel
 	// The piece under the hero; it jumps to the new tile as a step starts.
 	public static Vector3 Piece { get { return GameObject.Find("Sphere").transform.position; } }
 
-	// Registers the level's scene (extra, if given, adds to it inside the build) and its prefabs.
+	// Registers the level's scene (extra, if given, adds to it inside the build, e.g. a test's own
+	// objects or other inspector values) and its prefabs. The prefabs are made inside a build so
+	// that none of their scripts wakes before they become assets.
 	public static void Register(Action extra = null)
 	{
 		Host.RegisterScene(Name, () => { BuildScene(); if (extra != null) extra(); });

@@ -75,7 +75,7 @@ public class CreateFile : MonoBehaviour {
 		{
 			Debug.LogError("ERROR LOAD FILE");
 		}
-		Debug.Log(readText);
+		Debug.LogError(readText);
 		LevelLoadFile(count);
 	}
 	
@@ -455,7 +455,7 @@ public class CreateFile : MonoBehaviour {
 				{
 					writereadtxt=true;
 					i=levels_rows.Length+1;
-					Debug.Log("TEXT TRUE"+writeup);
+					Debug.LogError("TEXT TRUE"+writeup);
 				}	
 			}
 		}

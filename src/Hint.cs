@@ -104,6 +104,7 @@ public	IEnumerator ChekHint()
 			mstart[i]=m[i];
 			if(m[i]==5)
 			{
+				firspoint=i;
 				point=i;
 			}
 		}

@@ -141,7 +141,7 @@ public class HintButton : MonoBehaviour
 				}
 					else
 						{
-							Debug.Log("Растения закончились :(, Хотите купить?");
+							Debug.LogError("Растения закончились :(, Хотите купить?");
 							if(hint.GetComponent<HintButton>().win==false)
 					{
 						MessageBox.WinCall("WIN_buy", 49, new Vector3(Camera.main.transform.position.x ,20 ,Camera.main.transform.position.z), new Vector3(0,0,0), 0.5f);
@@ -190,7 +190,7 @@ public class HintButton : MonoBehaviour
 				}
 					else
 						{
-							Debug.Log("Растения закончились :(, Хотите купить?");
+							Debug.LogError("Растения закончились :(, Хотите купить?");
 							if(hint.GetComponent<HintButton>().win==false)
 					{
 						MessageBox.WinCall("WIN_buy", 49, new Vector3(Camera.main.transform.position.x ,20 ,Camera.main.transform.position.z), new Vector3(0,0,0), 0.5f);
@@ -244,7 +244,7 @@ public class HintButton : MonoBehaviour
 				}
 					else
 						{
-							Debug.Log("Растения закончились :(, Хотите купить?");
+							Debug.LogError("Растения закончились :(, Хотите купить?");
 							if(hint.GetComponent<HintButton>().win==false)
 					{
 						MessageBox.WinCall("WIN_buy", 49, new Vector3(Camera.main.transform.position.x ,20 ,Camera.main.transform.position.z), new Vector3(0,0,0), 0.5f);

@@ -44,7 +44,7 @@ public class iTween : MonoBehaviour
 	{
 		if (args.Length % 2 != 0)
 		{
-			Debug.LogError("Tween Error: Hash requires an even number of arguments!");
+			Debug.EngineError("Tween Error: Hash requires an even number of arguments!");
 			return null;
 		}
 		Hashtable table = new Hashtable(args.Length / 2);
@@ -84,7 +84,7 @@ public class iTween : MonoBehaviour
 		Hashtable a = Clean(args);
 		if (kind == Kind.MoveTo && a.ContainsKey("path") && !(a["path"] is Vector3[] nodes && nodes.Length > 0))
 		{
-			Debug.LogError("iTween: MoveTo was given a path with no nodes");
+			Debug.EngineError("iTween: MoveTo was given a path with no nodes");
 			return;
 		}
 		iTween tween = target.AddComponent<iTween>();

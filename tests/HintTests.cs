@@ -281,11 +281,9 @@ public class HintTests : EngineTest, IDisposable
 		NoErrors();
 	}
 
-	// The solver: 5 x 4 board, walls 1; from cell 6 it goes right, right, then down to 13.
-	[Theory]
-	[InlineData(0)]
-	[InlineData(2)]
-	public void SolverWalksFromStartOrCurrentCellAndPrintsIt(int moves)
+	// The solver on a 5 x 4 board, walls 1, from cell 6: the start cell (advanteg 5) before the
+	// first move, else the current cell (5 on the board).
+	Hint Solver(int moves, int countbox, params int[] board)
 	{
 		Hint solver = null;
 		Host.Build(() =>
@@ -300,17 +298,39 @@ public class HintTests : EngineTest, IDisposable
 			var g = Make("Hint", Vector3.zero);
 			g.AddComponent<BoxCollider>();
 			solver = g.AddComponent<Hint>();
-			solver.col = 5; solver.line = 4; solver.countbox = 3;
-			solver.m = new[] { 1, 1, 1, 1, 1, 1, 0, 0, 0, 1, 1, 1, 1, 0, 1, 1, 1, 1, 1, 1 };
+			solver.col = 5; solver.line = 4; solver.countbox = countbox; solver.m = board;
 		});
 		Host.Frames(1);
 		global.countobject = moves;
 		if (moves == 0) solver.advanteg[6] = 5; else solver.m[6] = 5;
 		Host.Click(solver.gameObject);
 		Host.Seconds(1);
+		return solver;
+	}
+
+	[Theory]
+	[InlineData(0)]
+	[InlineData(2)]
+	public void SolverWalksFromStartOrCurrentCellAndPrintsIt(int moves)
+	{
+		var solver = Solver(moves, 3, 1, 1, 1, 1, 1, 1, 0, 0, 0, 1, 1, 1, 1, 0, 1, 1, 1, 1, 1, 1);
 		Assert.True(solver.win);
 		Assert.Contains("1|1|1|1|1|\n1|1|1|1|1|\n1|1|1|5|1|\n1|1|1|1|1|\n", Host.Log);
 		Assert.Contains("*****\n**>>*\n***v*\n*****\n", Host.Log);
+		NoErrors();
+	}
+
+	// Down from 6 to 11 is a dead end: each of the 8 tries restores the board and starts again.
+	[Theory]
+	[InlineData(0)]
+	[InlineData(2)]
+	public void SolverRetriesAfterADeadEnd(int moves)
+	{
+		var solver = Solver(moves, 3, 1, 1, 1, 1, 1, 1, 0, 0, 0, 1, 1, 0, 1, 1, 1, 1, 1, 1, 1, 1);
+		Assert.False(solver.win);
+		Assert.Equal("1|1|1|1|1|\n1|1|0|0|1|\n1|5|1|1|1|\n1|1|1|1|1|\n", Host.Log.First(l => l.StartsWith("1|")));
+		Assert.Equal("*****\n*****\n*v***\n*****\n", Host.Log.First(l => l.StartsWith("*")));
+		Assert.Equal(8, Host.Log.Count(l => l.StartsWith("1|")));
 		NoErrors();
 	}
 }

@@ -281,7 +281,7 @@ namespace UnityEngine
 				if (f.GetValue(c) != null) continue;
 				var t = f.FieldType;
 				if (t == typeof(string)) f.SetValue(c, "");
-				else if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+				else if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), new int[t.GetArrayRank()]));
 				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(t));
 			}
 		}

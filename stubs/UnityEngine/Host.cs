@@ -82,6 +82,7 @@ namespace UnityEngine
 		public static void PointerEnter(GameObject g) { foreach (var h in g.GetComponents<IPointerEnterHandler>()) h.OnPointerEnter(new PointerEventData()); }
 		public static void PointerExit(GameObject g) { foreach (var h in g.GetComponents<IPointerExitHandler>()) h.OnPointerExit(new PointerEventData()); }
 
+		// Exceptions thrown in script calls and the engine's own errors (a script's LogError is in Log).
 		public static string[] Errors { get { return Debug.errors.ToArray(); } }
 		public static string[] Log { get { return Debug.log.ToArray(); } }
 		public static bool Echo { get { return Debug.echo; } set { Debug.echo = value; } }

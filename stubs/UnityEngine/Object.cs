@@ -126,7 +126,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!Engine.Send(this, methodName, value, value != null) && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+				Debug.EngineError("SendMessage " + methodName + " has no receiver!");
 		}
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }

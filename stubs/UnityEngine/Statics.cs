@@ -82,17 +82,20 @@ namespace UnityEngine
 		public static readonly List<string> log = new List<string>();
 		public static readonly List<string> errors = new List<string>();
 		public static bool echo = true;
-		static void Write(string kind, object message)
+		// errors holds the exceptions thrown in script calls and the engine's own errors; a
+		// script's Debug.LogError is a line of the log like any other.
+		static void Write(string kind, object message, bool error)
 		{
 			string line = kind + message;
 			log.Add(line);
-			if (kind != "") errors.Add(line);
+			if (error) errors.Add(line);
 			if (echo) Console.WriteLine(line);
 		}
-		public static void Log(object message) { Write("", message); }
-		public static void LogWarning(object message) { log.Add("Warning: " + message); if (echo) Console.WriteLine("Warning: " + message); }
-		public static void LogError(object message) { Write("Error: ", message); }
-		public static void LogException(Exception e) { Write("Exception: ", e); }
+		public static void Log(object message) { Write("", message, false); }
+		public static void LogWarning(object message) { Write("Warning: ", message, false); }
+		public static void LogError(object message) { Write("Error: ", message, false); }
+		public static void LogException(Exception e) { Write("Exception: ", e, true); }
+		internal static void EngineError(object message) { Write("Error: ", message, true); }
 	}
 
 	public static class PlayerPrefs
