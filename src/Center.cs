@@ -396,7 +396,8 @@ public class Center : MonoBehaviour {
 	#endregion
 	/// <summary>
 	/// Awards the flower unlock and reward bag for level lvl. flow is one higher: lvl 7 gives flow
-	/// 8. The day achievement index is 16+flow and the night index is 8+flow.
+	/// 8. The day popup is AchiWin 16+flow and the night one 8+flow; a waiting one is kept in
+	/// Global.Achivka at its number less one, as InterButton.AchiClose reads it.
 	/// </summary>
 	public IEnumerator ItemTake(int lvl)
 	{
@@ -407,12 +408,12 @@ public class Center : MonoBehaviour {
 		if ((GlobalObj.GetComponent<Global> ().night == false) && (PlayerPrefs.GetInt ("Achivka_flower" + flow.ToString ()) == 0)) {
 				PlayerPrefs.SetInt ("Achivka_flower" + flow.ToString (), 1);
 				AchiWin = 16 + flow;
-				GameObject.Find ("GLOBAL").GetComponent<Global> ().Achivka [AchiWin] = 1;
+				GameObject.Find ("GLOBAL").GetComponent<Global> ().Achivka [AchiWin - 1] = 1;
 				// Only one achievement popup shows at a time. When AchivWin is already set, the
 				// index stays 1 in Global.Achivka.
 				if (GameObject.Find ("GLOBAL").GetComponent<Global> ().AchivWin == false) {
 							GameObject win = Instantiate (Resources.Load ("prefabs/achivment/AchiWin" + AchiWin.ToString ())) as GameObject;
-							GameObject.Find ("GLOBAL").GetComponent<Global> ().Achivka [AchiWin] = 0;
+							GameObject.Find ("GLOBAL").GetComponent<Global> ().Achivka [AchiWin - 1] = 0;
 							GameObject.Find ("GLOBAL").GetComponent<Global> ().AchivWin = true;
 							if (PlayerPrefs.GetInt ("Sound") == 1) {
 									win.GetComponent<AudioSource> ().audio.volume = 0;
@@ -430,10 +431,10 @@ public class Center : MonoBehaviour {
 		if (GlobalObj.GetComponent<Global> ().night == true) {
 				PlayerPrefs.SetInt ("Achivka_grib" + flow.ToString (), 1);
 				AchiWin = 8 + flow;
-				GameObject.Find ("GLOBAL").GetComponent<Global> ().Achivka [AchiWin] = 1;
+				GameObject.Find ("GLOBAL").GetComponent<Global> ().Achivka [AchiWin - 1] = 1;
 				if (GameObject.Find ("GLOBAL").GetComponent<Global> ().AchivWin == false) {
 								GameObject win = Instantiate (Resources.Load ("prefabs/achivment/AchiWin" + AchiWin.ToString ())) as GameObject;
-								GameObject.Find ("GLOBAL").GetComponent<Global> ().Achivka [AchiWin] = 0;
+								GameObject.Find ("GLOBAL").GetComponent<Global> ().Achivka [AchiWin - 1] = 0;
 								GameObject.Find ("GLOBAL").GetComponent<Global> ().AchivWin = true;
 								if (PlayerPrefs.GetInt ("Sound") == 1) {
 										win.GetComponent<AudioSource> ().audio.volume = 0;

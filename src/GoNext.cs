@@ -56,6 +56,8 @@ public class GoNext : MonoBehaviour {
             GameObject.Find("toup").transform.position = new Vector3(pos2.x, -100, pos2.z + 2.56f);
             GameObject.Find("todown").transform.position = new Vector3(pos2.x, -100, pos2.z - 2.56f);
 
+            // The flower is planted after the Start lookup, so the marker is found again here.
+            share_shot = GameObject.Find("Sphere_shot");
             if (GoRight)
             {
                 StartCoroutine(GoNextRight());

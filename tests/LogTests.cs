@@ -4,25 +4,24 @@ using Xunit;
 // Job 9: logs (Bonus, BonusUpDown, GorizontalBonus, CollLeft/CollRight).
 public class LogTests : BoardTest
 {
-	GameObject log, logUp, logDown, group;
-	GameObject[] probes;
-	GameObject Control(string name) { return GameObject.Find(name); }
+	GameObject log, logUp, logDown, group, hero;
 
-	// A log centre at the origin, its two sensors one cell to either side (along z when vertical),
-	// the four controls parked, the hero's probes, and a blocker named `blocker` at `at`.
+	// A log centre at the origin, its sensors a cell to either side (along z when vertical), the
+	// four controls parked, the hero's probes, and a blocker named `blocker` at `at`.
 	void Logs(bool vertical, string blocker, Vector3 at, bool upDown = false)
 	{
 		Host.Build(() =>
 		{
 			MainCamera(new Vector3(0, 20, 0));
-			probes = new[] { Obj("right", 2.56f, 2, 0), Obj("left", -2.56f, 2, 0), Obj("up", 0, 2, 2.56f), Obj("down", 0, 2, -2.56f) };
+			hero = Obj("down", 0, 2, -2.56f);
+			foreach (var name in new[] { "right", "left", "up" }) Obj(name, 0, 2, 0);
 			logUp = Obj("brevnoUp", 0, 5, 0, typeof(MeshRenderer));
 			logDown = Obj("brevnoDown", 0, 5, 0, typeof(MeshRenderer));
 			group = Obj("bonusColl", 0, 2, 0);
-			Vector3 side = vertical ? new Vector3(0, 0, 2.56f) : new Vector3(2.56f, 0, 0);
-			var sensorLeft = Obj("collLeft", -side.x, 2, -side.z, typeof(MeshRenderer), typeof(BoxCollider), typeof(Rigidbody), typeof(CollLeft));
-			var sensorRight = Obj("collRight", side.x, 2, side.z, typeof(MeshRenderer), typeof(BoxCollider), typeof(Rigidbody), typeof(CollRight));
-			sensorLeft.transform.parent = sensorRight.transform.parent = group.transform;
+			float x = vertical ? 0 : 2.56f, z = vertical ? 2.56f : 0;
+			var minus = Obj("collLeft", -x, 2, -z, typeof(MeshRenderer), typeof(BoxCollider), typeof(Rigidbody), typeof(CollLeft));
+			var plus = Obj("collRight", x, 2, z, typeof(MeshRenderer), typeof(BoxCollider), typeof(Rigidbody), typeof(CollRight));
+			minus.transform.parent = plus.transform.parent = group.transform;
 			foreach (var name in new[] { "left_bonus", "right_bounus", "up_bonus", "down_bonus" })
 				Obj(name, -10, -10, -10, typeof(MeshRenderer), typeof(BoxCollider), typeof(GorizontalBonus)).GetComponent<GorizontalBonus>().bonusColl = group;
 			Obj(blocker, at.x, at.y, at.z, typeof(BoxCollider));
@@ -30,12 +29,11 @@ public class LogTests : BoardTest
 			if (upDown)
 			{
 				var b = log.AddComponent<BonusUpDown>();
-				b.collUp = sensorLeft; b.collDown = sensorRight; b.updown = true;
+				b.collUp = minus; b.collDown = plus; b.updown = true;
 				return;
 			}
 			var bonus = log.AddComponent<Bonus>();
-			bonus.collLeft = sensorLeft; bonus.collRight = sensorRight;
-			bonus.brevnoUp = logUp; bonus.brevnoDown = logDown;
+			bonus.collLeft = minus; bonus.collRight = plus; bonus.brevnoUp = logUp; bonus.brevnoDown = logDown;
 			bonus.leftright = !vertical; bonus.updown = vertical;
 		});
 		Host.Frames(1);
@@ -47,37 +45,32 @@ public class LogTests : BoardTest
 		Logs(false, "Cube", new Vector3(-5.12f, 2, 0));
 		Host.MouseDown(log);
 		Host.Seconds(1);
-		Assert.Equal(new Vector3(-3, 8, 0), Control("left_bonus").transform.position);
-		Assert.Equal(new Vector3(3, 8, 0), Control("right_bounus").transform.position);
-		Assert.Equal(new Vector3(-10, -10, -10), Control("up_bonus").transform.position);
-		Assert.True(log.particleSystem.isPlaying);
-		Assert.False(logUp.renderer.enabled);
-		Assert.True(logDown.renderer.enabled);
+		Assert.Equal(new Vector3(-3, 8, 0), Go("left_bonus").transform.position);
+		Assert.Equal(new Vector3(3, 8, 0), Go("right_bounus").transform.position);
+		Assert.Equal(new Vector3(-10, -10, -10), Go("up_bonus").transform.position);
+		Assert.True(log.particleSystem.isPlaying && !logUp.renderer.enabled && logDown.renderer.enabled);
 		Assert.Equal(0.9f, logUp.transform.localScale.x, 3);
-		Assert.Equal(-5f, probes[0].transform.position.z, 3);
-
+		Assert.Equal(-7.56f, hero.transform.position.z, 3);
 		Host.Drag(new Vector3(-3, 8, 0));
 		Host.Seconds(0.5f);
 		Assert.Equal(-2.56f, log.transform.position.x, 3);
 		Assert.Equal(-2.56f, group.transform.position.x, 3);
 		Assert.Equal(new Vector3(-2.56f, 5, 0), logDown.transform.position);
-		// The left sensor now lies on the cube: the next hover leaves the log where it is.
-		Host.Drag(Control("left_bonus").transform.position);
+		// The left sensor now lies on the cube.
+		Host.Drag(Go("left_bonus").transform.position);
 		Host.Seconds(0.5f);
 		Assert.Equal(-2.56f, log.transform.position.x, 3);
-
 		Host.MouseUp();
 		Host.Seconds(1);
-		Assert.Equal(new Vector3(-10, -10, -10), Control("left_bonus").transform.position);
-		Assert.True(logUp.renderer.enabled);
-		Assert.False(logDown.renderer.enabled);
+		Assert.Equal(new Vector3(-10, -10, -10), Go("left_bonus").transform.position);
+		Assert.True(logUp.renderer.enabled && !logDown.renderer.enabled);
 		Assert.Equal(1f, logUp.transform.localScale.x, 3);
-		Assert.Equal(0f, probes[0].transform.position.z, 3);
+		Assert.Equal(-2.56f, hero.transform.position.z, 3);
 		NoErrors();
 	}
 
-	// The cell a sensor lies on blocks only while a "Cube" or "kamen" is there; up is gated by
-	// the sensor on the plus side (CollRight), down by the minus side (CollLeft).
+	// A sensor blocks only while a "Cube" or "kamen" lies on it; up is gated by the plus-side
+	// sensor (CollRight), down by the minus side (CollLeft).
 	[Theory]
 	[InlineData(false, "right_bounus", "Cube", false)]
 	[InlineData(false, "right_bounus", "kamen", false)]
@@ -88,10 +81,9 @@ public class LogTests : BoardTest
 	{
 		Logs(vertical, blocker, vertical ? new Vector3(0, 2, 2.56f) : new Vector3(2.56f, 2, 0));
 		Host.MouseDown(log);
-		var start = log.transform.position;
-		Host.Drag(Control(control).transform.position);
-		var step = control == "down_bonus" ? -2.56f : 2.56f;
-		Assert.Equal(moves ? step : 0, (log.transform.position - start).x + (log.transform.position - start).z, 3);
+		Host.Drag(Go(control).transform.position);
+		var moved = log.transform.position;
+		Assert.Equal(moves ? (control == "down_bonus" ? -2.56f : 2.56f) : 0, moved.x + moved.z, 3);
 		Host.MouseUp();
 		NoErrors();
 	}
@@ -102,15 +94,14 @@ public class LogTests : BoardTest
 		Logs(true, "ozer", new Vector3(10, 2, 10), true);
 		Host.MouseDown(log);
 		Host.Frames(1);
-		Assert.Equal(new Vector3(0, 8, 3), Control("up_bonus").transform.position);
-		Assert.Equal(new Vector3(0, 8, -3), Control("down_bonus").transform.position);
-		Assert.Equal(new Vector3(-10, -10, -10), Control("left_bonus").transform.position);
-		Assert.Equal(-2.56f - 5, probes[3].transform.position.z, 3);
+		Assert.Equal(new Vector3(0, 8, 3), Go("up_bonus").transform.position);
+		Assert.Equal(new Vector3(0, 8, -3), Go("down_bonus").transform.position);
+		Assert.Same(log, Go("down_bonus").GetComponent<GorizontalBonus>().center);
+		Assert.Equal(-7.56f, hero.transform.position.z, 3);
 		Host.MouseUp();
 		Host.Frames(1);
-		Assert.Equal(new Vector3(-10, -10, -10), Control("up_bonus").transform.position);
-		Assert.Equal(-2.56f, probes[3].transform.position.z, 3);
-		Assert.Same(log, Control("down_bonus").GetComponent<GorizontalBonus>().center);
+		Assert.Equal(new Vector3(-10, -10, -10), Go("up_bonus").transform.position);
+		Assert.Equal(-2.56f, hero.transform.position.z, 3);
 		NoErrors();
 	}
 }

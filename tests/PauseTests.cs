@@ -88,7 +88,7 @@ public class PauseTests : EngineTest
 	[Fact]
 	public void EscapePausesResumePlaysOnAndNextLevelLoadsGlobalLvl()
 	{
-		PlayerPrefs.SetInt("LevelCount", 1);
+		PlayerPrefs.SetInt("LevelCount", 3);
 		PlayerPrefs.SetInt("Skils", 2);
 		Kit.Load();
 		Kit.Escape();
@@ -108,7 +108,7 @@ public class PauseTests : EngineTest
 		Kit.Tap("but_nextlevel2");
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == ExampleLevel.NextLevel, 5));
 		Assert.Equal(2, PlayerPrefs.GetInt("Skils"));
-		Assert.Equal(1, PlayerPrefs.GetInt("LevelCount"));
+		Assert.Equal(3, PlayerPrefs.GetInt("LevelCount"));
 		Assert.Equal(ExampleLevel.NextLevel, PlayerPrefs.GetString("lvl"));
 		Assert.True(PlayerPrefs.HasKey(ExampleLevel.NextLevel + "LvlVariation"));
 		NoErrors();
@@ -147,13 +147,14 @@ public class PauseTests : EngineTest
 	}
 
 	// The win screen's stars by points against maxochki: all, a third, less; the tally saves them
-	// and counts the money up.
+	// and counts the money up. Next level after a win spends no skip.
 	[Theory]
 	[InlineData(120, 3)]
 	[InlineData(300, 2)]
 	[InlineData(1000, 1)]
 	public void WinScreenAwardsStarsByPoints(int maxochki, int stars)
 	{
+		PlayerPrefs.SetInt("Skils", 1);
 		Kit.Load(() => ExampleLevel.Global.maxochki = maxochki);
 		ExampleLevel.Play('R', 'R', 'U', 'L', 'L');
 		Assert.True(ExampleLevel.RunToEnd());
@@ -165,6 +166,10 @@ public class PauseTests : EngineTest
 		Assert.Equal(points.ToString(), Kit.Find("CountMoney").GetComponent<TextMesh>().text);
 		Assert.EndsWith(points.ToString(), Kit.Find("3dtextTotal").GetComponent<TextMesh>().text);
 		Assert.Equal(0, Global.ochki);
+		Kit.Tap("but_nextlevel");
+		Host.Seconds(5);
+		Assert.Equal(ExampleLevel.NextLevel, Application.loadedLevelName);
+		Assert.Equal(1, PlayerPrefs.GetInt("Skils"));
 		NoErrors();
 	}
 

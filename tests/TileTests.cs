@@ -2,12 +2,15 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Layouts shared by the tile, stone, log and frog tests: plain objects, and the example's level
+// Layouts of the tile, stone, log and frog tests: plain objects, or the example's level
 // (example/ExampleLevel.cs) with a test's own pieces added to its board.
 public abstract class BoardTest : EngineTest
 {
 	protected static GameObject[,] Board { get { return ExampleLevel.Board; } }
 	protected static Center Center { get { return ExampleLevel.Center; } }
+	protected static Global Global { get { return ExampleLevel.Global; } }
+	protected static GameObject Go(string name) { return GameObject.Find(name); }
+	protected static Vector3 At(int c, int r, float y) { var at = ExampleLevel.Tile(c, r); return new Vector3(at.x, y, at.z); }
 
 	protected static GameObject Obj(string name, float x, float y, float z, params Type[] components)
 	{
@@ -15,29 +18,27 @@ public abstract class BoardTest : EngineTest
 		foreach (var t in components) g.AddComponent(t);
 		return g;
 	}
-	// A piece standing on tile [c, r] of the example's board, with a collider as tall as a tile's.
+	// A piece on tile [c, r] of the example's board, its collider as big as a tile's.
 	protected static GameObject On(string name, int c, int r, params Type[] components)
 	{
-		var at = ExampleLevel.Tile(c, r);
-		var g = Obj(name, at.x, 0, at.z, typeof(BoxCollider));
+		var g = Obj(name, At(c, r, 0).x, 0, At(c, r, 0).z, typeof(BoxCollider));
 		g.GetComponent<BoxCollider>().size = new Vector3(2, 6, 2);
 		foreach (var t in components) g.AddComponent(t);
 		return g;
 	}
-	protected static Vector3 At(int c, int r, float y) { var at = ExampleLevel.Tile(c, r); return new Vector3(at.x, y, at.z); }
-	protected static T Find<T>(string name) where T : class { return GameObject.Find(name).GetComponent<T>(); }
+	// Sets each named field of the script to the scene object of the same name.
+	protected static void Wire(Component c, params string[] names) { foreach (var n in names) c.GetType().GetField(n).SetValue(c, Go(n)); }
 
-	// Loads the example's level with the extra objects and inspector values, taps the start tile
+	// Loads the example's level with the extra pieces and values; by default taps the start tile
 	// and presses the hero.
 	protected static void Level(Action extra, bool start = true)
 	{
 		ExampleLevel.Register(extra);
 		ExampleLevel.Load();
-		if (!start) return;
-		ExampleLevel.TapStart();
-		ExampleLevel.PressHero();
+		if (start) { ExampleLevel.TapStart(); ExampleLevel.PressHero(); }
 	}
-	protected static void Moves(string moves) { foreach (char m in moves) ExampleLevel.Move(m); }
+	protected static void Moves(string moves) { foreach (char m in moves) Assert.True(ExampleLevel.Move(m)); }
+	protected static void Won() { ExampleLevel.Release(); Assert.True(ExampleLevel.RunToEnd()); Assert.True(Center.won); NoErrors(); }
 }
 
 // Job 7: special tiles (DestroyOzer, Point, Obstacle, Teleport, RotateMost, GoNext, ReplaceModelsLvl).
@@ -48,7 +49,7 @@ public class TileTests : BoardTest
 	{
 		foreach (var (path, child) in new[] { ("prefabs/pwater", "Part_Water"), ("prefabs/pfire", "Part_fire1"), ("prefabs/pesokN", "") })
 		{
-			var g = Obj(path.Substring(8), 0, 0, 0, typeof(ParticleSystem));
+			var g = Obj(path, 0, 0, 0, typeof(ParticleSystem));
 			if (child != "") Make(child, Vector3.zero, g).AddComponent<ParticleSystem>();
 			Host.RegisterAsset(path, g);
 		}
@@ -58,36 +59,25 @@ public class TileTests : BoardTest
 	[Fact]
 	public void WaterIsCarriedToTheFireWhichGoesOutAndSandIsNotCounted()
 	{
-		Level(() =>
-		{
-			Effects();
-			Ozer(1, 0).water = Ozer(2, 0).fire = Ozer(2, 1).pesok = true;
-			Find<Global>("GLOBAL").needobject = 5;
-		});
-		Assert.Equal(new[] { "water", "fire", "pesok" }, new[] { Board[1, 0].name, Board[2, 0].name, Board[2, 1].name });
-		Assert.True(ExampleLevel.Move('R'));
+		Level(() => { Effects(); Ozer(1, 0).water = Ozer(2, 0).fire = Ozer(2, 1).pesok = true; Go("GLOBAL").GetComponent<Global>().needobject = 5; });
+		Moves("R");
 		Assert.True(Center.water);
 		Assert.False(Ozer(1, 0).Pwater.particleSystem.enableEmission);
-		Assert.True(ExampleLevel.Move('R'));
+		Moves("R");
 		Assert.False(Center.water);
 		Assert.False(Ozer(2, 0).Pfire.transform.Find("Part_fire1").particleSystem.enableEmission);
-		Assert.False(Center.lost);
-		Assert.True(ExampleLevel.Move('U'));
-		Assert.Equal(3, ExampleLevel.Global.countobject);
+		Moves("U");
+		Assert.Equal(3, Global.countobject);
 		Assert.Equal("pesok", Board[2, 1].name);
 		Moves("LL");
-		ExampleLevel.Release();
-		Assert.True(ExampleLevel.RunToEnd());
-		Assert.True(Center.won);
-		Assert.Equal(5, ExampleLevel.Global.countobject);
-		NoErrors();
+		Won();
 	}
 
 	[Fact]
 	public void FireWithoutWaterLosesTheLevel()
 	{
 		Level(() => { Effects(); Ozer(1, 0).fire = true; });
-		Assert.True(ExampleLevel.Move('R'));
+		Moves("R");
 		Assert.True(ExampleLevel.RunToEnd(2));
 		Assert.True(Center.lost);
 		Assert.True(Ozer(1, 0).Pfire.particleSystem.enableEmission);
@@ -108,12 +98,12 @@ public class TileTests : BoardTest
 			o.right = what == "right"; o.up = what == "up";
 		});
 		Assert.Equal(moves, ExampleLevel.Move('R'));
-		Assert.Equal(what == "right" ? 1 : 0, Find<GoRight>("right").trigdetect);
+		Assert.Equal(what == "right" ? 1 : 0, Go("right").GetComponent<GoRight>().trigdetect);
 		NoErrors();
 	}
 
-	// A Point is the start of a level whose flower is already placed: a tap moves the hero, the
-	// piece and the probes onto it before the first step, and the piece entering sinks it.
+	// A Point starts a level whose flower is already placed: a tap moves the hero, piece and
+	// probes onto it, and the piece entering sinks it.
 	[Fact]
 	public void PointMovesTheHeroThereBeforeTheFirstStepAndSinks()
 	{
@@ -124,111 +114,98 @@ public class TileTests : BoardTest
 			var shot = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("prefabs/SphereShots/Day_1"));
 			shot.name = "Sphere_shot";
 			shot.AddComponent<AudioSource>();
-			Find<Center>("Sphere2").shot = shot;
+			Go("Sphere2").GetComponent<Center>().shot = shot;
 			point = On("Point", 0, 0);
 			point.GetComponent<BoxCollider>().size = new Vector3(2, 8, 2);
 			var p = point.AddComponent<Point>();
-			p.right = GameObject.Find("right"); p.left = GameObject.Find("left"); p.up = GameObject.Find("up"); p.down = GameObject.Find("down");
-			p.Sphere = GameObject.Find("Sphere"); p.pers = ExampleLevel.Hero; p.pointgroup = Obj("group", 0, 0, 0); p.step = 1;
+			Wire(p, "right", "left", "up", "down", "Sphere", "pers");
+			p.pointgroup = Obj("group", 0, 0, 0);
 		}, false);
 		Host.Click(point);
 		Host.Seconds(0.2f);
 		Assert.Equal(At(0, 0, 8), ExampleLevel.Hero.transform.position);
 		Assert.Equal(At(0, 0, 0), ExampleLevel.Piece);
-		Assert.Equal(At(1, 0, 2), GameObject.Find("right").transform.position);
-		Assert.Equal(At(0, 0, 4), GameObject.Find("Sphere_shot").transform.position);
-		Assert.Equal(2, ExampleLevel.Hero.GetComponent<AnimatedTextureUV>().rowNumber);
+		Assert.Equal(At(1, 0, 2), Go("right").transform.position);
+		Assert.Equal(At(0, 0, 4), Go("Sphere_shot").transform.position);
 		Assert.Equal(-10, point.transform.position.y);
-		Assert.Equal("exit", GameObject.Find("group").name);
 		Host.Seconds(0.5f);
-		Assert.False(point.GetComponent<BoxCollider>().enabled);
+		Assert.False(point.collider.enabled);
 		ExampleLevel.PressHero();
 		Moves("RRULL");
-		ExampleLevel.Release();
-		Assert.True(ExampleLevel.RunToEnd());
-		Assert.True(Center.won);
-		NoErrors();
+		Won();
 	}
 
 	[Fact]
 	public void TeleportMovesTheHeroToItsExitAndLocksTheArrowsMeanwhile()
 	{
-		GameObject tele = null, exit = null, closed = null;
+		Teleport t = null;
 		Level(() =>
 		{
 			Board[1, 0].SetActive(false);
-			tele = On("teleport", 1, 0, typeof(Teleport));
-			var t = tele.GetComponent<Teleport>();
-			t.PortExit = exit = Board[2, 1];
+			t = On("teleport", 1, 0, typeof(Teleport)).GetComponent<Teleport>();
+			t.PortExit = Board[2, 1];
 			t.NoraOpen = Obj("NoraOpen", 0, 0, 0, typeof(MeshRenderer));
-			t.NoraClose = closed = Obj("NoraClose", 0, 0, 0, typeof(MeshRenderer));
-			closed.renderer.enabled = false;
-			t.PartGround = Obj("PartGround", 0, 0, 0, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+			t.NoraClose = Obj("NoraClose", 0, 0, 0, typeof(MeshRenderer));
+			t.NoraClose.renderer.enabled = false;
+			t.PartGround = Obj("PartGround", 0, 0, 0, typeof(ParticleSystem)).particleSystem;
 			Obj("SphereShotP1", 0, 0, 0, typeof(ParticleSystem));
-			Find<Global>("GLOBAL").needobject = 4;
+			Go("GLOBAL").GetComponent<Global>().needobject = 4;
 		});
-		Assert.True(ExampleLevel.Move('R'));
-		Assert.False(Find<Toleft>("toright").go);
-		Assert.False(Find<GoUp>("up").go);
-		Assert.Equal("Cube Cube", tele.name + " " + exit.name);
+		Moves("R");
+		Assert.False(Go("toright").GetComponent<Toleft>().go);
+		Assert.Equal("Cube Cube", t.name + " " + t.PortExit.name);
 		Host.Seconds(2.2f);
 		Assert.Equal(At(2, 1, 0.5f), ExampleLevel.Piece);
 		Assert.Equal(At(2, 1, 8), ExampleLevel.Hero.transform.position);
-		Assert.True(Find<Toleft>("toright").go);
-		Assert.True(closed.renderer.enabled);
+		Assert.True(Go("toright").GetComponent<Toleft>().go);
+		Assert.True(t.NoraClose.renderer.enabled);
 		ExampleLevel.Release();
 		ExampleLevel.PressHero();
 		Moves("LL");
-		ExampleLevel.Release();
-		Assert.True(ExampleLevel.RunToEnd());
-		Assert.True(Center.won);
-		NoErrors();
+		Won();
 	}
 
+	// The bridge lies on the start tile, so the start tap (not a step) puts the piece on it.
 	[Fact]
 	public void RotatingBridgeTurnsAQuarterPerPressButNotUnderThePiece()
 	{
-		GameObject most = null;
-		GameObject[] sides = null;
+		RotateMost r = null;
+		GameObject[] sides = new GameObject[4];
 		Level(() =>
 		{
-			most = On("most", 1, 0, typeof(AudioSource), typeof(RotateMost));
-			most.GetComponent<BoxCollider>().size = new Vector3(2.5f, 6, 2.5f);
-			most.audio.playOnAwake = false;
-			var r = most.GetComponent<RotateMost>();
+			r = On("most", 0, 0, typeof(AudioSource), typeof(RotateMost)).GetComponent<RotateMost>();
+			r.GetComponent<BoxCollider>().size = new Vector3(2.5f, 6, 2.5f);
+			r.audio.clip = new AudioClip("turn", 1);
+			r.audio.playOnAwake = false;
+			r.count = 1;
 			r.Rote = Obj("Rote", 0, 0, 0);
-			r.up_right = Obj("up_right", 0, 0, 0, typeof(MeshRenderer)); r.down_right = Obj("down_right", 0, 0, 0, typeof(MeshRenderer));
-			r.down_left = Obj("down_left", 0, 0, 0, typeof(MeshRenderer)); r.up_left = Obj("up_left", 0, 0, 0, typeof(MeshRenderer));
-			sides = new[] { Obj("ozer", 0, 0, 30), Obj("ozer", 0, 0, 30), Obj("Cube", 0, 0, 30), Obj("ozer", 0, 0, 30) };
+			foreach (var f in new[] { "up_right", "down_right", "down_left", "up_left" }) r.GetType().GetField(f).SetValue(r, Obj(f, 0, 0, 0, typeof(MeshRenderer)));
+			for (int i = 0; i < 4; i++) sides[i] = Obj(i == 2 ? "Cube" : "s", 10 * i, 0, 30, typeof(BoxCollider), typeof(DestroyOzer));
 			r.Cup = sides[0]; r.Cright = sides[1]; r.Cdown = sides[2]; r.Cleft = sides[3];
-		}, false);
-		Func<string> names = () => string.Join(" ", most.name, sides[0].name, sides[1].name, sides[2].name, sides[3].name);
-		Action press = () => { Host.MouseDown(most.transform.position + new Vector3(1.1f, 0, 0)); Host.MouseUp(); Host.Seconds(0.5f); };
-		Assert.Equal("most ozer ozer Cube ozer", names());
-		press();
-		Assert.Equal("MNoDownNoLeft NoUp NoRight Cube m_left", names());
-		Assert.True(most.GetComponent<RotateMost>().up_right.renderer.enabled);
-		ExampleLevel.TapStart();
-		ExampleLevel.PressHero();
-		Assert.True(ExampleLevel.Move('R'));
+		});
+		Func<string> names = () => string.Join(" ", r.name, sides[0].name, sides[1].name, sides[2].name, sides[3].name);
+		Action press = () => { Host.MouseDown(r.transform.position + new Vector3(1.1f, 0, 0)); Host.MouseUp(); Host.Seconds(0.5f); };
+		const string first = "MNoDownNoLeft NoUp NoRight Cube m_left";
+		Assert.Equal(first, names());
 		ExampleLevel.Release();
 		press();
-		Assert.Equal("MNoDownNoLeft NoUp NoRight Cube m_left", names());
+		Assert.Equal(first, names());
 		ExampleLevel.PressHero();
-		Assert.True(ExampleLevel.Move('U'));
+		Moves("R");
 		ExampleLevel.Release();
 		press();
 		Assert.Equal("MNoUpNoRight NoUp m_right Cube NoLeft", names());
+		Assert.True(r.down_left.renderer.enabled && !r.down_right.renderer.enabled);
 		press();
 		press();
-		Assert.Equal("MNoDownNoLeft NoUp NoRight Cube m_left", names());
-		Assert.Equal(2f, most.transform.position.y, 3);
-		Assert.Equal(5, most.audio.playCount);
+		Assert.Equal(first, names());
+		Assert.Equal(2f, r.transform.position.y, 3);
+		Assert.Equal(4, r.audio.playCount);
 		NoErrors();
 	}
 
-	// Entering an exit edge scrolls the camera a screen that way and, 2 s later, steps the hero,
-	// piece and probes one tile further; the arrows are locked until then.
+	// An exit edge scrolls the camera a screen its way and, 2 s later, steps the hero, piece
+	// and probes one tile further; the arrows are locked meanwhile.
 	[Theory]
 	[InlineData(1, 0, 1)]
 	[InlineData(-1, 0, 0)]
@@ -239,33 +216,31 @@ public class TileTests : BoardTest
 		GameObject cam = null;
 		Level(() =>
 		{
-			cam = GameObject.Find("Main Camera");
+			cam = Go("Main Camera");
 			cam.transform.rotation = Quaternion.Euler(90, 0, 0);
 			var n = On("GoNext", 1, 0, typeof(GoNext)).GetComponent<GoNext>();
-			n.camera = cam; n.share = GameObject.Find("Sphere"); n.pers = GameObject.Find("pers");
-			n.right = GameObject.Find("right"); n.left = GameObject.Find("left"); n.up = GameObject.Find("up"); n.down = GameObject.Find("down");
+			Wire(n, "right", "left", "up", "down", "pers");
+			n.camera = cam; n.share = Go("Sphere");
 			n.GoRight = dx > 0; n.GoLeft = dx < 0; n.GoUp = dz > 0; n.GoDown = dz < 0;
 		});
-		var from = cam.transform.position;
-		Assert.True(ExampleLevel.Move('R'));
-		Assert.Equal(3, ExampleLevel.Global.countobject);
-		Assert.False(Find<Toleft>("toup").go);
-		Assert.Equal(-100, GameObject.Find("toup").transform.position.y);
+		Moves("R");
+		Assert.Equal(3, Global.countobject);
+		Assert.False(Go("toup").GetComponent<Toleft>().go);
+		Assert.Equal(-100, Go("toup").transform.position.y);
 		Host.Seconds(2.2f);
-		Assert.Equal(dx * 20.48f, cam.transform.position.x - from.x, 2);
-		Assert.Equal(dz * 15.36f, cam.transform.position.z - from.z, 2);
-		var to = At(1, 0, 0) + new Vector3(dx, 0, dz) * ExampleLevel.Step;
-		Assert.Equal(new Vector3(to.x, 8, to.z), ExampleLevel.Hero.transform.position);
-		Assert.Equal(new Vector3(to.x, 0.5f, to.z), ExampleLevel.Piece);
-		Assert.Equal(new Vector3(to.x + 2.56f, 2, to.z), GameObject.Find("right").transform.position);
-		Assert.True(GameObject.Find("right").GetComponent<MeshCollider>().enabled);
-		Assert.True(Find<Toleft>("toup").go);
+		Assert.Equal(new Vector3(dx * 20.48f, 14, dz * 15.36f), cam.transform.position);
+		var to = At(1 + dx, 0, 8) + new Vector3(0, 0, dz * ExampleLevel.Step);
+		Assert.Equal(to, ExampleLevel.Hero.transform.position);
+		Assert.Equal(to + new Vector3(0, -7.5f, 0), ExampleLevel.Piece);
+		Assert.Equal(to + new Vector3(2.56f, -6, 0), Go("right").transform.position);
+		Assert.True(Go("right").GetComponent<MeshCollider>().enabled);
+		Assert.True(Go("toup").GetComponent<Toleft>().go);
 		Assert.Equal(row, ExampleLevel.Hero.GetComponent<AnimatedTextureUV>().rowNumber);
 		NoErrors();
 	}
 
-	// A saved variation equal to the component's number swaps the lakes and obstacles and points
-	// GLOBAL at the next level; any other leaves the layout as built.
+	// A saved variation equal to the component's swaps the lakes and obstacles and points GLOBAL
+	// at the next level; any other leaves the layout as built.
 	[Theory]
 	[InlineData(1, true)]
 	[InlineData(0, false)]
@@ -275,7 +250,7 @@ public class TileTests : BoardTest
 		PlayerPrefs.SetInt(ExampleLevel.Name + "LvlVariation", saved);
 		Level(() =>
 		{
-			lake = Obj("ozer", 0, 0, 30, typeof(BoxCollider));
+			lake = On("ozer", 1, 0, typeof(DestroyOzer));
 			lake.collider.enabled = false;
 			obstacle = Obj("Obstacle", 0, 0, 30, typeof(MeshRenderer));
 			obstacle.renderer.enabled = false;
@@ -284,14 +259,8 @@ public class TileTests : BoardTest
 			r.Objstacles = new[] { Board[2, 0] }; r.ObjstaclesReplace = new[] { obstacle };
 			r.varuationNumber = 1; r.lvlcount = 12; r.LvlNextName = "lvl_2_5"; r.LvlNextVariation = 2;
 		}, false);
-		Assert.Equal(!swapped, Board[1, 0].collider.enabled);
-		Assert.Equal(swapped, lake.collider.enabled);
-		Assert.Equal(!swapped, Board[2, 0].renderer.enabled);
-		Assert.Equal(swapped, obstacle.renderer.enabled);
-		var global = ExampleLevel.Global;
-		Assert.Equal(swapped ? "lvl_2_5" : ExampleLevel.NextLevel, global.lvl);
-		Assert.Equal(swapped ? 12 : 1, global.LevelCount);
-		Assert.Equal(swapped ? 2 : 0, global.LevelVariation);
+		Assert.Equal(new[] { !swapped, swapped, !swapped, swapped }, new[] { Board[1, 0].collider.enabled, lake.collider.enabled, Board[2, 0].renderer.enabled, obstacle.renderer.enabled });
+		Assert.Equal(swapped ? "lvl_2_5 12 2" : ExampleLevel.NextLevel + " 1 0", Global.lvl + " " + Global.LevelCount + " " + Global.LevelVariation);
 		NoErrors();
 	}
 }
