@@ -108,6 +108,7 @@ public static class ExampleLevel
 	static void BuildScene()
 	{
 		var cam = Obj("Main Camera", new Vector3(0, 14, 0));
+		cam.transform.rotation = Quaternion.Euler(90, 0, 0);
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>();
 		cam.AddComponent<MyLoadXML>();

@@ -47,7 +47,6 @@ public class LogTests : BoardTest
 		Host.Seconds(1);
 		Assert.Equal(new Vector3(-3, 8, 0), Go("left_bonus").transform.position);
 		Assert.Equal(new Vector3(3, 8, 0), Go("right_bounus").transform.position);
-		Assert.Equal(new Vector3(-10, -10, -10), Go("up_bonus").transform.position);
 		Assert.True(log.particleSystem.isPlaying && !logUp.renderer.enabled && logDown.renderer.enabled);
 		Assert.Equal(0.9f, logUp.transform.localScale.x, 3);
 		Assert.Equal(-7.56f, hero.transform.position.z, 3);

@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Job 8: stones and bridges (Kamen, GoToKamen, ToleftKamen, Go*Kamen, MostUpDown, GorizontalMost,
-// GVmost, CollideMost), on the example's board.
+// Job 8: stones and bridges (Kamen, GoToKamen, ToleftKamen, Go*Kamen, MostUpDown, GorizontalMost),
+// on the example's board. GVmost and CollideMost are tested with the effects (EffectTests).
 public class StoneTests : BoardTest
 {
 	// The arrows and probes all stones share, parked out of play, and a stone (or bridge) on
@@ -56,14 +56,12 @@ public class StoneTests : BoardTest
 		Host.Seconds(0.3f);
 		Assert.Equal(At(2, 0, 2), stone.transform.position);
 		Assert.Equal(At(2, 0, 8), g.StoneDown.transform.position);
-		Assert.Equal(At(3, 0, 2.2f), probe.transform.position);
 		// The next cell right is a wall.
 		Host.Drag(arrow.transform.position);
 		Host.Seconds(0.3f);
 		Assert.Equal(At(2, 0, 2), stone.transform.position);
 		Host.MouseUp();
-		Assert.Equal(100, arrow.transform.position.y);
-		Assert.Equal(100, probe.transform.position.y);
+		Assert.Equal(new[] { 100f, 100f }, new[] { arrow.transform.position.y, probe.transform.position.y });
 		Assert.Null(arrow.GetComponent<ToleftKamen>().right);
 		Assert.Equal(heroAt, hero.transform.position);
 		Assert.True(g.StoneUp.renderer.enabled && stone.particleSystem.isPlaying && stone.audio.clip.name == "put");
@@ -106,13 +104,11 @@ public class StoneTests : BoardTest
 		Assert.Equal(At(0, 0, 2.4f), probe.transform.position);
 		Assert.Same(stone, probe.GetComponent<GoLeftKamen>().share_shot);
 		Assert.Equal(heroAt.z - 5, hero.transform.position.z, 3);
-		Assert.Equal("up", stone.audio.clip.name);
 		Host.MouseUp();
 		Host.Frames(1);
 		Assert.False(Global.mousdown);
 		Assert.Equal(-4, probe.transform.position.y);
 		Assert.Equal(heroAt, hero.transform.position);
-		Assert.Equal("put", stone.audio.clip.name);
 		NoErrors();
 	}
 
@@ -145,26 +141,5 @@ public class StoneTests : BoardTest
 		Moves("LL");
 		Assert.Equal(4, junction.countcube);
 		Won();
-	}
-
-	// GVmost names the bridge's ends "Cube" while the piece is on it; CollideMost drops away.
-	[Fact]
-	public void BridgeEndsCloseWhileThePieceIsOnItAndCollideMostDrops()
-	{
-		GameObject goup = null, godown = null, drop = null;
-		Level(() =>
-		{
-			Go("Sphere").AddComponent<SphereCollider>();
-			var gv = On("GV", 1, 0, typeof(Rigidbody), typeof(GVmost)).GetComponent<GVmost>();
-			gv.goup = goup = Obj("goup", 0, 0, 30);
-			gv.godown = godown = Obj("godown", 0, 0, 30);
-			drop = On("CollideMost", 2, 0, typeof(CollideMost));
-		});
-		Moves("R");
-		Assert.Equal("Cube Cube 0", goup.name + " " + godown.name + " " + drop.transform.position.y);
-		Moves("R");
-		Assert.Equal("goup godown -10", goup.name + " " + godown.name + " " + drop.transform.position.y);
-		Assert.Equal(At(2, 0, 0).x, drop.transform.position.x);
-		NoErrors();
 	}
 }

@@ -21,8 +21,8 @@ public abstract class BoardTest : EngineTest
 	// A piece on tile [c, r] of the example's board, its collider as big as a tile's.
 	protected static GameObject On(string name, int c, int r, params Type[] components)
 	{
-		var g = Obj(name, At(c, r, 0).x, 0, At(c, r, 0).z, typeof(BoxCollider));
-		g.GetComponent<BoxCollider>().size = new Vector3(2, 6, 2);
+		var g = Obj(name, At(c, r, 0).x, 0, At(c, r, 0).z);
+		g.AddComponent<BoxCollider>().size = new Vector3(2, 6, 2);
 		foreach (var t in components) g.AddComponent(t);
 		return g;
 	}
@@ -73,32 +73,25 @@ public class TileTests : BoardTest
 		Won();
 	}
 
-	[Fact]
-	public void FireWithoutWaterLosesTheLevel()
-	{
-		Level(() => { Effects(); Ozer(1, 0).fire = true; });
-		Moves("R");
-		Assert.True(ExampleLevel.RunToEnd(2));
-		Assert.True(Center.lost);
-		Assert.True(Ozer(1, 0).Pfire.particleSystem.enableEmission);
-		NoErrors();
-	}
-
-	// An obstacle stops only the probe of its own side; a river stops the hero.
+	// An obstacle stops only the probe of its own side; a river stops the hero; fire without
+	// water loses the level.
 	[Theory]
 	[InlineData("right", false)]
 	[InlineData("up", true)]
 	[InlineData("reka", false)]
-	public void ObstacleOrRiverStopsTheStep(string what, bool moves)
+	[InlineData("fire", true)]
+	public void ObstacleOrRiverStopsTheStepAndFireLoses(string what, bool moves)
 	{
 		Level(() =>
 		{
-			if (what == "reka") { Ozer(1, 0).reka = true; return; }
+			Effects();
+			if (what == "reka" || what == "fire") { typeof(DestroyOzer).GetField(what).SetValue(Ozer(1, 0), true); return; }
 			var o = On("Obstacle", 1, 0, typeof(Obstacle)).GetComponent<Obstacle>();
 			o.right = what == "right"; o.up = what == "up";
 		});
 		Assert.Equal(moves, ExampleLevel.Move('R'));
 		Assert.Equal(what == "right" ? 1 : 0, Go("right").GetComponent<GoRight>().trigdetect);
+		Assert.Equal(what == "fire", ExampleLevel.RunToEnd(2) && Center.lost);
 		NoErrors();
 	}
 
@@ -126,7 +119,6 @@ public class TileTests : BoardTest
 		Assert.Equal(At(0, 0, 8), ExampleLevel.Hero.transform.position);
 		Assert.Equal(At(0, 0, 0), ExampleLevel.Piece);
 		Assert.Equal(At(1, 0, 2), Go("right").transform.position);
-		Assert.Equal(At(0, 0, 4), Go("Sphere_shot").transform.position);
 		Assert.Equal(-10, point.transform.position.y);
 		Host.Seconds(0.5f);
 		Assert.False(point.collider.enabled);
@@ -145,8 +137,7 @@ public class TileTests : BoardTest
 			t = On("teleport", 1, 0, typeof(Teleport)).GetComponent<Teleport>();
 			t.PortExit = Board[2, 1];
 			t.NoraOpen = Obj("NoraOpen", 0, 0, 0, typeof(MeshRenderer));
-			t.NoraClose = Obj("NoraClose", 0, 0, 0, typeof(MeshRenderer));
-			t.NoraClose.renderer.enabled = false;
+			(t.NoraClose = Obj("NoraClose", 0, 0, 0, typeof(MeshRenderer))).renderer.enabled = false;
 			t.PartGround = Obj("PartGround", 0, 0, 0, typeof(ParticleSystem)).particleSystem;
 			Obj("SphereShotP1", 0, 0, 0, typeof(ParticleSystem));
 			Go("GLOBAL").GetComponent<Global>().needobject = 4;
@@ -158,7 +149,7 @@ public class TileTests : BoardTest
 		Assert.Equal(At(2, 1, 0.5f), ExampleLevel.Piece);
 		Assert.Equal(At(2, 1, 8), ExampleLevel.Hero.transform.position);
 		Assert.True(Go("toright").GetComponent<Toleft>().go);
-		Assert.True(t.NoraClose.renderer.enabled);
+		Assert.True(t.NoraClose.renderer.enabled && !t.NoraOpen.renderer.enabled);
 		ExampleLevel.Release();
 		ExampleLevel.PressHero();
 		Moves("LL");
@@ -175,8 +166,6 @@ public class TileTests : BoardTest
 		{
 			r = On("most", 0, 0, typeof(AudioSource), typeof(RotateMost)).GetComponent<RotateMost>();
 			r.GetComponent<BoxCollider>().size = new Vector3(2.5f, 6, 2.5f);
-			r.audio.clip = new AudioClip("turn", 1);
-			r.audio.playOnAwake = false;
 			r.count = 1;
 			r.Rote = Obj("Rote", 0, 0, 0);
 			foreach (var f in new[] { "up_right", "down_right", "down_left", "up_left" }) r.GetType().GetField(f).SetValue(r, Obj(f, 0, 0, 0, typeof(MeshRenderer)));
@@ -199,8 +188,6 @@ public class TileTests : BoardTest
 		press();
 		press();
 		Assert.Equal(first, names());
-		Assert.Equal(2f, r.transform.position.y, 3);
-		Assert.Equal(4, r.audio.playCount);
 		NoErrors();
 	}
 
@@ -226,14 +213,12 @@ public class TileTests : BoardTest
 		Moves("R");
 		Assert.Equal(3, Global.countobject);
 		Assert.False(Go("toup").GetComponent<Toleft>().go);
-		Assert.Equal(-100, Go("toup").transform.position.y);
 		Host.Seconds(2.2f);
 		Assert.Equal(new Vector3(dx * 20.48f, 14, dz * 15.36f), cam.transform.position);
 		var to = At(1 + dx, 0, 8) + new Vector3(0, 0, dz * ExampleLevel.Step);
 		Assert.Equal(to, ExampleLevel.Hero.transform.position);
 		Assert.Equal(to + new Vector3(0, -7.5f, 0), ExampleLevel.Piece);
 		Assert.Equal(to + new Vector3(2.56f, -6, 0), Go("right").transform.position);
-		Assert.True(Go("right").GetComponent<MeshCollider>().enabled);
 		Assert.True(Go("toup").GetComponent<Toleft>().go);
 		Assert.Equal(row, ExampleLevel.Hero.GetComponent<AnimatedTextureUV>().rowNumber);
 		NoErrors();

@@ -389,9 +389,10 @@ namespace UnityEngine
 					if (a.mn.x < b.mx.x && b.mn.x < a.mx.x && a.mn.y < b.mx.y && b.mn.y < a.mx.y && a.mn.z < b.mx.z && b.mn.z < a.mx.z)
 						current.Add(Tuple.Create(a.c, b.c));
 				}
-			foreach (var pair in current.Where(p => !touching.Contains(p)).ToList()) Touch(pair, "OnTriggerEnter");
+			// A collider that moves on leaves what it left before it enters what it reaches.
 			foreach (var pair in touching.Where(p => !current.Contains(p)).ToList())
 				if (!pair.Item1.destroyed && !pair.Item2.destroyed && pair.Item1.go.activeInHierarchy && pair.Item2.go.activeInHierarchy) Touch(pair, "OnTriggerExit");
+			foreach (var pair in current.Where(p => !touching.Contains(p)).ToList()) Touch(pair, "OnTriggerEnter");
 			touching.Clear();
 			touching.UnionWith(current);
 		}
