@@ -54,11 +54,11 @@ namespace UnityEngine
 		public Mesh mesh { get { return sharedMesh; } set { sharedMesh = value; } }
 	}
 
-	public class Collider : Component { public bool enabled = true; public bool isTrigger; }
+	public class Collider : Component { public bool enabled = true; }
 	public class BoxCollider : Collider { public Vector3 center; public Vector3 size = Vector3.one; }
 	public class SphereCollider : Collider { public Vector3 center; public float radius = 0.5f; }
 	public class MeshCollider : Collider { }
-	public class Rigidbody : Component { public bool detectCollisions = true; public bool isKinematic; public bool useGravity = true; }
+	public class Rigidbody : Component { public bool detectCollisions = true; }
 
 	public class AudioClip : Object
 	{

@@ -48,7 +48,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public void Translate(Vector3 v) { position += v; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
 }

@@ -5,16 +5,15 @@ namespace UnityEngine
 	public class CanvasGroup : Component
 	{
 		public float alpha = 1;
-		public bool interactable = true, blocksRaycasts = true;
 	}
 }
 
 namespace UnityEngine.UI
 {
-	public class Text : Behaviour { public string text = ""; public Color color = Color.white; }
-	public class Image : Behaviour { public Color color = Color.white; }
+	public class Text : Behaviour { public string text = ""; }
+	public class Image : Behaviour { }
 	public class Button : Behaviour { public bool interactable = true; }
-	public class Toggle : Behaviour { public bool isOn; public bool interactable = true; }
+	public class Toggle : Behaviour { public bool isOn; }
 }
 
 namespace UnityEngine.EventSystems
