@@ -199,12 +199,26 @@ public class SoundTests : EngineTest
 	}
 }
 
-// Job 19: ads and analytics (UpsightSender, AddFlurry, InterButton.NextLevel on level 50). Center's
-// EndGame on a win or a loss needs a whole level: the play-level tests cover it.
+// Job 19: ads and analytics (UpsightSender, AddFlurry, InterButton.NextLevel on level 50, Center's
+// EndGame on a win or a loss, played on the example's level).
 public class AdsTests : EngineTest
 {
 	static int Count(string line) { return Host.Log.Count(l => l == line); }
 	static void Ads() { Make("PlayHavenManager", Vector3.zero).AddComponent<OnQuit>(); }
+
+	[Theory]
+	[InlineData("RRULL")]
+	[InlineData("URRDLL")]
+	public void LevelEndAsksForTheEndGameAd(string moves)
+	{
+		ExampleLevel.Register(Ads);
+		ExampleLevel.Load();
+		ExampleLevel.Play(moves.ToCharArray());
+		Assert.True(ExampleLevel.RunToEnd());
+		Host.Seconds(1);
+		Assert.Equal(1, Count("Ads: EndGame requested"));
+		NoErrors();
+	}
 
 	[Fact]
 	public void PlacementsAndEventsReachTheStandIns()
