@@ -355,7 +355,7 @@ namespace UnityEngine
 		}
 
 		// ---- physics: triggers from overlapping boxes ----
-		internal static bool Bounds(Collider c, out Vector3 min, out Vector3 max)
+		static void Bounds(Collider c, out Vector3 min, out Vector3 max)
 		{
 			Vector3 centre = c.transform.position, half;
 			Vector3 s = c.transform.localScale;
@@ -364,7 +364,6 @@ namespace UnityEngine
 			else half = s * 0.5f;
 			half = new Vector3(Mathf.Abs(half.x), Mathf.Abs(half.y), Mathf.Abs(half.z));
 			min = centre - half; max = centre + half;
-			return true;
 		}
 		static Rigidbody Body(Collider c)
 		{

@@ -56,10 +56,9 @@ namespace UnityEngine
 		}
 		public static float time { get { return (float)Engine.now; } }
 
-		public static Vector3 ScreenPoint(Vector3 world) { return Camera.main.WorldToScreenPoint(world); }
 		public static void MouseMove(Vector3 world)
 		{
-			var p = ScreenPoint(world);
+			var p = Camera.main.WorldToScreenPoint(world);
 			Input.mouse = new Vector2(p.x, p.y);
 		}
 		public static void MouseDown(Vector3 world) { MouseMove(world); Input.held = true; Frames(1); }
@@ -74,7 +73,6 @@ namespace UnityEngine
 		// Fingers on the screen (Input.touchCount) from the next frame until changed.
 		public static void Touch(int fingers) { Input.touches = fingers; Frames(1); }
 		public static void PressKey(KeyCode key) { Input.keysHeld.Add(key); Input.keysDown.Add(key); Frames(1); }
-		public static void HoldKey(KeyCode key) { Input.keysHeld.Add(key); }
 		public static void Type(string text) { Input.typedNext += text; Frames(1); }
 
 		public static void PointerDown(GameObject g) { foreach (var h in g.GetComponents<IPointerDownHandler>()) h.OnPointerDown(new PointerEventData()); }
