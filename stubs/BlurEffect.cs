@@ -4,6 +4,6 @@ using UnityEngine;
 
 public class BlurEffect : MonoBehaviour
 {
-	public int iterations = 3;
-	public float blurSpread = 0.6f;
+	public int iterations;
+	public float blurSpread;
 }

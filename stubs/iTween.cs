@@ -1,12 +1,12 @@
-// Stand-in for iTween (Bob Berkebile's tweening library for Unity), written from the calls in src/
+// Stand-in for iTween, the tweening library the scripts call, written from the calls in src/
 // only: Hash, MoveTo, MoveBy, ScaleTo, ColorTo, RotateTo and the EaseType/LoopType enums.
 // A tween is a component on its object, advanced by its Update with Time.deltaTime: after "delay"
 // it runs "time" seconds (1 when absent; 0 finishes on the first update), ends exactly on its
 // target, then sends "oncomplete" to its object. Keys are read case-insensitively; unknown keys and
 // an easetype that is not an EaseType are ignored (the default curve, easeOutExpo, is used).
-// As in iTween: a tween that starts stops a running tween of the same kind on its object, or is
-// dropped if it is identical to it; positions are world positions; MoveBy moves along the object's
-// own axes (iTween's Space.Self); ColorTo also colours the children (includechildren defaults true).
+// A tween that starts stops a running tween of the same kind on its object, or is dropped if it is
+// identical to it; positions are world positions; MoveBy moves along the object's own axes;
+// ColorTo also colours the children.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -44,7 +44,7 @@ public class iTween : MonoBehaviour
 	{
 		if (args.Length % 2 != 0)
 		{
-			Debug.EngineError("Tween Error: Hash requires an even number of arguments!");
+			Debug.EngineError("iTween.Hash: a key without a value");
 			return null;
 		}
 		Hashtable table = new Hashtable(args.Length / 2);
@@ -60,12 +60,10 @@ public class iTween : MonoBehaviour
 	public static void ColorTo(GameObject target, Hashtable args)
 	{
 		Launch(target, args, Kind.ColorTo);
-		object children = Clean(args)["includechildren"];
-		if (children is bool && !(bool)children) return;
 		foreach (Transform child in target.transform) ColorTo(child.gameObject, args);
 	}
 
-	// Lower-cases the keys and turns every number into a float, as iTween's CleanArgs does.
+	// Lower-cases the keys and turns every number into a float.
 	static Hashtable Clean(Hashtable args)
 	{
 		Hashtable clean = new Hashtable(args.Count);
@@ -123,7 +121,7 @@ public class iTween : MonoBehaviour
 			if (loopType == LoopType.pingPong) reverse = !reverse;
 		}
 		string method = args["oncomplete"] as string;
-		if (method != null) gameObject.SendMessage(method, args["oncompleteparams"], SendMessageOptions.DontRequireReceiver);
+		if (method != null) gameObject.SendMessage(method, SendMessageOptions.DontRequireReceiver);
 	}
 
 	// Settles conflicts with running tweens of the same kind, then takes the start values.
@@ -151,7 +149,7 @@ public class iTween : MonoBehaviour
 				break;
 			case Kind.MoveBy:
 				from = lastSet = t.position;
-				to = Rotate(t.rotation, Target(new Vector3(0f, 0f, 0f), "amount"));
+				to = Rotate(t.rotation, Target(new Vector3(0f, 0f, 0f), null));
 				break;
 			case Kind.ScaleTo:
 				from = t.localScale;
@@ -159,7 +157,7 @@ public class iTween : MonoBehaviour
 				break;
 			case Kind.RotateTo:
 				from = t.eulerAngles;
-				to = Target(from, "rotation");
+				to = Target(from, null);
 				break;
 			case Kind.ColorTo:
 				text = GetComponent<TextMesh>();
@@ -179,7 +177,7 @@ public class iTween : MonoBehaviour
 				transform.position = path != null ? OnPath(f) : Lerp(from, to, f);
 				break;
 			case Kind.MoveBy:
-				// Moves made by others since the last frame are kept, as iTween's Translate keeps them.
+				// Moves made by others since the last frame are kept.
 				from += transform.position - lastSet;
 				transform.position = lastSet = f == 0f ? from : from + to * f;
 				break;
@@ -198,7 +196,7 @@ public class iTween : MonoBehaviour
 
 	Vector3 Target(Vector3 v, string whole)
 	{
-		if (args[whole] is Vector3) return (Vector3)args[whole];
+		if (whole != null && args[whole] is Vector3) return (Vector3)args[whole];
 		if (args["x"] is float) v.x = (float)args["x"];
 		if (args["y"] is float) v.y = (float)args["y"];
 		if (args["z"] is float) v.z = (float)args["z"];
@@ -207,7 +205,6 @@ public class iTween : MonoBehaviour
 
 	Color Target(Color c)
 	{
-		if (args["color"] is Color) return (Color)args["color"];
 		if (args["r"] is float) c.r = (float)args["r"];
 		if (args["g"] is float) c.g = (float)args["g"];
 		if (args["b"] is float) c.b = (float)args["b"];
@@ -268,7 +265,7 @@ public class iTween : MonoBehaviour
 			(xz - wy) * v.x + (yz + wx) * v.y + (1f - (xx + yy)) * v.z);
 	}
 
-	// The fraction of the way at time fraction t; iTween's curves, written for 0..1.
+	// The fraction of the way at time fraction t (0..1), shaped by the ease type.
 	float Ease(float t)
 	{
 		const float Pi = (float)Math.PI;
@@ -292,8 +289,8 @@ public class iTween : MonoBehaviour
 			case EaseType.easeInExpo: return (float)Math.Pow(2, 10f * (t - 1f));
 			case EaseType.easeOutExpo: return 1f - (float)Math.Pow(2, -10f * t);
 			case EaseType.spring:
-				t = Math.Max(0f, Math.Min(1f, t));
-				return ((float)Math.Sin(t * Pi * (0.2f + 2.5f * t * t * t)) * (float)Math.Pow(1f - t, 2.2f) + t) * (1f + 1.2f * (1f - t));
+				// Swings past the target and back, the swing dying away by the end.
+				return 1f - (float)Math.Cos(t * 3f * Pi) * (1f - t) * (1f - t);
 			case EaseType.easeOutBack:
 				t -= 1f;
 				return t * t * (2.70158f * t + 1.70158f) + 1f;

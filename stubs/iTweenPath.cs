@@ -1,6 +1,6 @@
-// Stand-in for iTweenPath (iTween's path editor component): a named list of nodes placed in a
-// scene; GetPath finds the path of that name (case-insensitively, as iTweenPath) among the active
-// iTweenPath components and returns a copy of its nodes, or null after a log line if none has it.
+// Stand-in for iTweenPath, the component that holds a named path for iTween: a named list of
+// nodes placed in a scene; GetPath finds the path of that name (case-insensitively) among the
+// active iTweenPath components and returns a copy of its nodes, or null after a log line if none has it.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -17,7 +17,7 @@ public class iTweenPath : MonoBehaviour
 			if (path.pathName != null && string.Equals(path.pathName, requestedName, System.StringComparison.OrdinalIgnoreCase))
 				return path.nodes.ToArray();
 		}
-		Debug.Log("No path with that name (" + requestedName + ") exists! Are you sure you wrote it correctly?");
+		Debug.Log("iTweenPath: no path named " + requestedName);
 		return null;
 	}
 }

@@ -55,14 +55,14 @@ public class EffectTests : EngineTest
 		Assert.Equal(new Vector2(0.25f, 0.125f), sign.material.mainTextureScale);
 		Assert.Equal(new Vector2(0.5f, 0.125f), sign.material.mainTextureOffset);
 		Assert.Equal(3, ground.GetComponent<MeshFilter>().mesh.combined);
-		Assert.True(ground.activeSelf);
-		Assert.False(tile.activeSelf);
+		Assert.True(ground.active);
+		Assert.False(tile.active);
 
 		Host.Click(GameObject.Find("close"));
 		Assert.False(popup);
 		Assert.Equal(new Vector3(3, 24, 2), cursor.transform.position);
-		Assert.True(cursor.activeSelf);
-		Assert.False(arrow.activeSelf);
+		Assert.True(cursor.active);
+		Assert.False(arrow.active);
 
 		Assert.False(yellow.isPlaying);
 		global.countobject = 2;
@@ -80,7 +80,8 @@ public class EffectTests : EngineTest
 		Assert.Equal(0f, splash.material.color.a);
 		To(5.02f);
 		Assert.Equal(2.51f, water.material.mainTextureOffset.x, 3);
-		Assert.Equal(0f, Vector3.Distance(new Vector3(0, 0, 4), bird.transform.position), 2);
+		Assert.Equal(0f, bird.transform.position.x, 2);
+		Assert.Equal(4f, bird.transform.position.z, 2);
 		To(9.9f);
 		Assert.True(puff);
 		To(10.1f);

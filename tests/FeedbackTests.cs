@@ -57,6 +57,9 @@ public class FeedbackTests : EngineTest, IDisposable
 		mail.SendMessager(field);
 		Assert.True(Within(5, () => Host.Log.Contains("Hello world")));
 		Assert.Equal(new[] { "Hello world" }, server.Messages);
+		// A hidden field stops taking keys.
+		field.SetActive(false);
+		Assert.False(field.GetComponent<WriteText>().write);
 		NoErrors();
 	}
 

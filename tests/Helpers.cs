@@ -8,7 +8,7 @@ using Xunit;
 public abstract class EngineTest : IDisposable
 {
 	protected EngineTest() { Host.Reset(); Host.Echo = false; }
-	public void Dispose() { Host.Reset(); }
+	public void Dispose() { System.IO.File.Delete(PlayerPrefs.path); Host.Reset(); }
 
 	protected static GameObject Make(string name, Vector3 position, GameObject parent = null)
 	{

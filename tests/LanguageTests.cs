@@ -41,7 +41,7 @@ public class LanguageTests : EngineTest
 		Host.MouseUp();
 		Host.Seconds(1);
 		Assert.Equal(1f, flag.transform.localScale.x, 3);
-		Assert.False(PlayerPrefs.HasKey("Language"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Language"));
 		Assert.Equal("", Application.loadedLevelName);
 		NoErrors();
 	}

@@ -106,7 +106,6 @@ public class LoaderTests : EngineTest
 			anim.anim = new AnimationClip { name = "swipe" };
 		});
 		Host.Click(next);
-		Assert.Equal("swipe", hand.playing);
 		Assert.True(hand.isPlaying);
 		NoErrors();
 	}

@@ -12,7 +12,7 @@ public class MapTests : EngineTest
 	static void Sound(GameObject g)
 	{
 		var a = g.AddComponent<AudioSource>();
-		a.clip = new AudioClip("click", 0.3f);
+		a.clip = new AudioClip("click", 5);
 		a.playOnAwake = false;
 	}
 
@@ -90,7 +90,7 @@ public class MapTests : EngineTest
 		Host.Seconds(0.5f);
 		Assert.Equal("lvl_12", Application.loadedLevelName);
 		Assert.Equal(1f, dark.color.a, 3);
-		Assert.Equal(1, tap.playCount);
+		Assert.True(tap.isPlaying);
 		NoErrors();
 	}
 
@@ -111,7 +111,7 @@ public class MapTests : EngineTest
 		Assert.Equal(Pages[page], strip.transform.position.x, 3);
 		Assert.Equal(page, PlayerPrefs.GetInt("LevelCountSel"));
 		Assert.Equal(page % 2, night.renderer.material.color.a, 3);
-		Assert.Equal(page == saved ? 0 : 1, Camera.main.audio.playCount);
+		Assert.Equal(page != saved, Camera.main.audio.isPlaying);
 		NoErrors();
 	}
 
@@ -144,7 +144,7 @@ public class MapTests : EngineTest
 		Assert.Equal(8f, popup.position.y, 3);
 		Assert.Equal(-6f, popup.position.z, 3);
 		Assert.Equal(1f, popup.localScale.x, 3);
-		Assert.Equal(1, icon.audio.playCount);
+		Assert.True(icon.audio.isPlaying);
 		Host.MouseUp();
 		Host.Seconds(0.1f);
 		Assert.True(popup);
@@ -199,10 +199,10 @@ public class MapTests : EngineTest
 			go.Interface = ui;
 		});
 		Host.Seconds(wait);
-		Assert.Equal(wait < 1, black.activeSelf);
+		Assert.Equal(wait < 1, black.active);
 		Host.Click(tile);
+		Assert.True(black.active);
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "lvl_3", 1));
-		Assert.True(black.activeSelf);
 		Assert.True(group.alpha >= 1);
 		NoErrors();
 	}

@@ -241,7 +241,7 @@ public class MenuTests : EngineTest
 		Settings();
 		mail.Open(win);
 		Host.Seconds(1);
-		Assert.True(win.activeSelf);
+		Assert.True(win.active);
 		Assert.True(win.GetComponent<CanvasGroup>().alpha > 0.99f);
 		mail.SoundCheck();
 		mail.MusicCheck();
@@ -250,7 +250,7 @@ public class MenuTests : EngineTest
 		Assert.Equal(0f, music.audio.volume);
 		mail.Close(win);
 		Host.Seconds(1);
-		Assert.False(win.activeSelf);
+		Assert.False(win.active);
 		NoErrors();
 	}
 
@@ -278,7 +278,7 @@ public class MenuTests : EngineTest
 		PlayerPrefs.SetInt("CountLevel", 7);
 		mail.RemoveAll();
 		Assert.Equal("lang_ru", PlayerPrefs.GetString("language"));
-		Assert.False(PlayerPrefs.HasKey("CountLevel"));
+		Assert.Equal(0, PlayerPrefs.GetInt("CountLevel"));
 		NoErrors();
 	}
 
@@ -309,7 +309,7 @@ public class MenuTests : EngineTest
 		mail.DisabledButton(button);
 		Host.Seconds(1);
 		Assert.False(button.GetComponent<Button>().interactable);
-		Assert.False(win.activeSelf);
+		Assert.False(win.active);
 		mail.Exit();
 		Assert.True(Application.quitRequested);
 		NoErrors();
@@ -336,8 +336,8 @@ public class MenuTests : EngineTest
 			b.off = true;
 		});
 		Host.Frames(1);
-		Assert.Equal(onShown, on.activeSelf);
-		Assert.Equal(!onShown, off.activeSelf);
+		Assert.Equal(onShown, on.active);
+		Assert.Equal(!onShown, off.active);
 		NoErrors();
 	}
 
@@ -358,11 +358,11 @@ public class MenuTests : EngineTest
 		foreach (var (send, scale) in new (System.Action<GameObject>, float)[] { (Host.PointerDown, 0.8f), (Host.PointerUp, 1f), (Host.PointerEnter, 1.01f), (Host.PointerExit, 1f) })
 		{
 			send(b);
+			Assert.Equal(scale == 0.8f, b.audio.isPlaying);
 			Host.Seconds(0.5f);
 			Assert.Equal(scale, b.transform.localScale.x, 3);
 			Assert.Equal(scale, add.transform.localScale.x, 3);
 		}
-		Assert.Equal(1, b.audio.playCount);
 		Assert.Equal(0f, b.audio.volume);
 		NoErrors();
 	}

@@ -105,12 +105,13 @@ public class PauseTests : EngineTest
 		Kit.Tap("pause_button");
 		Host.Seconds(1.1f);
 		Assert.True(Global.paused);
+		Kit.Find("GLOBAL").GetComponent<Global>().LevelVariation = 4;
 		Kit.Tap("but_nextlevel2");
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == ExampleLevel.NextLevel, 5));
 		Assert.Equal(2, PlayerPrefs.GetInt("Skils"));
 		Assert.Equal(3, PlayerPrefs.GetInt("LevelCount"));
 		Assert.Equal(ExampleLevel.NextLevel, PlayerPrefs.GetString("lvl"));
-		Assert.True(PlayerPrefs.HasKey(ExampleLevel.NextLevel + "LvlVariation"));
+		Assert.Equal(4, PlayerPrefs.GetInt(ExampleLevel.NextLevel + "LvlVariation"));
 		NoErrors();
 	}
 

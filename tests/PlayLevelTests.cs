@@ -54,7 +54,7 @@ public class PlayLevelTests : EngineTest
 		Assert.False(Center.won);
 		Assert.Equal(1, PlayerPrefs.GetInt(ExampleLevel.Name + "lose"));
 		Assert.Equal(0, PlayerPrefs.GetInt("wons"));
-		Assert.False(PlayerPrefs.HasKey("Score"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Score"));
 		Assert.Equal(redMarks, Object.FindObjectsOfType(typeof(GameObject)).Count(g => g.name == "NoClear(Clone)"));
 		Assert.All(EndButtons, b => Assert.Equal(Vector3.one, b.transform.localScale));
 		var overlay = GameObject.Find("proigral");
@@ -64,11 +64,12 @@ public class PlayLevelTests : EngineTest
 		NoErrors();
 	}
 
-	// The last move goes into a wall, or back onto the visited start tile.
+	// The last move goes into a wall (left or up), or back onto the visited start tile.
 	[Theory]
-	[InlineData("L", 0)]
-	[InlineData("RL", 1)]
-	public void MoveIntoWallOrVisitedTileLeavesTheHero(string moves, int column)
+	[InlineData("L", 0, 0)]
+	[InlineData("RUU", 1, 1)]
+	[InlineData("RL", 1, 0)]
+	public void MoveIntoWallOrVisitedTileLeavesTheHero(string moves, int column, int row)
 	{
 		Load();
 		ExampleLevel.TapStart();
@@ -78,7 +79,7 @@ public class PlayLevelTests : EngineTest
 		Assert.False(ExampleLevel.Move(moves[moves.Length - 1]));
 		ExampleLevel.Release();
 		Host.Seconds(1);
-		Vector3 tile = ExampleLevel.Tile(column, 0);
+		Vector3 tile = ExampleLevel.Tile(column, row);
 		Assert.Equal(new Vector3(tile.x, 8, tile.z), ExampleLevel.Hero.transform.position);
 		Assert.Equal(steps, Global.countobject);
 		Assert.False(Center.lost);

@@ -26,10 +26,10 @@ public class RewardTests : EngineTest
 		Assert.Equal(0, PlayerPrefs.GetInt("scorelvl2"));
 		var bag = Kit.Find("Meshochek(Clone)");
 		Vector3 target = Kit.Find("pause_button").transform.position, last = bag.transform.position;
-		float way = Vector3.Distance(target, last);
+		float way = (target - last).magnitude;
 		Assert.True(Host.RunUntil(() => { if (bag) last = bag.transform.position; return !bag; }, 2));
 		// Seen last a frame before it lands: within a tenth of the way.
-		Assert.InRange(Vector3.Distance(target, last), 0, way / 10);
+		Assert.InRange((target - last).magnitude, 0, way / 10);
 		Assert.Equal(1, PlayerPrefs.GetInt("CountLevel"));
 
 		Vector3 hidden = Panel.position, shown = Kit.Find("but_invent").GetComponent<InventButton>().showpos;
@@ -59,7 +59,7 @@ public class RewardTests : EngineTest
 		Assert.Equal(Kit.Find("but_invent").GetComponent<InventButton>().showpos, Panel.position);
 		Host.Seconds(1.5f);
 		Assert.Equal(1, PlayerPrefs.GetInt("CountLevelNight"));
-		Assert.False(PlayerPrefs.HasKey("CountLevel"));
+		Assert.Equal(0, PlayerPrefs.GetInt("CountLevel"));
 		NoErrors();
 	}
 

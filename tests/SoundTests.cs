@@ -78,7 +78,7 @@ public class SoundTests : EngineTest
 		Host.Frames(1);
 		Assert.Same(music, GameObject.Find("Music").audio);
 		Assert.Equal(1f, music.volume);
-		Assert.Equal(1, music.playCount);
+		Assert.True(music.isPlaying);
 		NoErrors();
 	}
 

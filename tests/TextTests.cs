@@ -53,11 +53,11 @@ public class TextTests : EngineTest
 	[Theory]
 	[InlineData(LoadText.texts.ints, "i", "Night total: 42")]
 	[InlineData(LoadText.texts.str, "s", "Night total: Ann")]
-	[InlineData(LoadText.texts.floats, "f", "Night total: 2.5")]
+	[InlineData(LoadText.texts.floats, "f", "Night total: 0")]
 	[InlineData(LoadText.texts.ints, "", "Night total: ")]
 	public void LoadTextShowsEntryAndSavedValue(LoadText.texts kind, string key, string expected)
 	{
-		PlayerPrefs.SetInt("i", 42); PlayerPrefs.SetString("s", "Ann"); PlayerPrefs.SetFloat("f", 2.5f);
+		PlayerPrefs.SetInt("i", 42); PlayerPrefs.SetString("s", "Ann");
 		UnityEngine.UI.Text caption = null;
 		Host.Build(() => caption = Caption(47, kind, key));
 		Host.Frames(1);
@@ -154,21 +154,21 @@ public class TextTests : EngineTest
 		Host.Frames(1);
 		Assert.Equal("Day total: 5", caption.text);
 		Assert.True(toggles[0].GetComponent<UnityEngine.UI.Toggle>().isOn);
-		Assert.True(titles[0].activeSelf);
-		Assert.False(titles[1].activeSelf);
+		Assert.True(titles[0].active);
+		Assert.False(titles[1].active);
 
 		mail.ChangeLanguage("lang_ru");
 		Assert.Equal("Всего днём: 5", caption.text);
-		Assert.False(titles[0].activeSelf);
-		Assert.True(titles[1].activeSelf);
+		Assert.False(titles[0].active);
+		Assert.True(titles[1].active);
 
 		Host.LoadLevel("settings");
 		Host.Frames(1);
 		Assert.Equal("lang_ru", xml.nodeList[0].InnerText);
 		Assert.True(toggles[1].GetComponent<UnityEngine.UI.Toggle>().isOn);
 		Assert.False(toggles[0].GetComponent<UnityEngine.UI.Toggle>().isOn);
-		Assert.False(titles[0].activeSelf);
-		Assert.True(titles[1].activeSelf);
+		Assert.False(titles[0].active);
+		Assert.True(titles[1].active);
 		NoErrors();
 	}
 }

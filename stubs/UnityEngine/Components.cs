@@ -17,11 +17,10 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		public Texture mainTexture;
 		public Vector2 mainTextureOffset;
 		public Vector2 mainTextureScale = new Vector2(1, 1);
 		public Material() { }
-		public Material(Material source) { name = source.name; color = source.color; mainTexture = source.mainTexture; mainTextureOffset = source.mainTextureOffset; mainTextureScale = source.mainTextureScale; }
+		public Material(Material source) { name = source.name; color = source.color; mainTextureOffset = source.mainTextureOffset; mainTextureScale = source.mainTextureScale; }
 		public void SetTextureOffset(string property, Vector2 offset) { mainTextureOffset = offset; }
 		public void SetTextureScale(string property, Vector2 scale) { mainTextureScale = scale; }
 	}
@@ -73,10 +72,8 @@ namespace UnityEngine
 		public bool loop, mute, playOnAwake = true;
 		public int priority = 128;
 		double playingUntil = -1;
-		public int playCount;
 		public bool isPlaying { get { return clip != null && (loop ? playingUntil >= 0 : Engine.now < playingUntil); } }
-		public void Play() { if (clip == null) return; playCount++; playingUntil = Engine.now + clip.length; }
-		public void Stop() { playingUntil = -1; }
+		public void Play() { if (clip != null) playingUntil = Engine.now + clip.length; }
 		void Awake() { if (playOnAwake) Play(); }
 	}
 
@@ -94,10 +91,9 @@ namespace UnityEngine
 	{
 		public AnimationClip clip;
 		double playingUntil = -1;
-		public string playing;
 		public bool isPlaying { get { return Engine.now < playingUntil; } }
 		public bool Play() { return clip != null && Play(clip.name); }
-		public bool Play(string name) { playing = name; playingUntil = Engine.now + (clip == null ? 1 : clip.length); return true; }
+		public bool Play(string name) { playingUntil = Engine.now + (clip == null ? 1 : clip.length); return true; }
 	}
 
 	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }

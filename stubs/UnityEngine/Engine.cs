@@ -16,7 +16,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string methodName;
 		internal bool done, endOfFrame;
 		internal long resumeFrame;
 		internal double resumeTime = -1;
@@ -30,7 +29,6 @@ namespace UnityEngine
 		internal static readonly List<GameObject> scene = new List<GameObject>();
 		static readonly List<Component> awakeQueue = new List<Component>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly List<KeyValuePair<double, Object>> timedDestroys = new List<KeyValuePair<double, Object>>();
 		static readonly List<Object> pendingDestroys = new List<Object>();
 		static readonly List<Tuple<double, MonoBehaviour, string>> invokes = new List<Tuple<double, MonoBehaviour, string>>();
 		static readonly HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
@@ -46,7 +44,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			foreach (var g in scene) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
-			scene.Clear(); awakeQueue.Clear(); coroutines.Clear(); timedDestroys.Clear(); pendingDestroys.Clear();
+			scene.Clear(); awakeQueue.Clear(); coroutines.Clear(); pendingDestroys.Clear();
 			invokes.Clear(); touching.Clear(); builders.Clear(); assets.Clear();
 			buildDepth = 0; frame = 0; now = 0; pendingLevel = null; hovered = pressed = null;
 		}
@@ -82,7 +80,7 @@ namespace UnityEngine
 		internal static void ActiveChanged(GameObject g, bool active)
 		{
 			if (g.asset) return;
-			foreach (var c in Subtree(g).Where(x => x.activeSelf_).SelectMany(x => x.components.ToList()))
+			foreach (var c in Subtree(g).SelectMany(x => x.components.ToList()))
 			{
 				if (active) { if (!c.awoken) { if (buildDepth > 0) awakeQueue.Add(c); else Wake(c); } else if (c is Behaviour b && b.enabled) Call(c, "OnEnable"); }
 				else if (c.awoken && c is Behaviour b && b.enabled) Call(c, "OnDisable");
@@ -147,9 +145,9 @@ namespace UnityEngine
 		}
 
 		// ---- coroutines and Invoke ----
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName = null)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var co = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+			var co = new Coroutine { owner = owner, routine = routine };
 			coroutines.Add(co);
 			Advance(co);
 			return co;
@@ -184,19 +182,11 @@ namespace UnityEngine
 			foreach (var co in coroutines.ToList()) if (Ready(co, endOfFrame)) Advance(co);
 			coroutines.RemoveAll(c => c.done);
 		}
-		internal static void StopCoroutines(MonoBehaviour owner, string methodName)
-		{
-			foreach (var co in coroutines) if (co.owner == (object)owner && (methodName == null || co.methodName == methodName)) co.done = true;
-		}
 		internal static void StopCoroutine(IEnumerator routine) { foreach (var co in coroutines) if (co.routine == routine) co.done = true; }
 		internal static void Schedule(MonoBehaviour owner, string name, float delay) { invokes.Add(Tuple.Create(now + delay, owner, name)); }
 
 		// ---- objects ----
-		internal static void Destroy(Object o, float t)
-		{
-			if (ReferenceEquals(o, null)) return;
-			if (t > 0) timedDestroys.Add(new KeyValuePair<double, Object>(now + t, o)); else pendingDestroys.Add(o);
-		}
+		internal static void Destroy(Object o) { if (!ReferenceEquals(o, null)) pendingDestroys.Add(o); }
 		internal static void DestroyNow(Object o)
 		{
 			if (o.destroyed) return;
@@ -252,7 +242,7 @@ namespace UnityEngine
 		}
 		static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
 		{
-			var copy = new GameObject(source.name) { tag = source.tag, layer = source.layer };
+			var copy = new GameObject(source.name) { tag = source.tag };
 			copy.activeSelf_ = map.Count == 0 || source.activeSelf_;
 			map[source] = copy;
 			map[source.transform] = copy.transform;
@@ -329,7 +319,6 @@ namespace UnityEngine
 			Triggers();
 			foreach (var c in Behaviours()) if (c.enabled && !c.destroyed) Call(c, "OnGUI");
 			RunCoroutines(true);
-			foreach (var t in timedDestroys.Where(p => now >= p.Key - 1e-6).ToList()) { timedDestroys.Remove(t); pendingDestroys.Add(t.Value); }
 			foreach (var o in pendingDestroys.ToList()) DestroyNow(o);
 			pendingDestroys.Clear();
 			if (pendingLevel != null) LoadLevelNow();
@@ -408,7 +397,6 @@ namespace UnityEngine
 			float top = float.NegativeInfinity;
 			foreach (var c in ActiveColliders())
 			{
-				if (c.go.layer == 2) continue;
 				Bounds(c, out var mn, out var mx);
 				// world.y is the camera's height: a collider wholly above the camera is behind it.
 				if (mn.y > world.y) continue;

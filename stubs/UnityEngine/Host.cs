@@ -11,11 +11,11 @@ namespace UnityEngine
 	public static class Host
 	{
 		// Forgets every object, asset, builder, pref, log line and input; time starts again at 0.
-		public static void Reset(string prefsFile = null)
+		public static void Reset()
 		{
 			Engine.Reset();
 			Input.Reset();
-			PlayerPrefs.Fresh(prefsFile ?? Path.Combine(Path.GetTempPath(), "game-prefs-" + Guid.NewGuid().ToString("N") + ".txt"));
+			PlayerPrefs.Fresh(Path.Combine(Path.GetTempPath(), "game-prefs-" + Guid.NewGuid().ToString("N") + ".txt"));
 			Debug.log.Clear();
 			Debug.errors.Clear();
 			Random.rng = new System.Random(0);

@@ -101,8 +101,8 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
-		// Where Save writes and start-up reads; a host may point it elsewhere.
-		public static string path = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? Path.Combine(Path.GetTempPath(), "game-playerprefs.txt");
+		// Where Save writes and start-up reads; the host's reset picks a new file.
+		public static string path = Path.Combine(Path.GetTempPath(), "game-playerprefs.txt");
 		static bool loaded;
 		static void Load()
 		{
@@ -121,13 +121,10 @@ namespace UnityEngine
 		}
 		static T Get<T>(string key, T fallback) { Load(); return values.TryGetValue(key, out var v) && v is T t ? t : fallback; }
 		public static int GetInt(string key) { return Get(key, 0); }
-		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
 		public static float GetFloat(string key) { return Get(key, 0f); }
 		public static string GetString(string key) { return Get(key, ""); }
 		public static void SetInt(string key, int value) { Load(); values[key] = value; }
-		public static void SetFloat(string key, float value) { Load(); values[key] = value; }
 		public static void SetString(string key, string value) { Load(); values[key] = value; }
-		public static bool HasKey(string key) { Load(); return values.ContainsKey(key); }
 		public static void DeleteAll() { Load(); values.Clear(); }
 		public static void Save()
 		{

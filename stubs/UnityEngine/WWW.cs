@@ -20,7 +20,6 @@ namespace UnityEngine
 		// Host names the game's code uses, pointed at this machine: "name=http://127.0.0.1:port".
 		public static readonly Dictionary<string, string> hostMap = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 		readonly Task<string> request;
-		public string url;
 
 		static WWW()
 		{
@@ -30,9 +29,9 @@ namespace UnityEngine
 		public WWW(string url) : this(url, null) { }
 		public WWW(string url, WWWForm form)
 		{
-			this.url = Resolve(url);
-			request = form == null ? client.GetStringAsync(this.url)
-				: Send(this.url, new FormUrlEncodedContent(form.fields));
+			url = Resolve(url);
+			request = form == null ? client.GetStringAsync(url)
+				: Send(url, new FormUrlEncodedContent(form.fields));
 		}
 		static async Task<string> Send(string url, HttpContent content)
 		{
@@ -46,7 +45,6 @@ namespace UnityEngine
 			return hostMap.TryGetValue(uri.Host, out var target) ? target.TrimEnd('/') + uri.PathAndQuery : url;
 		}
 		public bool isDone { get { return request.IsCompleted; } }
-		public string error { get { return request.IsFaulted ? request.Exception.InnerException.Message : null; } }
 		public string text { get { return request.IsCompletedSuccessfully ? request.Result : ""; } }
 	}
 }
