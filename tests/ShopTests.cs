@@ -1,4 +1,4 @@
-using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -123,14 +123,6 @@ public class ShopTests : EngineTest
 // Job 16: share (PhotoButton).
 public class ShareTests : EngineTest
 {
-	public class Social : MonoBehaviour
-	{
-		public List<string> got = new List<string>();
-		void TwitterShare() { got.Add("TwitterShare"); }
-		void InstaShare() { got.Add("InstaShare"); }
-		void ShareFB() { got.Add("ShareFB"); }
-	}
-
 	// The hint button and the three buttons its Start switches off.
 	internal static GameObject Hint(Vector3 at, bool shown, bool win)
 	{
@@ -149,7 +141,6 @@ public class ShareTests : EngineTest
 	}
 
 	GameObject photo;
-	Social social;
 
 	void Layout(bool paused)
 	{
@@ -157,7 +148,7 @@ public class ShareTests : EngineTest
 		{
 			MainCamera(new Vector3(0, 20, 0));
 			SoundTests.Level(1).paused = paused;
-			social = Make("_ControllerSocial", Vector3.zero).AddComponent<Social>();
+			Make("_ControllerSocial", Vector3.zero).AddComponent<ControllerSocial>();
 			photo = Make("photo_but", Vector3.zero);
 			var fan = new[] { photo, Make("twitter_but", Vector3.zero), Make("download_but", Vector3.zero), Make("facebook_but", Vector3.zero) };
 			foreach (var g in fan)
@@ -172,28 +163,29 @@ public class ShareTests : EngineTest
 		});
 	}
 
-	[Theory]
-	[InlineData("twitter_but", "TwitterShare")]
-	[InlineData("download_but", "InstaShare")]
-	[InlineData("facebook_but", "ShareFB")]
-	public void ButtonsFanOutShareAndFoldBack(string button, string message)
+	[Fact]
+	public void ButtonsFanOutShareAndFoldBack()
 	{
 		Layout(false);
-		var share = GameObject.Find(button);
-		Host.Click(photo);
-		Host.Seconds(0.8f);
-		Assert.Equal(new Vector3(1.8f, 0, -1.7f), GameObject.Find("twitter_but").transform.position);
-		Assert.Equal(new Vector3(0, 0, -2.2f), GameObject.Find("download_but").transform.position);
-		Assert.Equal(new Vector3(-1.8f, 0, -1.7f), GameObject.Find("facebook_but").transform.position);
-		Assert.Equal(2.3f, share.transform.localScale.x, 3);
+		foreach (var button in new[] { "twitter_but", "download_but", "facebook_but" })
+		{
+			var share = GameObject.Find(button);
+			Host.Click(photo);
+			Host.Seconds(0.8f);
+			Assert.Equal(new Vector3(1.8f, 0, -1.7f), GameObject.Find("twitter_but").transform.position);
+			Assert.Equal(new Vector3(0, 0, -2.2f), GameObject.Find("download_but").transform.position);
+			Assert.Equal(new Vector3(-1.8f, 0, -1.7f), GameObject.Find("facebook_but").transform.position);
+			Assert.Equal(2.3f, share.transform.localScale.x, 3);
 
-		Host.Click(share);
-		Assert.Equal(new[] { message }, social.got);
-		Host.Seconds(0.8f);
-		Assert.Equal(Vector3.zero, share.transform.position);
-		Assert.Equal(0f, share.transform.localScale.x, 3);
-		Assert.False(share.GetComponent<SphereCollider>().enabled);
-		Assert.False(photo.GetComponent<PhotoButton>().ShowHint);
+			Host.Click(share);
+			Host.Seconds(0.8f);
+			Assert.Equal(Vector3.zero, share.transform.position);
+			Assert.Equal(0f, share.transform.localScale.x, 3);
+			Assert.False(share.GetComponent<SphereCollider>().enabled);
+			Assert.False(photo.GetComponent<PhotoButton>().ShowHint);
+		}
+		Assert.Equal(new[] { "Social: TwitterShare requested", "Social: InstaShare requested", "Social: ShareFB requested" },
+			Host.Log.Where(l => l.StartsWith("Social:")));
 		NoErrors();
 	}
 
