@@ -10,8 +10,9 @@ public class Language : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Each flag object stores a fixed Language code by its scene name: 1, 2, 3 or 4. Any other
-	/// name only plays the press animation and stays on this scene.
+	/// Each flag object stores a fixed Language code by its scene name: 1, 2, 3 or 4, and the
+	/// language file the texts are read from. Any other name only plays the press animation and
+	/// stays on this scene.
 	/// </summary>
 	void OnMouseDown () {
 	if (PlayerPrefs.GetInt("Sound")==1){
@@ -24,18 +25,22 @@ public class Language : MonoBehaviour {
 		
 		if (name=="flag_amerika"){
 		PlayerPrefs.SetInt ("Language",1);
+		PlayerPrefs.SetString ("language","lang_en");
 		StartCoroutine(Loadmain());
 		}
 		if (name=="flag_germany"){
 		PlayerPrefs.SetInt ("Language",2);
+		PlayerPrefs.SetString ("language","lang_de");
 		StartCoroutine(Loadmain());
 		}
 		if (name=="flag_rus"){
 		PlayerPrefs.SetInt ("Language",3);
+		PlayerPrefs.SetString ("language","lang_ru");
 		StartCoroutine(Loadmain());
 		}
 		if (name=="flag_fr"){
 		PlayerPrefs.SetInt ("Language",4);
+		PlayerPrefs.SetString ("language","lang_fr");
 		StartCoroutine(Loadmain());
 		}
 	}

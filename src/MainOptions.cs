@@ -137,10 +137,13 @@ public class MainOptions : MonoBehaviour {
 			GameObject.Find("no").renderer.enabled=false;
 			GameObject.Find("Back").GetComponent<BoxCollider>().size = new Vector3(GameObject.Find("Back").GetComponent<BoxCollider>().size.x,GameObject.Find("Back").GetComponent<BoxCollider>().size.y,0.1f);
 				// The reset wipes every saved key, including Sound and Music, and then writes back
-				// only Language. Save flushes it to disk at once instead of waiting for quit.
+				// only Language and the language file. Save flushes it to disk at once instead of
+				// waiting for quit.
 				int i =PlayerPrefs.GetInt("Language");
+				string lng =PlayerPrefs.GetString("language");
 				PlayerPrefs.DeleteAll();
 				PlayerPrefs.SetInt ("Language",i);
+				PlayerPrefs.SetString ("language",lng);
 				PlayerPrefs.Save ();
 				// Yes and no share the closing steps. The dimmer moves to y 10 and fades, the
 				// buttons return to y -5, and Back's collider depth goes back to 0.1.

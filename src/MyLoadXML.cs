@@ -10,7 +10,7 @@ public class MyLoadXML : MonoBehaviour {
 	private bool paused = true;
 	private bool SoundOff = false;
 	
-	void Start () {
+	public void Start () {
 		// Defaults an empty language pref to lang_en before use.
 		if(PlayerPrefs.GetString("language") == string.Empty) {PlayerPrefs.SetString("language", "lang_en");}
 		TextAsset textAssets = (TextAsset)Resources.Load(PlayerPrefs.GetString("language"), typeof(TextAsset));

@@ -46,7 +46,8 @@ public class SendMail : MonoBehaviour {
 	}	
 	public void ChangeLanguage(string lng){
 		PlayerPrefs.SetString("language",lng);	
-		// Every text component reloads at once in the new language.
+		// Every text component reloads at once in the new language, TextLoad from the reread list.
+		foreach(MyLoadXML xml in FindObjectsOfType(typeof(MyLoadXML))){xml.Start();}
 		foreach(TextLoad Obj in FindObjectsOfType(typeof(TextLoad))){Obj.SendMessage("loadtext");}
 		foreach(LoadText sprt in FindObjectsOfType(typeof(LoadText))){sprt.ShowText();}
 		string text = PlayerPrefs.GetString("language");

@@ -19,16 +19,16 @@ public class TextLoad : MonoBehaviour {
 		if (norender) {
 			renderer.enabled = false;
 		}
+		StartCoroutine(loadtext());
+
+	}
+	public IEnumerator loadtext() {
 		// A UI Text takes priority; without one a TextMesh must be on the object, or this throws.
 		if(gameObject.GetComponent<UnityEngine.UI.Text>()==null){
 			gameObject.GetComponent<TextMesh>().text =string.Empty;
 		}else{
 			gameObject.GetComponent<UnityEngine.UI.Text>().text =string.Empty;
 		}
-		StartCoroutine(loadtext());
-
-	}
-	public IEnumerator loadtext() {
 		// The short wait gives MyLoadXML on the main camera time to fill nodeList before it is
 		// read.
 		yield return new WaitForSeconds(0.1f);

@@ -18,9 +18,17 @@ public class LanguageTests : EngineTest
 		return flag;
 	}
 
+	// The main menu shows a text of the chosen language.
 	[Fact]
 	public void FlagSavesLanguageAndLoadsMainMenuLater()
 	{
+		TextMesh text = null;
+		Host.RegisterScene("mainmenu", () =>
+		{
+			MainCamera(new Vector3(0, 20, 0)).AddComponent<MyLoadXML>();
+			text = Make("text", Vector3.zero).AddComponent<TextMesh>();
+			text.gameObject.AddComponent<TextLoad>().Number = 65;
+		});
 		var flag = Flag("flag_rus");
 		Host.Click(flag);
 		Assert.Equal(3, PlayerPrefs.GetInt("Language"));
@@ -28,6 +36,8 @@ public class LanguageTests : EngineTest
 		Assert.Equal("", Application.loadedLevelName);
 		Host.Seconds(0.2f);
 		Assert.Equal("mainmenu", Application.loadedLevelName);
+		Host.Seconds(0.2f);
+		Assert.Equal("Не сдавайся!", text.text);
 		NoErrors();
 	}
 

@@ -148,6 +148,7 @@ public class MenuTests : EngineTest
 	{
 		LoadMainMenu();
 		PlayerPrefs.SetInt("Language", 3);
+		PlayerPrefs.SetString("language", "lang_ru");
 		PlayerPrefs.SetInt("CountLevel", 7);
 		Host.Click(GameObject.Find("but_profil"));
 		Assert.True(GameObject.Find("remove").renderer.enabled);
@@ -155,6 +156,7 @@ public class MenuTests : EngineTest
 		Host.Click(GameObject.Find(yes ? "but_yes" : "but_no"));
 		Assert.False(GameObject.Find("remove").renderer.enabled);
 		Assert.Equal(3, PlayerPrefs.GetInt("Language"));
+		Assert.Equal("Уровень ", Say.ShowSay(91));
 		Assert.Equal(yes ? 0 : 7, PlayerPrefs.GetInt("CountLevel"));
 		NoErrors();
 	}

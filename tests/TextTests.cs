@@ -134,6 +134,7 @@ public class TextTests : EngineTest
 	public void ChangeLanguageSwitchesCaptionsTitleAndLaterTexts()
 	{
 		PlayerPrefs.SetInt("Score", 5);
+		TextMesh once = null, typed = null;
 		UnityEngine.UI.Text caption = null;
 		SendMail mail = null;
 		MyLoadXML xml = null;
@@ -142,6 +143,9 @@ public class TextTests : EngineTest
 		{
 			xml = XmlCamera().GetComponent<MyLoadXML>();
 			caption = Caption(4, LoadText.texts.ints, "Score");
+			once = Text("once"); once.gameObject.AddComponent<TextLoad>().Number = 65;
+			typed = Text("typed");
+			var load = typed.gameObject.AddComponent<TextLoad>(); load.Number = 66; load.oneChart = true;
 			var black = Make("Black", Vector3.zero);
 			black.AddComponent<CanvasGroup>();
 			toggles = new[] { Make("lang_en", Vector3.zero), Make("lang_ru", Vector3.zero) };
@@ -157,10 +161,16 @@ public class TextTests : EngineTest
 		Assert.True(titles[0].active);
 		Assert.False(titles[1].active);
 
+		Host.Seconds(1.2f);
+		Assert.Equal("Try again!", typed.text);
 		mail.ChangeLanguage("lang_ru");
 		Assert.Equal("Всего днём: 5", caption.text);
 		Assert.False(titles[0].active);
 		Assert.True(titles[1].active);
+		// TextLoad texts reload from the new file, each shown once.
+		Host.Seconds(3);
+		Assert.Equal("Не сдавайся!", once.text);
+		Assert.Equal("Попробуй ещё раз!", typed.text);
 
 		Host.LoadLevel("settings");
 		Host.Frames(1);
