@@ -53,6 +53,8 @@ public class Global : MonoBehaviour {
 		// missing key reads as 0, so the first load stores 1.
 		PlayerPrefs.SetInt(Application.loadedLevelName+"reset",PlayerPrefs.GetInt(Application.loadedLevelName+"reset")+1);
 		GoNextLevel = true;
+		// A level starts unpaused, however the last one was left.
+		GameLogic.pausa = false;
 		
 		// Index 0 is left at 0 while 1..7 start at -1, so code reading slot 0 sees a different
 		// start value from the rest.
@@ -285,8 +287,7 @@ public class Global : MonoBehaviour {
 	}
 	
 	private void Update () {
-		// Escape only sets the pause, never clears it; resuming is left to whatever the pause
-		// button does.
+		// Escape only sets the pause, never clears it; a resume or the next level's start does.
 		if(!GameLogic.pausa && Input.GetKeyDown(KeyCode.Escape)){
 			GameLogic.pausa = true;
 			if(GameObject.Find("pause_button") != null){ 

@@ -19,7 +19,7 @@ public class PauseButton : MonoBehaviour {
 
 	/// <summary>
 	/// Runs for whichever button carries this script; the branches are keyed on the object's name,
-	/// and the hint and next-level checks below run on every click.
+	/// and the hint checks below run on every click.
 	/// </summary>
 	void OnMouseDown(){
 		if(name == "restart_but"){
@@ -48,20 +48,11 @@ public class PauseButton : MonoBehaviour {
 			GameObject.Find ("closeu").GetComponent<DestroyObj>().SendMessage("WinClose");
 			}
 		}
-		
-		// Outside the tutorial and water levels, the second next-level button is hidden and made
-		// unclickable until the saved level count reaches the current level.
-		if(!GameObject.Find("GLOBAL").GetComponent<Global>().tutor && !GameObject.Find("GLOBAL").GetComponent<Global>().WaterLevel){
-			  if(PlayerPrefs.GetInt("LevelCount") < GameObject.Find("GLOBAL").GetComponent<Global>().LevelCount ){
-				  GameObject.Find ("color_nl2").renderer.enabled = false;
-				GameObject.Find("but_nextlevel2").GetComponent<SphereCollider>().enabled = false;
-			  }
-			}
 	
 	}
 	/// <summary>
-	/// Also reachable from other scripts; it closes any open window, marks the game paused and
-	/// fades the menu buttons in.
+	/// Also reachable from other scripts; it closes any open window, marks the game paused, fades
+	/// the menu buttons in and keeps the next level locked until it is reached.
 	/// </summary>
 	public void Pause(){
 		if(GameObject.Find("closeu") != null){
@@ -82,6 +73,14 @@ public class PauseButton : MonoBehaviour {
             
 		}
 		   iTween.ColorTo(GameObject.Find("LevelText"),iTween.Hash("a",1,"time",0.5f));
+		// Outside the tutorial and water levels, the second next-level button is hidden and made
+		// unclickable until the saved level count reaches the current level.
+		if(!GameObject.Find("GLOBAL").GetComponent<Global>().tutor && !GameObject.Find("GLOBAL").GetComponent<Global>().WaterLevel){
+			  if(PlayerPrefs.GetInt("LevelCount") < GameObject.Find("GLOBAL").GetComponent<Global>().LevelCount ){
+				  GameObject.Find ("color_nl2").renderer.enabled = false;
+				GameObject.Find("but_nextlevel2").GetComponent<SphereCollider>().enabled = false;
+			  }
+			}
 	}
 	/// <summary>
 	/// Renaming "but_nextlevel_win" to "but_nextlevel" is what makes the next-level button usable;

@@ -19,7 +19,6 @@ static class Kit
 
 	public static void Assets()
 	{
-		GameLogic.pausa = false; // a static of the game, kept from test to test
 		Host.Build(() =>
 		{
 			var ui = (GameObject)Resources.Load("prefabs/Interface");
@@ -115,15 +114,20 @@ public class PauseTests : EngineTest
 		NoErrors();
 	}
 
-	// The pause button closes next level on a level not reached yet.
-	[Fact]
-	public void PauseButtonClosesNextLevelBeforeTheLevelIsReached()
+	// The pause menu, by button or Escape, closes next level on a level not reached yet.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void PauseButtonClosesNextLevelBeforeTheLevelIsReached(bool escape)
 	{
 		Kit.Load();
-		Kit.Tap("pause_button");
-		Host.Seconds(1.1f);
+		if (escape) Kit.Escape(); else { Kit.Tap("pause_button"); Host.Seconds(1.1f); }
 		Assert.False(Kit.Find("but_nextlevel2").GetComponent<SphereCollider>().enabled);
 		Assert.False(Kit.Find("color_nl2").GetComponent<Renderer>().enabled);
+		Kit.Tap("but_nextlevel2");
+		Host.Seconds(2);
+		Assert.Equal(ExampleLevel.Name, Application.loadedLevelName);
+		Assert.Equal(0, PlayerPrefs.GetInt("LevelCount"));
 		NoErrors();
 	}
 
@@ -209,6 +213,8 @@ public class PauseTests : EngineTest
 		Assert.Equal(scene, Application.loadedLevelName);
 		Assert.Equal(scene == "map" ? 1 : 2, PlayerPrefs.GetInt(ExampleLevel.Name + "reset"));
 		Assert.Equal(0, PlayerPrefs.GetInt("wons"));
+		// The reloaded level starts unpaused, and Escape pauses it again.
+		if (scene != "map") { Kit.Escape(); Assert.True(Global.paused); }
 		NoErrors();
 	}
 }
