@@ -269,6 +269,7 @@ public class Center : MonoBehaviour {
 								PlayerPrefs.SetInt ("Achivka3", 1);
 								GameObject AchiWin = Instantiate (Resources.Load ("prefabs/achivment/AchiWin3")) as GameObject;
 								GameObject.Find ("GLOBAL").GetComponent<Global> ().Achivka [2] = 0;
+								GameObject.Find ("GLOBAL").GetComponent<Global> ().AchivWin = true;
 								if (PlayerPrefs.GetInt ("Sound") == 1) {
 										AchiWin.GetComponent<AudioSource> ().audio.volume = 0;
 										}

@@ -74,15 +74,14 @@ public class Hint : MonoBehaviour {
 	}
 
 /// <summary>
-/// The one-second wait comes before the start cell is read. The start is the cell whose advanteg is
-/// 5.
+/// The one-second wait comes before the start cell is read. The start is the cell of m marked 5.
 /// </summary>
 public	IEnumerator ChekHint()
 	{
 		yield return new WaitForSeconds(1);
 		for(int i=0;i<m.Length;i++)
 		{
-			if(advanteg[i]==5)
+			if(m[i]==5)
 			{
 				firspoint=i;
 				point=i;

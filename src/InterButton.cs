@@ -44,15 +44,18 @@ public class InterButton : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Waits for the 0.4 second close animation, then shows at most one pending achievement.
+	/// Waits for the 0.4 second close animation, then shows at most one pending achievement; the
+	/// others keep waiting while it shows.
 	/// </summary>
 	public IEnumerator AchiClose(){
 		 yield return new WaitForSeconds(0.4f);
 	
+		GameObject.Find("GLOBAL").GetComponent<Global>().AchivWin = false;
 		for(int i=0;i<24;i++){
 
 			if(GameObject.Find("GLOBAL").GetComponent<Global>().Achivka[i] == 1){
 				GameObject.Find("GLOBAL").GetComponent<Global>().Achivka[i] = 0;
+				GameObject.Find("GLOBAL").GetComponent<Global>().AchivWin = true;
 				AchivWin(i);
 
 				// Setting i to 24 ends the loop, so a single close reveals only one achievement.
@@ -61,8 +64,6 @@ public class InterButton : MonoBehaviour {
 
 		}
 		Destroy(achi_close);
-
-		GameObject.Find("GLOBAL").GetComponent<Global>().AchivWin = false;
 
 	}
 

@@ -87,16 +87,33 @@ public class AchievementTests : EngineTest
 		NoErrors();
 	}
 
-	// Both flower sets complete: the first scored tile shows it.
+	// Both flower sets complete: the first scored tile shows it. The fifth flower waits for it to
+	// close, and the win streak waits for the fifth flower's popup that the close revealed.
 	[Fact]
-	public void BothFlowerSetsAwardAtTheFirstTile()
+	public void BothFlowerSetsAwardAtTheFirstTileAndTheNextAwardsWait()
 	{
 		PlayerPrefs.SetInt("CountLevel", 7);
 		PlayerPrefs.SetInt("CountLevelNight", 7);
+		PlayerPrefs.SetInt("wons", 4);
 		Kit.Load();
 		ExampleLevel.TapStart();
 		Assert.Equal(new[] { "AchiWin3(Clone)" }, Popups);
 		Assert.Equal(1, PlayerPrefs.GetInt("Achivka3"));
+		ExampleLevel.Global.flowernumber = 4;
+		ExampleLevel.PressHero();
+		Assert.True(ExampleLevel.Move('R'));
+		ExampleLevel.Release();
+		Assert.Equal(new[] { "AchiWin3(Clone)" }, Popups);
+		Close();
+		Assert.Equal(new[] { "AchiWin5(Clone)" }, Popups);
+		ExampleLevel.PressHero();
+		foreach (char move in "RULL") Assert.True(ExampleLevel.Move(move));
+		ExampleLevel.Release();
+		Assert.True(ExampleLevel.RunToEnd());
+		Host.Seconds(8);
+		Assert.Equal(new[] { "AchiWin5(Clone)" }, Popups);
+		Close();
+		Assert.Equal(new[] { "AchiWin2(Clone)" }, Popups);
 		NoErrors();
 	}
 }

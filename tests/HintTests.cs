@@ -281,8 +281,8 @@ public class HintTests : EngineTest, IDisposable
 		NoErrors();
 	}
 
-	// The solver on a 5 x 4 board, walls 1, from cell 6: the start cell (advanteg 5) before the
-	// first move, else the current cell (5 on the board).
+	// The solver on a 5 x 4 board, walls 1, from cell 6 (5 on the board), before the first move
+	// or after it.
 	Hint Solver(int moves, int countbox, params int[] board)
 	{
 		Hint solver = null;
@@ -302,7 +302,7 @@ public class HintTests : EngineTest, IDisposable
 		});
 		Host.Frames(1);
 		global.countobject = moves;
-		if (moves == 0) solver.advanteg[6] = 5; else solver.m[6] = 5;
+		solver.m[6] = 5;
 		Host.Click(solver.gameObject);
 		Host.Seconds(1);
 		return solver;
