@@ -76,6 +76,10 @@ public class GoRight : MonoBehaviour {
             {
                 flower = false;
             }
+            if (flowertriger.name == "Frog")
+            {
+                flower = false;
+            }
             Debug.Log("Right=" + flowertriger.gameObject.name);
         }
     }

@@ -61,15 +61,11 @@ public class GoToKamen : MonoBehaviour {
 
 	void OnMouseDown ()
 	{
-		// The probes keep most set to true after a bridge is held, because nothing here resets it
-		// when a stone is picked up.
-		if(most == true)
-		{
-			right.GetComponent<GoRightKamen>().most = true;
-			left.GetComponent<GoLeftKamen>().most = true;
-			up.GetComponent<GoUpKamen>().most = true;
-			down.GetComponent<GoDownKamen>().most = true;
-		}
+		// Each press hands the shared probes this piece's most: true for a bridge, false for a stone.
+		right.GetComponent<GoRightKamen>().most = most;
+		left.GetComponent<GoLeftKamen>().most = most;
+		up.GetComponent<GoUpKamen>().most = most;
+		down.GetComponent<GoDownKamen>().most = most;
 		
 		if(GameObject.Find("hint").GetComponent<HintButton>().win == true)
 		{

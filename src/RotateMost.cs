@@ -39,9 +39,8 @@ public class RotateMost : MonoBehaviour {
 		iTween.MoveTo(gameObject,iTween.Hash("y", -10f, "time", 0.2f));
 		iTween.MoveTo(gameObject,iTween.Hash("y", 2.0f, "time", 0.2f, "delay", 0.2f));
 
-		// count goes up even while the character stands on the piece; only the visual and name
-		// update are skipped then.
-		count ++;
+		// While the character stands on the piece, count stays, so the piece keeps its state.
+		if(enable) count ++;
 		Rotate ();
 		}	
 	

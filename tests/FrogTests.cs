@@ -6,7 +6,7 @@ public class FrogTests : BoardTest
 {
 	// The frog on tile [1, 1] with its four probes around it; the hero steps up from the start,
 	// so its right probe lands on the frog, which jumps right unless its right probe touches a
-	// "Cube".
+	// "Cube"; then a step right onto the frog is refused.
 	[Theory]
 	[InlineData("ozer", 2)]
 	[InlineData("Cube", 1)]
@@ -37,6 +37,7 @@ public class FrogTests : BoardTest
 		Assert.Equal(At(column + 1, 1, 0), probes[3].transform.position);
 		Assert.Equal(At(column, 2, 0), probes[0].transform.position);
 		Assert.Equal(At(column - 1, 1, 0), probes[2].transform.position);
+		if (right == "Cube") Assert.False(ExampleLevel.Move('R'));
 		NoErrors();
 	}
 }

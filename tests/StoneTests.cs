@@ -10,6 +10,11 @@ public class StoneTests : BoardTest
 	// tile [1, 0] driven by GoToKamen, or else by the older Kamen.
 	static GameObject Stone(bool most, bool kamen = false)
 	{
+		Probes();
+		return Piece(most, kamen, 0);
+	}
+	static void Probes()
+	{
 		string[] sides = { "right", "left", "up", "down" };
 		Type[] kinds = { typeof(GoRightKamen), typeof(GoLeftKamen), typeof(GoUpKamen), typeof(GoDownKamen) };
 		var probes = new GameObject[4];
@@ -20,13 +25,16 @@ public class StoneTests : BoardTest
 		}
 		foreach (var p in probes)
 			for (int i = 0; i < 4; i++) { var c = p.GetComponent<MonoBehaviour>(); c.GetType().GetField(sides[i]).SetValue(c, probes[i]); }
-		var stone = On("kamen", 1, 0, typeof(MeshRenderer), typeof(AudioSource), typeof(ParticleSystem));
-		stone.transform.position = At(1, 0, 2);
+	}
+	static GameObject Piece(bool most, bool kamen, int row)
+	{
+		var stone = On("kamen", 1, row, typeof(MeshRenderer), typeof(AudioSource), typeof(ParticleSystem));
+		stone.transform.position = At(1, row, 2);
 		stone.GetComponent<BoxCollider>().size = new Vector3(2, 3, 2);
 		stone.audio.playOnAwake = false;
-		var up = Make("StoneUp", At(1, 0, 8), stone);
+		var up = Make("StoneUp", At(1, row, 8), stone);
 		up.AddComponent<MeshRenderer>();
-		var down = Make("StoneDown", At(1, 0, 8), stone);
+		var down = Make("StoneDown", At(1, row, 8), stone);
 		down.AddComponent<MeshRenderer>().enabled = false;
 		MonoBehaviour s = kamen ? (MonoBehaviour)stone.AddComponent<Kamen>() : stone.AddComponent<GoToKamen>();
 		foreach (var (f, v) in new (string, object)[] { ("StoneUp", up), ("StoneDown", down), ("Up", new AudioClip("up", 1)), ("Put", new AudioClip("put", 1)) })
@@ -69,19 +77,22 @@ public class StoneTests : BoardTest
 	}
 
 	// A stone goes onto no wall, water, fire or other stone; a bridge goes only onto river.
+	// A stone held after a bridge (on tile [1, 1]) still moves as a stone.
 	[Theory]
-	[InlineData(false, "ozer", true)]
-	[InlineData(false, "Cube", false)]
-	[InlineData(false, "water", false)]
-	[InlineData(false, "fire", false)]
-	[InlineData(false, "kamen", false)]
-	[InlineData(true, "reka", true)]
-	[InlineData(true, "ozer", false)]
-	public void TheProbeAllowsOnlyItsKindOfCell(bool bridge, string cell, bool moves)
+	[InlineData(false, "ozer", true, false)]
+	[InlineData(false, "Cube", false, false)]
+	[InlineData(false, "water", false, false)]
+	[InlineData(false, "fire", false, false)]
+	[InlineData(false, "kamen", false, false)]
+	[InlineData(true, "reka", true, false)]
+	[InlineData(true, "ozer", false, false)]
+	[InlineData(false, "ozer", true, true)]
+	public void TheProbeAllowsOnlyItsKindOfCell(bool bridge, string cell, bool moves, bool bridgeFirst)
 	{
-		GameObject stone = null;
-		Level(() => { stone = Stone(bridge); Board[2, 0].name = cell; }, false);
+		GameObject stone = null, first = null;
+		Level(() => { stone = Stone(bridge); Board[2, 0].name = cell; if (bridgeFirst) first = Piece(true, false, 1); }, false);
 		Assert.Equal(bridge ? "most" : "kamen", stone.name);
+		if (bridgeFirst) Host.Click(first);
 		Host.MouseDown(stone);
 		Host.Drag(Go("toright_kamen").transform.position);
 		Host.Seconds(0.3f);

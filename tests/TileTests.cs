@@ -168,11 +168,16 @@ public class TileTests : BoardTest
 			r.GetComponent<BoxCollider>().size = new Vector3(2.5f, 6, 2.5f);
 			r.count = 1;
 			r.Rote = Obj("Rote", 0, 0, 0);
-			foreach (var f in new[] { "up_right", "down_right", "down_left", "up_left" }) r.GetType().GetField(f).SetValue(r, Obj(f, 0, 0, 0, typeof(MeshRenderer)));
+			foreach (var f in new[] { "up_right", "down_right", "down_left", "up_left" })
+			{
+				r.GetType().GetField(f).SetValue(r, Obj(f, 0, 0, 0, typeof(MeshRenderer)));
+				Go(f).renderer.enabled = false;
+			}
 			for (int i = 0; i < 4; i++) sides[i] = Obj(i == 2 ? "Cube" : "s", 10 * i, 0, 30, typeof(BoxCollider), typeof(DestroyOzer));
 			r.Cup = sides[0]; r.Cright = sides[1]; r.Cdown = sides[2]; r.Cleft = sides[3];
 		});
 		Func<string> names = () => string.Join(" ", r.name, sides[0].name, sides[1].name, sides[2].name, sides[3].name);
+		Func<string> shown = () => string.Join(" ", Array.FindAll(new[] { r.up_right, r.down_right, r.down_left, r.up_left }, g => g.renderer.enabled));
 		Action press = () => { Host.MouseDown(r.transform.position + new Vector3(1.1f, 0, 0)); Host.MouseUp(); Host.Seconds(0.5f); };
 		const string first = "MNoDownNoLeft NoUp NoRight Cube m_left";
 		Assert.Equal(first, names());
@@ -182,12 +187,15 @@ public class TileTests : BoardTest
 		ExampleLevel.PressHero();
 		Moves("R");
 		ExampleLevel.Release();
+		// The press made under the piece is not counted: the next one turns it a single quarter.
 		press();
-		Assert.Equal("MNoUpNoRight NoUp m_right Cube NoLeft", names());
-		Assert.True(r.down_left.renderer.enabled && !r.down_right.renderer.enabled);
+		Assert.Equal("MNoUpNoLeft m_up NoRight Cube m_left", names());
+		Assert.Equal("down_right", shown());
+		press();
 		press();
 		press();
 		Assert.Equal(first, names());
+		Assert.Equal("up_right", shown());
 		NoErrors();
 	}
 
