@@ -81,6 +81,7 @@ public class EffectTests : EngineTest
 		To(5.02f);
 		Assert.Equal(2.51f, water.material.mainTextureOffset.x, 3);
 		Assert.Equal(0f, bird.transform.position.x, 2);
+		Assert.Equal(0f, bird.transform.position.y, 2);
 		Assert.Equal(4f, bird.transform.position.z, 2);
 		To(9.9f);
 		Assert.True(puff);

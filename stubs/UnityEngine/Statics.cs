@@ -115,7 +115,6 @@ namespace UnityEngine
 				if (parts.Length != 3) continue;
 				string key = Uri.UnescapeDataString(parts[1]), value = Uri.UnescapeDataString(parts[2]);
 				if (parts[0] == "i") values[key] = int.Parse(value);
-				else if (parts[0] == "f") values[key] = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
 				else values[key] = value;
 			}
 		}
@@ -129,8 +128,8 @@ namespace UnityEngine
 		public static void Save()
 		{
 			Load();
-			File.WriteAllLines(path, values.Select(p => (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t" + Uri.EscapeDataString(p.Key) + "\t" +
-				Uri.EscapeDataString(p.Value is float f ? f.ToString("R", System.Globalization.CultureInfo.InvariantCulture) : p.Value.ToString())));
+			File.WriteAllLines(path, values.Select(p => (p.Value is int ? "i" : "s") + "\t" + Uri.EscapeDataString(p.Key) + "\t" +
+				Uri.EscapeDataString(p.Value.ToString())));
 		}
 		// A fresh, empty store (the host's reset): nothing read from the file until a new path is set.
 		internal static void Fresh(string file) { values.Clear(); path = file; loaded = false; }
