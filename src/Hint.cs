@@ -62,7 +62,7 @@ public class Hint : MonoBehaviour {
 		advanteg=new int[col*line];
 		step=1;
 
-		// Every cell starts as 1. GoStepChek overwrites this with a copy of m before solving.
+		// Every cell starts as 1. GoStepChek and ChekHint overwrite this with a copy of m before solving.
 		for(int i=0;i<m.Length;i++)
 		{
 			mstart[i]=1;
@@ -81,6 +81,7 @@ public	IEnumerator ChekHint()
 		yield return new WaitForSeconds(1);
 		for(int i=0;i<m.Length;i++)
 		{
+			mstart[i]=m[i];
 			if(m[i]==5)
 			{
 				firspoint=i;
@@ -231,7 +232,7 @@ public	IEnumerator ChekHint()
 			
 			#region now
 		
-		if(m[point+col]==1 || m[point+a]==11 || m[point+a]==6)
+		if(m[point+col]==1 || m[point+col]==11 || m[point+col]==6)
 		{
 			down=1;
 			
@@ -241,7 +242,7 @@ public	IEnumerator ChekHint()
 			down=0;
 		}
 		
-		if(m[point-col]==1 || m[point+a]==2 || m[point+a]==7)
+		if(m[point-col]==1 || m[point-col]==6 || m[point-col]==11)
 		{
 			up=1;
 		} 
@@ -250,7 +251,7 @@ public	IEnumerator ChekHint()
 			up=0;
 		}
 		
-		if(m[point+1]==1 || m[point+a]==4 || m[point+a]==7)
+		if(m[point+1]==1 || m[point+1]==2 || m[point+1]==7)
 		{
 			left=1;
 		}
@@ -258,7 +259,7 @@ public	IEnumerator ChekHint()
 		{
 			left=0;
 		}
-		if(m[point-1]==1 || m[point+a]==6 || m[point+a]==11)
+		if(m[point-1]==1 || m[point-1]==4 || m[point-1]==7)
 		{
 			right=1;
 		}
@@ -305,6 +306,7 @@ public	IEnumerator ChekHint()
 			loses=loses+1;
 
 			numstep[0]=numstep[0]+1;
+			step=numstep[0];
 			if(numstep[0]==4)
 			{
 				step=1;
@@ -315,6 +317,7 @@ public	IEnumerator ChekHint()
 			for(int i=0;i<m.Length;i++)
 			{
 				m[i]=mstart[i];
+				steps[i]=null;
 			}
 
 
@@ -344,6 +347,8 @@ public	IEnumerator ChekHint()
 	void PrintPole(int mycol)
 	{
 		int mcol=mycol;
+		arr="";
+		arrsteps="";
 		for(int i=0;i<m.Length;i++)
 		{
 				arr=arr+m[i]+"|";

@@ -27,7 +27,7 @@ public class HintButton : MonoBehaviour
 		if(GameObject.Find("GLOBAL")!=null && GameObject.Find("GLOBAL").GetComponent<Global>().WaterLevel)
 		{
 			gameObject.renderer.enabled = false;
-			gameObject.GetComponent<SphereCollider>().renderer.enabled = false;
+			gameObject.GetComponent<SphereCollider>().enabled = false;
 		}
 		
 		// The child buttons start unclickable and only get colliders back when ShowHintButtons

@@ -29,11 +29,12 @@ public class HintTests : EngineTest, IDisposable
 	{
 		var b = Make(name, pos);
 		b.AddComponent<SphereCollider>();
+		b.AddComponent<MeshRenderer>();
 		b.AddComponent<AudioSource>();
 		b.AddComponent<HintButton>();
 		return b;
 	}
-	void Play(int col, int line, string routes, int[] cubes, int[] reka = null, bool kamen = false)
+	void Play(int col, int line, string routes, int[] cubes, int[] reka = null, bool kamen = false, bool water = false)
 	{
 		Host.RegisterScene(Level, () =>
 		{
@@ -52,7 +53,7 @@ public class HintTests : EngineTest, IDisposable
 			}
 			MainCamera(new Vector3(0, 30, 0));
 			global = Make("GLOBAL", Vector3.zero).AddComponent<Global>();
-			global.birds = false;
+			global.birds = false; global.WaterLevel = water;
 			global.needobject = col * line;
 			Make("proigral", Vector3.zero).AddComponent<MeshRenderer>();
 			var music = Make("Music", Vector3.zero);
@@ -92,7 +93,7 @@ public class HintTests : EngineTest, IDisposable
 		Host.LoadLevel(Level);
 		Host.Seconds(1.1f); // the tiles register in CreateFile.objects after 1 s
 	}
-	void Level4x2(int money = 1000) { PlayerPrefs.SetInt("money", money); Play(4, 2, Routes, new[] { 3 }); }
+	void Level4x2(int money = 1000, bool water = false) { PlayerPrefs.SetInt("money", money); Play(4, 2, Routes, new[] { 3 }, water: water); }
 	// The moves so far, as DestroyOzer records them on each step.
 	void Moves(params int[] cells)
 	{
@@ -208,9 +209,10 @@ public class HintTests : EngineTest, IDisposable
 	[InlineData("won")]
 	[InlineData("lost")]
 	[InlineData("paused")]
-	public void NoPressOnceWonLostOrPaused(string state)
+	[InlineData("water")] // the button is hidden
+	public void NoPressOnceWonLostOrPausedOrOnAWaterLevel(string state)
 	{
-		Level4x2();
+		Level4x2(water: state == "water");
 		var center = GameObject.Find("Sphere2").GetComponent<Center>();
 		center.won = state == "won";
 		center.lost = state == "lost";
@@ -331,6 +333,31 @@ public class HintTests : EngineTest, IDisposable
 		Assert.Equal("1|1|1|1|1|\n1|1|0|0|1|\n1|5|1|1|1|\n1|1|1|1|1|\n", Host.Log.First(l => l.StartsWith("1|")));
 		Assert.Equal("*****\n*****\n*v***\n*****\n", Host.Log.First(l => l.StartsWith("*")));
 		Assert.Equal(8, Host.Log.Count(l => l.StartsWith("1|")));
+		NoErrors();
+	}
+
+	// With two moves to make, the second try starts right and ends on 8, on the board restored.
+	[Theory]
+	[InlineData(0)]
+	[InlineData(2)]
+	public void SolverTriesTheNextDirectionAfterADeadEnd(int moves)
+	{
+		var solver = Solver(moves, 2, 1, 1, 1, 1, 1, 1, 0, 0, 0, 1, 1, 0, 1, 1, 1, 1, 1, 1, 1, 1);
+		Assert.True(solver.win);
+		Assert.Equal(5, solver.m[8]);
+		Assert.Equal(0, solver.m[11]);
+		NoErrors();
+	}
+
+	// Down from 6 to 11, with 16 ahead closed to up and down moves (6): 10 on the left is still open.
+	[Theory]
+	[InlineData(0)]
+	[InlineData(2)]
+	public void SolverReadsEachNeighbourOwnCode(int moves)
+	{
+		var solver = Solver(moves, 2, 1, 1, 1, 1, 1, 1, 0, 1, 1, 1, 0, 0, 1, 1, 1, 1, 6, 1, 1, 1);
+		Assert.True(solver.win);
+		Assert.Equal(5, solver.m[10]);
 		NoErrors();
 	}
 }
