@@ -6,6 +6,7 @@ using UnityEngine;
 public class CollLeft : MonoBehaviour {
 
 public bool go;
+int inside;
 
 // Use this for initialization
 	void Start () {
@@ -16,14 +17,16 @@ public bool go;
 	void OnTriggerEnter(Collider coll) {
 		if(coll.name=="Cube"||coll.name=="kamen"){
 			go=false;
+			inside++;
 			
 		}
 		
 	}
 	void OnTriggerExit(Collider coll) {
 		if(coll.name=="Cube"||coll.name=="kamen"){
-			// Any exit of a matching object clears the flag, even if another one is still inside.
-			go=true;
+			// The flag clears once no matching object is left inside; a tile renamed "Cube" while
+			// inside leaves uncounted, so the count stops at 0.
+			if(--inside<=0){inside=0;go=true;}
 			
 		}
 		

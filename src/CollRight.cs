@@ -6,6 +6,7 @@ using UnityEngine;
 /// </summary>
 public class CollRight : MonoBehaviour {
 	public bool go;
+	int inside;
 	
 	// Use this for initialization
 	void Start () {
@@ -17,13 +18,16 @@ public class CollRight : MonoBehaviour {
 	void OnTriggerEnter(Collider coll) {
 		if(coll.name=="Cube"||coll.name=="kamen"){
 			go=false;
+			inside++;
 			
 		}
 		
 	}
 	void OnTriggerExit(Collider coll) {
 		if(coll.name=="Cube"||coll.name=="kamen"){
-			go=true;
+			// The flag clears once no matching object is left inside; a tile renamed "Cube" while
+			// inside leaves uncounted, so the count stops at 0.
+			if(--inside<=0){inside=0;go=true;}
 			
 		}
 		

@@ -21,6 +21,8 @@ public class GoDown : MonoBehaviour {
 	public string GameObjectName;
 	public GameObject global;
 	public bool Collide;
+	// The time of the last trigger taken; the triggers of one tile all come at the same time.
+	float enteredAt = -1;
 	
 	private void Start () {
 		flower = true;
@@ -37,8 +39,8 @@ public class GoDown : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Each enter overwrites flower, so only the most recently entered collider decides; an exit
-	/// never resets it.
+	/// The first enter of a tile resets flower and each blocker entered with it clears it, in any
+	/// order; an exit never resets it.
 	/// </summary>
 	private void OnTriggerEnter (Collider flowertriger) {
 		collname = flowertriger.name;
@@ -48,10 +50,11 @@ public class GoDown : MonoBehaviour {
 				flower= false;
 				trigdetect = 1;	
 			}
-			else{
+			else if(Time.time!=enteredAt){
 				flower= true;
                 trigdetect = 0;
             }	
+			enteredAt = Time.time;
 			
 			if(flowertriger.gameObject.name=="kamen"){
 				flower= false;

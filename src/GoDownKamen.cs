@@ -13,6 +13,8 @@ public class GoDownKamen : MonoBehaviour {
 	public GameObject pers;
 	public bool most;
 	public int CountCube;
+	// The time of the last trigger taken; the triggers of one cell all come at the same time.
+	float enteredAt = -1;
 	
 	void OnTriggerEnter (Collider flowertriger)
 	{
@@ -31,7 +33,8 @@ public class GoDownKamen : MonoBehaviour {
 		if(!most)
 		{
 		// Names in this list block a downward move, including every variant with "NoDown" in its
-		// name; any other name lets the stone pass. CountCube is 1 when blocked and 0 when free.
+		// name; any other name, the first of its cell, lets the stone pass. CountCube is 1 when
+		// blocked and 0 when free.
 		if(flowertriger.gameObject.name == "Sphere2" || flowertriger.gameObject.name == "Cube" || flowertriger.gameObject.name == "Gorizontal" || flowertriger.gameObject.name == "kamen"
 			|| flowertriger.gameObject.name == "NoDown" || flowertriger.gameObject.name == "NoDownNoLeft" || flowertriger.gameObject.name == "NoDownNoRight" || flowertriger.gameObject.name == "NoDownNoUp"
 			|| flowertriger.gameObject.name == "NoLeftRightDown" || flowertriger.gameObject.name == "NoLeftDownUp" || flowertriger.gameObject.name == "NoUpDownRight"
@@ -43,16 +46,17 @@ public class GoDownKamen : MonoBehaviour {
 			flower = false;
 			CountCube = 1;
 		}
-		else
+		else if(Time.time != enteredAt)
 		{
 			flower = true;
 			CountCube = 0;
 		}
+		enteredAt = Time.time;
 		}
 	}
 	
 	/// <summary>
-	/// Does nothing unless the last trigger allowed the move; the piece keeps its current cell
+	/// Does nothing unless the triggers allowed the move; the piece keeps its current cell
 	/// otherwise.
 	/// </summary>
 	void ToDown ()

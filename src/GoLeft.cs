@@ -20,6 +20,8 @@ public class GoLeft : MonoBehaviour {
 	public string GameObjectName;
 	public GameObject global;
 	public bool Collide;
+	// The time of the last trigger taken; the triggers of one tile all come at the same time.
+	float enteredAt = -1;
 	
 	private void Start () {
 		flower = true;
@@ -34,7 +36,8 @@ public class GoLeft : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The most recent enter decides flower, and Collide freezes the last result.
+	/// The first enter of a tile resets flower and each blocker on it clears it; Collide freezes the
+	/// last result.
 	/// </summary>
 	private void OnTriggerEnter (Collider flowertriger) {
 		collname = flowertriger.name;	
@@ -44,10 +47,11 @@ public class GoLeft : MonoBehaviour {
 				flower= false;
 				trigdetect = 1;	
 			}
-			else{
+			else if(Time.time!=enteredAt){
 				flower= true;
                 trigdetect = 0;
             }	
+			enteredAt = Time.time;
 			
 			if(flowertriger.gameObject.name=="kamen"){
 				flower= false;

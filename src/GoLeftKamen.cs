@@ -17,9 +17,12 @@ public class GoLeftKamen : MonoBehaviour {
 	public GameObject pers;
 	public bool most;
 	public int CountCube;
+	// The time of the last trigger taken; the triggers of one cell all come at the same time.
+	float enteredAt = -1;
 	
 	/// <summary>
-	/// The last collider entered sets flower, which decides whether the next ToLeft is allowed.
+	/// flower decides whether the next ToLeft is allowed: for a bridge the last collider entered sets
+	/// it, for a stone any listed name on the cell clears it.
 	/// </summary>
 	void OnTriggerEnter (Collider flowertriger)
 	{
@@ -37,11 +40,11 @@ public class GoLeftKamen : MonoBehaviour {
 		}
 		if(!most)
 		{
-		// Any name in this list blocks a leftward move and sets CountCube to 1; any other name
-		// allows the move and sets it to 0.
+		// Any name in this list blocks a leftward move and sets CountCube to 1; any other name, the
+		// first of its cell, allows the move and sets it to 0.
 		if(flowertriger.gameObject.name == "Sphere2" || flowertriger.gameObject.name == "Cube" || flowertriger.gameObject.name == "Gorizontal" || flowertriger.gameObject.name == "kamen"
 				||flowertriger.gameObject.name == "NoLeft" || flowertriger.gameObject.name == "NoDownNoLeft" || flowertriger.gameObject.name == "NoUpNoLeft" || flowertriger.gameObject.name == "NoRightNoLeft"
-				|| flowertriger.gameObject.name == "NoLeftRightDown" || flowertriger.gameObject.name == "NoLeftDownUp" || flowertriger.gameObject.name == "NoLeftUpRight"
+				|| flowertriger.gameObject.name == "NoLeftRightDown" || flowertriger.gameObject.name == "NoLeftDownUp" || flowertriger.gameObject.name == "NoLeftUpRight" || flowertriger.gameObject.name == "NoLeftRightUp"
 				||flowertriger.gameObject.name == "MNoLeft" || flowertriger.gameObject.name == "MNoDownNoLeft" || flowertriger.gameObject.name == "MNoUpNoLeft" || flowertriger.gameObject.name == "MNoRightNoLeft"
 				 || flowertriger.gameObject.name == "fire"
 				|| flowertriger.gameObject.name == "water"|| flowertriger.gameObject.name == "teleport"|| flowertriger.gameObject.name == "MNoUpNoRight"|| flowertriger.gameObject.name == "MNoUpNoLeft"
@@ -50,16 +53,17 @@ public class GoLeftKamen : MonoBehaviour {
 			flower = false;
 			CountCube = 1;
 		}
-		else
+		else if(Time.time != enteredAt)
 		{
 			flower = true;
 			CountCube = 0;
 		}
+		enteredAt = Time.time;
 		}
 	}
 	
 	/// <summary>
-	/// Has no effect unless the last trigger cleared the way.
+	/// Has no effect unless the triggers cleared the way.
 	/// </summary>
 	void ToLeft ()
 	{

@@ -91,9 +91,9 @@ public class GoNext : MonoBehaviour {
     /// </summary>
     public IEnumerator GoNextRight()
     {
-        // MoveTo with an absolute x of 20.48 (8 tiles of 2.56). The other three directions use
-        // MoveBy, which moves relative to where the camera is.
-        iTween.MoveTo(camera, iTween.Hash("x", 20.48f, "time", 2f, "easetype", iTween.EaseType.easeOutQuad));
+        // MoveBy 20.48 (8 tiles of 2.56), relative to where the camera is, as in the other three
+        // directions.
+        iTween.MoveBy(camera, iTween.Hash("x", 20.48f, "time", 2f, "easetype", iTween.EaseType.easeOutQuad));
         // The sprite row picks the facing: 0 is left, 1 right, 2 up, 3 down.
         pers.GetComponent<AnimatedTextureUV>().rowNumber = 1;
         // The probe colliders are switched off for the scroll so they record no triggers while

@@ -27,6 +27,8 @@ public class GoRight : MonoBehaviour {
     public string GameObjectName;
     public GameObject global;
     public bool Collide=false;
+    // The time of the last trigger taken; the triggers of one tile all come at the same time.
+    float enteredAt = -1;
     void Start() {
         
         flower = true;
@@ -47,18 +49,20 @@ public class GoRight : MonoBehaviour {
         // While Collide is true, triggers are ignored and the last result stays in place.
         if (!Collide)
         {
-            // This branch sets or resets both values for every trigger, so the last collider
-            // entered decides. The checks that follow can only clear flower, never set it again.
+            // Only the first trigger of a tile resets both values, so every blocker on the tile
+            // clears flower, whatever order the triggers come in. The checks that follow can only
+            // clear flower, never set it again.
             if ((flowertriger.gameObject.name == "Cube"))
             {
                 flower = false;
                 trigdetect = 1;
             }
-            else
+            else if (Time.time != enteredAt)
             {
                 flower = true; //иначе все норм
                 trigdetect = 0;
             }
+            enteredAt = Time.time;
             // "kamen" blocks the move but leaves trigdetect at 0.
             if ((flowertriger.gameObject.name == "kamen"))
             {

@@ -16,9 +16,12 @@ public class GoRightKamen : MonoBehaviour {
 	public GameObject pers;
 	public bool most;
 	public int CountCube;
+	// The time of the last trigger taken; the triggers of one cell all come at the same time.
+	float enteredAt = -1;
 	
 	/// <summary>
-	/// Only the most recent trigger entry counts, because flower is overwritten each time.
+	/// For a bridge only the most recent trigger entry counts; for a stone any listed name on the
+	/// cell blocks.
 	/// </summary>
 	void OnTriggerEnter (Collider flowertriger)
 	{
@@ -36,28 +39,29 @@ public class GoRightKamen : MonoBehaviour {
 		}
 		if(!most)
 		{
-		// A name in this list blocks a rightward move and sets CountCube to 1; anything else
-		// allows the move and sets it to 0.
+		// A name in this list blocks a rightward move and sets CountCube to 1; anything else, the
+		// first of its cell, allows the move and sets it to 0.
 		if(flowertriger.gameObject.name == "Sphere2" || flowertriger.gameObject.name == "Cube" || flowertriger.gameObject.name == "Gorizontal" || flowertriger.gameObject.name == "kamen"
 				|| flowertriger.gameObject.name == "MNoRight"|| flowertriger.gameObject.name == "MNoDownNoRight"|| flowertriger.gameObject.name == "MNoUpNoRight"|| flowertriger.gameObject.name == "MNoRightNoLeft"
 				|| flowertriger.gameObject.name == "NoRight" || flowertriger.gameObject.name == "NoDownNoRight" || flowertriger.gameObject.name == "NoUpNoRight" || flowertriger.gameObject.name == "NoRightNoLeft"
-				|| flowertriger.gameObject.name == "NoLeftUpRight" || flowertriger.gameObject.name == "NoLeftRightDown" || flowertriger.gameObject.name == "NoUpDownRight" || flowertriger.gameObject.name == "fire"
+				|| flowertriger.gameObject.name == "NoLeftUpRight" || flowertriger.gameObject.name == "NoLeftRightDown" || flowertriger.gameObject.name == "NoUpDownRight" || flowertriger.gameObject.name == "NoLeftRightUp" || flowertriger.gameObject.name == "fire"
 				|| flowertriger.gameObject.name == "water"|| flowertriger.gameObject.name == "teleport" || flowertriger.gameObject.name == "MNoUpNoRight"|| flowertriger.gameObject.name == "MNoUpNoLeft"
 				||flowertriger.gameObject.name == "MNoDownNoLeft" || flowertriger.gameObject.name == "MNoDownNoRight") 
 		{
 			flower = false;
 			CountCube = 1;
 		}
-		else
+		else if(Time.time != enteredAt)
 		{
 			flower = true;
 			CountCube = 0;
 		}
+		enteredAt = Time.time;
 		}
 	}
 	
 	/// <summary>
-	/// Moves the piece only if the last trigger allowed it.
+	/// Moves the piece only if the triggers allowed it.
 	/// </summary>
 	void ToRight ()
 	{

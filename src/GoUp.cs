@@ -20,6 +20,8 @@ public class GoUp : MonoBehaviour {
 	public string GameObjectName;
 	public GameObject global;
 	public bool Collide;
+	// The time of the last trigger taken; the triggers of one tile all come at the same time.
+	float enteredAt = -1;
 	
 	private void Start () {
 		flower = true;
@@ -40,10 +42,11 @@ public class GoUp : MonoBehaviour {
 				flower= false;
 				trigdetect = 1;	
 			}
-			else{
+			else if(Time.time!=enteredAt){
 				flower= true;
                 trigdetect = 0;
             }	
+			enteredAt = Time.time;
 			
 			if(flowertriger.gameObject.name=="kamen"){
 				flower= false;

@@ -16,6 +16,8 @@ public class GoUpKamen : MonoBehaviour {
 	public string CollName;
 	public bool most;
 	public int CountCube;    
+	// The time of the last trigger taken; the triggers of one cell all come at the same time.
+	float enteredAt = -1;
 	void OnTriggerEnter (Collider flowertriger) {	    
 		CollName=flowertriger.name;
 		// With most set, only a cell named "reka" counts as free; every other collider blocks.
@@ -40,6 +42,7 @@ public class GoUpKamen : MonoBehaviour {
 				flowertriger.gameObject.name=="NoUpDownRight" ||
 				flowertriger.gameObject.name=="NoLeftUpRight"
 			    ||	flowertriger.gameObject.name=="NoLeftDownUp"
+			    ||	flowertriger.gameObject.name=="NoLeftRightUp"
 			    ||	flowertriger.gameObject.name=="MNoUp" 
 			    ||	flowertriger.gameObject.name=="MNoUpNoLeft" 
 			    ||	flowertriger.gameObject.name=="MNoUpNoRight" 
@@ -54,9 +57,10 @@ public class GoUpKamen : MonoBehaviour {
 			    ||	flowertriger.gameObject.name=="MNoDownNoRight"	){
 				// CountCube is 1 when blocked and 0 when free, mirroring flower.
 				flower=false;CountCube=1;    
-			} else {
+			} else if(Time.time!=enteredAt){
 				flower=true;CountCube=0;
 			}
+			enteredAt=Time.time;
 		}
 	}   
 

@@ -56,8 +56,8 @@ public GameObject down;
 			GameObject.Find("GLOBAL").GetComponent<Global>().kamendown=0;    
 		} 
 		// A neighbour probe leaving, with kamendown still 0, triggers the probe flash; collUp
-		// increments kamendown at its end, so later exits do not restart it until the counter is
-		// reset.
+		// increments kamendown as it starts, so later exits, during the flash or after it, do not
+		// restart it until the counter is reset.
 		if (coll.name == "right_kamen" || coll.name == "left_kamen" || coll.name == "up_kamen" || coll.name == "down_kamen") {
 			if (GameObject.Find ("GLOBAL").GetComponent<Global>().kamendown == 0) {
 				StartCoroutine (collUp()); 
@@ -160,6 +160,9 @@ public GameObject down;
 	}         
     //-----задыхаюсь при колизии
 	public IEnumerator collUp() {        
+		// Counts started flashes so OnTriggerExit does not start another while kamendown is
+		// nonzero.
+		GameObject.Find("GLOBAL").GetComponent<Global>().kamendown++;
 		// Same up, down, up, down pattern as rylUp with pauses of 0.1, 0.2 and 0.3 seconds; it
 		// always ends with the probes lowered.
 		right_kamen.transform.localPosition = new Vector3(gameObject.transform.position.x+2.56f,2.4f,gameObject.transform.position.z); 
@@ -181,10 +184,6 @@ public GameObject down;
 		left_kamen.transform.localPosition = new Vector3 (gameObject.transform.position.x-2.56f,-4f,gameObject.transform.position.z);  
 		down_kamen.transform.localPosition = new Vector3 (gameObject.transform.position.x,-4f,gameObject.transform.position.z-2.56f);
 		up_kamen.transform.localPosition = new Vector3 (gameObject.transform.position.x,-4f,gameObject.transform.position.z+2.56f);
-
-		// Counts finished flashes so OnTriggerExit does not start another while kamendown is
-		// nonzero.
-		GameObject.Find("GLOBAL").GetComponent<Global>().kamendown++;
 	} 
 	//----------------
 	void Update () {  

@@ -99,15 +99,14 @@ public class RotateMost : MonoBehaviour {
 	{
 		if(coll.name == "Sphere2")
 		{
-			// While the character stands on the piece it cannot turn; leaving any trigger turns it
-			// back on.
+			// While the character stands on the piece it cannot turn; its leaving turns it back on.
 			GameObject.Find("Sphere2").GetComponent<Center>().SendMessage("ChekWoon", true);
 			enable = false;
 		}
 	}
 	void OnTriggerExit(Collider coll)
 	{
-		enable = true;
+		if(coll.name == "Sphere2") enable = true;
 	}
 	
 	// Update is called once per frame

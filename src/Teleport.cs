@@ -83,12 +83,12 @@ public class Teleport : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Adds a fresh AudioSource on each call; volume follows the "Sound" pref, where 2 means on and
-	/// anything else is silent.
+	/// Adds an AudioSource on the first call and reuses it; volume follows the "Sound" pref, where 2
+	/// means on and anything else is silent.
 	/// </summary>
 	public IEnumerator CloseNora () {
 		PartGround.Play ();
-		gameObject.AddComponent<AudioSource>();
+		if(audio == null) gameObject.AddComponent<AudioSource>();
 		audio.loop = false;
 		audio.playOnAwake = false;
 		audio.clip = (AudioClip)Resources.Load("Sounds/hitGround3");

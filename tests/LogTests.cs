@@ -87,6 +87,23 @@ public class LogTests : BoardTest
 		NoErrors();
 	}
 
+	// One of two blockers on a sensor moves off: the other still blocks that side.
+	[Theory]
+	[InlineData("right_bounus", 2.56f)]
+	[InlineData("left_bonus", -2.56f)]
+	public void ASensorStaysBlockedWhileASecondBlockerIsOnIt(string control, float x)
+	{
+		Logs(false, "Cube", new Vector3(x, 2, 0));
+		var stone = Obj("kamen", x, 2, 0, typeof(BoxCollider));
+		Host.Frames(1);
+		stone.transform.position = new Vector3(x, 2, 20);
+		Host.MouseDown(log);
+		Host.Drag(Go(control).transform.position);
+		Assert.Equal(0, log.transform.position.x, 3);
+		Host.MouseUp();
+		NoErrors();
+	}
+
 	[Fact]
 	public void BonusUpDownPlacesTheUpAndDownControlsAndReleaseParksAll()
 	{

@@ -76,11 +76,14 @@ public class StoneTests : BoardTest
 		NoErrors();
 	}
 
-	// A stone goes onto no wall, water, fire or other stone; a bridge goes only onto river.
+	// A stone goes onto no wall, water, fire or other stone (whatever else its cell holds); a
+	// bridge goes only onto river.
 	// A stone held after a bridge (on tile [1, 1]) still moves as a stone.
 	[Theory]
 	[InlineData(false, "ozer", true, false)]
 	[InlineData(false, "Cube", false, false)]
+	[InlineData(false, "NoLeftRightUp", false, false)]
+	[InlineData(false, "ozer kamen ObjectHint", false, false)]
 	[InlineData(false, "water", false, false)]
 	[InlineData(false, "fire", false, false)]
 	[InlineData(false, "kamen", false, false)]
@@ -90,7 +93,14 @@ public class StoneTests : BoardTest
 	public void TheProbeAllowsOnlyItsKindOfCell(bool bridge, string cell, bool moves, bool bridgeFirst)
 	{
 		GameObject stone = null, first = null;
-		Level(() => { stone = Stone(bridge); Board[2, 0].name = cell; if (bridgeFirst) first = Piece(true, false, 1); }, false);
+		Level(() =>
+		{
+			stone = Stone(bridge);
+			var names = cell.Split(' ');
+			Board[2, 0].name = names[0];
+			for (int i = 1; i < names.Length; i++) On(names[i], 2, 0);
+			if (bridgeFirst) first = Piece(true, false, 1);
+		}, false);
 		Assert.Equal(bridge ? "most" : "kamen", stone.name);
 		if (bridgeFirst) Host.Click(first);
 		Host.MouseDown(stone);

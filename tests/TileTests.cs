@@ -73,12 +73,13 @@ public class TileTests : BoardTest
 		Won();
 	}
 
-	// An obstacle stops only the probe of its own side; a river stops the hero; fire without
-	// water loses the level.
+	// An obstacle stops only the probe of its own side; a river stops the hero, and so does a
+	// stone whatever else the probe enters on its tile after it; fire without water loses.
 	[Theory]
 	[InlineData("right", false)]
 	[InlineData("up", true)]
 	[InlineData("reka", false)]
+	[InlineData("kamen", false)]
 	[InlineData("fire", true)]
 	public void ObstacleOrRiverStopsTheStepAndFireLoses(string what, bool moves)
 	{
@@ -86,6 +87,7 @@ public class TileTests : BoardTest
 		{
 			Effects();
 			if (what == "reka" || what == "fire") { typeof(DestroyOzer).GetField(what).SetValue(Ozer(1, 0), true); return; }
+			if (what == "kamen") { On("kamen", 1, 0); On("ObjectHint", 1, 0); return; }
 			var o = On("Obstacle", 1, 0, typeof(Obstacle)).GetComponent<Obstacle>();
 			o.right = what == "right"; o.up = what == "up";
 		});
@@ -199,8 +201,8 @@ public class TileTests : BoardTest
 		NoErrors();
 	}
 
-	// An exit edge scrolls the camera a screen its way and, 2 s later, steps the hero, piece
-	// and probes one tile further; the arrows are locked meanwhile.
+	// An exit edge scrolls the camera a screen its way (from a screen left of the first) and, 2 s
+	// later, steps the hero, piece and probes one tile further; the arrows are locked meanwhile.
 	[Theory]
 	[InlineData(1, 0, 1)]
 	[InlineData(-1, 0, 0)]
@@ -213,6 +215,7 @@ public class TileTests : BoardTest
 		{
 			cam = Go("Main Camera");
 			cam.transform.rotation = Quaternion.Euler(90, 0, 0);
+			cam.transform.position = new Vector3(-20.48f, 14, 0);
 			var n = On("GoNext", 1, 0, typeof(GoNext)).GetComponent<GoNext>();
 			Wire(n, "right", "left", "up", "down", "pers");
 			n.camera = cam; n.share = Go("Sphere");
@@ -222,7 +225,7 @@ public class TileTests : BoardTest
 		Assert.Equal(3, Global.countobject);
 		Assert.False(Go("toup").GetComponent<Toleft>().go);
 		Host.Seconds(2.2f);
-		Assert.Equal(new Vector3(dx * 20.48f, 14, dz * 15.36f), cam.transform.position);
+		Assert.Equal(new Vector3((dx - 1) * 20.48f, 14, dz * 15.36f), cam.transform.position);
 		var to = At(1 + dx, 0, 8) + new Vector3(0, 0, dz * ExampleLevel.Step);
 		Assert.Equal(to, ExampleLevel.Hero.transform.position);
 		Assert.Equal(to + new Vector3(0, -7.5f, 0), ExampleLevel.Piece);
