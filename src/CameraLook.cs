@@ -31,7 +31,7 @@ public class CameraLook : MonoBehaviour {
 		// The x move only starts once the gap is over 1 unit, so small jitter doesn't keep
 		// restarting tweens.
 		if (X==true && Vector2.Distance(pos1,pos2) >1) {
-			iTween.MoveTo (gameObject, iTween.Hash ("x", posobj.x, "time", 3f, "easytype", iTween.EaseType.easeOutQuad));
+			iTween.MoveTo (gameObject, iTween.Hash ("x", posobj.x, "time", 3f, "easetype", iTween.EaseType.easeOutQuad));
 
 		}
 		// Follows z only while obj's absolute z is below the camera's z.

@@ -233,7 +233,7 @@ public class Center : MonoBehaviour {
 		    (flowertriger.gameObject.name == "NoRight" || flowertriger.gameObject.name == "NoLeft" || flowertriger.gameObject.name == "NoDown" ||
 		    flowertriger.gameObject.name == "NoUp" || flowertriger.gameObject.name == "Cube" || flowertriger.gameObject.name == "ozer" ||
 		    flowertriger.gameObject.name == "Exitindown" || flowertriger.gameObject.name == "Exitinup" || flowertriger.gameObject.name == "Exitinright" ||
-		    flowertriger.gameObject.name == "Exitinleft" || flowertriger.gameObject.name == "indown" || flowertriger.gameObject.name == "inup" || flowertriger.gameObject.name == "inright" ||
+		    flowertriger.gameObject.name == "Exitinleft" || flowertriger.gameObject.name == "indown" || flowertriger.gameObject.name == "inup" || flowertriger.gameObject.name == "inright" || flowertriger.gameObject.name == "inleft" ||
 		 		//Many block		    
 		    flowertriger.gameObject.name == "NoDownNoLeft" || flowertriger.gameObject.name == "NoDownNoRight"||
 		    flowertriger.gameObject.name == "NoDownNoUp"||flowertriger.gameObject.name == "NoUpNoLeft"||flowertriger.gameObject.name == "NoUpNoLeft"||
@@ -814,7 +814,7 @@ public class Center : MonoBehaviour {
 	{
 		svernylas = false;
 		// The loop counts edem down once per second and runs until edem reaches -1. At 0 it plays
-		// the idle mud animation and re-arms svernylas.
+		// the idle mud animation; svernylas is re-armed once the loop ends.
 		while (edem>-1)
 		{
 			yield return new WaitForSeconds(1);
@@ -829,7 +829,6 @@ public class Center : MonoBehaviour {
 
 				GameObject.Find ("pers").GetComponent<AnimatedTextureUV> ().fps = 10;
 				GameObject.Find ("pers").GetComponent<AnimatedTextureUV> ().rowNumber = 4;
-				svernylas = true;	
 				yield return new WaitForSeconds(0.2f);
 				// After 0.2 s on row 4, the animation moves to row 5. The clip is set to Earth but
 				// not played here.
@@ -837,7 +836,7 @@ public class Center : MonoBehaviour {
 				audio.clip = (AudioClip)Resources.Load("Sounds/Earth");
 			}
 		}
-	
+		svernylas = true;
 	}
 	//soounds
 	IEnumerator PlaySound()

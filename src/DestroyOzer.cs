@@ -190,9 +190,8 @@ public class DestroyOzer : MonoBehaviour {
 							}}
 	}
 	void OnMouseDown(){
-			// A new iterator is created here, so this call does not stop the pause coroutine
-			// already running.
-			StopCoroutine(pause());
+			// Stops this tile's pause still running from the last release, and frees the flag it held.
+			StopCoroutine("pause");pauseGrow=false;
 			if(GameObject.Find ("hint")!=null){
 				if(GameObject.Find("hint").GetComponent<HintButton>().ShowHint){
 				GameObject.Find("hint").GetComponent<HintButton>().SendMessage("HideHintButtons");}
@@ -209,8 +208,7 @@ public class DestroyOzer : MonoBehaviour {
 			}
 		GameObject.Find("pause_button").GetComponent<SphereCollider>().radius=0.8f;
 		GameObject.Find("but_invent").GetComponent<SphereCollider>().radius=0.8f;
-	// GameObject.Find("hint") is not null-checked here, unlike above.
-	if (GameObject.Find ("hint").GetComponent<HintButton>().win) {
+	if (GameObject.Find ("hint")!=null && GameObject.Find ("hint").GetComponent<HintButton>().win) {
 					GameObject.Find("closeu").GetComponent<DestroyObj>().SendMessage("WinClose");
 					}	
 		GameObject.Find("pers").GetComponent<GoTo>().go=true;
@@ -252,7 +250,7 @@ public class DestroyOzer : MonoBehaviour {
 					GameObject.Find ("toleft").transform.position =new Vector3 (cam.x-2.56f, 110, cam.z);
 					GameObject.Find ("toup").transform.position = new Vector3 (cam.x, 110, cam.z+2.56f);
 					GameObject.Find ("todown").transform.position =new Vector3 (cam.x, 110, cam.z-2.56f);
-					StartCoroutine(pause());
+					StartCoroutine("pause");
 			}
 		}
 	/// <summary>
@@ -260,7 +258,7 @@ public class DestroyOzer : MonoBehaviour {
 	/// pauses 2.4 s after release.
 	/// </summary>
 	public IEnumerator pause()
-	{if(pauseGrow==false){pauseGrow=true;yield return new WaitForSeconds(2.4f);GameObject.Find("Sphere_shot").GetComponent<ParticleSystem>().Pause();pauseGrow=false;}	
+	{if(pauseGrow==false){pauseGrow=true;yield return new WaitForSeconds(2.4f);if(GameObject.Find("Sphere_shot")!=null){GameObject.Find("Sphere_shot").GetComponent<ParticleSystem>().Pause();}pauseGrow=false;}	
 		
 	}
 }

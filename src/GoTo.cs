@@ -32,7 +32,7 @@ public class GoTo : MonoBehaviour {
     }
 
     void OnMouseDown() {
-        
+        StopCoroutine("pause");
         // An open hint or win panel is closed first, so the tap goes to the board.
         if (GameObject.Find("hint")!=null)//проверка на открытый hint
         {
@@ -67,9 +67,7 @@ public class GoTo : MonoBehaviour {
         todown.GetComponent<Toleft>().down = down;
         
         
-        // Unlike the check above, this one has no null guard, so it needs a "hint" object in the
-        // scene.
-        if (GameObject.Find("hint").GetComponent<HintButton>().win==true)
+        if (GameObject.Find("hint")!=null && GameObject.Find("hint").GetComponent<HintButton>().win==true)
         {
             GameObject.Find("closeu").GetComponent<DestroyObj>().SendMessage("WinClose");
         }
@@ -118,9 +116,9 @@ public class GoTo : MonoBehaviour {
         toleft.transform.position = new Vector3(pos2.x - 2.56f, 100, pos2.z);
         toup.transform.position = new Vector3(pos2.x, 100, pos2.z + 2.56f);
         todown.transform.position = new Vector3(pos2.x, 100, pos2.z - 2.56f);
-        // The marker effect keeps playing for 2.4 s after release and is then paused; go is false
-        // by then.
-        StartCoroutine(pause());
+        // The marker effect keeps playing for 2.4 s after release and is then paused, unless a new
+        // press comes first; go is false by then.
+        StartCoroutine("pause");
         go = false;
     }
     public IEnumerator pause()

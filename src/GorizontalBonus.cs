@@ -25,10 +25,9 @@ public class GorizontalBonus : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Fires on every frame the pointer stays over the collider, so a hover keeps starting go and
-	/// can move several steps.
+	/// Fires once each time the pointer comes over the collider, so a hover moves one step.
 	/// </summary>
-	void OnMouseOver () {
+	void OnMouseEnter () {
 		StartCoroutine(go());
 	}
 	/// <summary>
@@ -82,8 +81,9 @@ public class GorizontalBonus : MonoBehaviour {
 				iTween.MoveTo(brevnoDown,iTween.Hash("position",new Vector3(center.transform.localPosition.x,5,center.transform.localPosition.z),"time",0.5f,"easetype",iTween.EaseType.easeOutQuad));
 				}
 		}
-		// Started for every tile, not just the right one; the tut flags keep it to a single run.
-		StartCoroutine(right_tut());
+		// Started for every tile but the up one, whose up_bonuss shows the hand hint; the tut flags
+		// keep it to a single run.
+		if (gameObject.name != "up_bonus") StartCoroutine(right_tut());
 		// The name check reads "right_bounus", so the scene object must carry that spelling.
 		if (gameObject.name == "right_bounus") {
 			if (stepright.GetComponent<CollRight>().go) {

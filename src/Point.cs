@@ -48,10 +48,10 @@ public class Point : MonoBehaviour {
 			if(GameObject.Find ("GLOBAL").GetComponent<Global>().countobject == 0){
 				Destroy(GameObject.Find ("EnterArrow"));
 				if(GameObject.Find("OutArrow")!=null)GameObject.Find("OutArrow").transform.position = new Vector3(0,0,0);
-				iTween.MoveTo(share_shot,iTween.Hash("position", new Vector3(gameObject.transform.position.x,4,gameObject.transform.position.z), "time",0.1f, "easetype", currentPosition));
+				iTween.MoveTo(share_shot,iTween.Hash("position", new Vector3(gameObject.transform.position.x,4,gameObject.transform.position.z), "time",0.1f, "easetype", iTween.EaseType.easeOutExpo));
 				// A time of 0 places the character at the new point at once, while the shadow
 				// glides there over 0.1 s.
-				iTween.MoveTo(pers,iTween.Hash("position", new Vector3(gameObject.transform.position.x,8,gameObject.transform.position.z), "time",0f, "easetype", currentPosition));
+				iTween.MoveTo(pers,iTween.Hash("position", new Vector3(gameObject.transform.position.x,8,gameObject.transform.position.z), "time",0f, "easetype", iTween.EaseType.easeOutExpo));
 				// step picks the sprite-sheet row that faces the direction of travel; step values
 				// other than 1 to 4 leave the row unchanged.
 				if(step == 1)pers.GetComponent<AnimatedTextureUV>().rowNumber = 2;
@@ -91,15 +91,15 @@ public class Point : MonoBehaviour {
 	{
 		if(coll.name == "Sphere2")
 		{
-			// Sinks the point to y=-10. The new z is taken from the old y, not the old z.
-			gameObject.transform.position = new Vector3(gameObject.transform.position.x, -10, gameObject.transform.position.y);
+			// Sinks the point to y=-10.
+			gameObject.transform.position = new Vector3(gameObject.transform.position.x, -10, gameObject.transform.position.z);
 			// The collider is switched off half a second later, not at once.
 			StartCoroutine(DisableColl());
 			
 		}
 		// A stone, cube or bridge-entry piece on this point lowers it to y=-1.2 and shrinks its
 		// collider depth to 1.
-		if(coll.name == "kamen" || coll.name == "Cube" ||  coll.name == "inright" || coll.name == "inleft" || coll.name == "inup" || coll.name == "inrdown"){
+		if(coll.name == "kamen" || coll.name == "Cube" ||  coll.name == "inright" || coll.name == "inleft" || coll.name == "inup" || coll.name == "indown"){
 			gameObject.GetComponent<BoxCollider>().size = new Vector3(1.58f, 1.58f, 1);
 			gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, -1.2f, gameObject.transform.localPosition.z);
 		}

@@ -87,6 +87,20 @@ public class LogTests : BoardTest
 		NoErrors();
 	}
 
+	// A control wider than a step is still under the pointer after the log moves: one step per hover.
+	[Fact]
+	public void HoveringAWideControlStepsTheLogOnce()
+	{
+		Logs(false, "ozer", new Vector3(10, 2, 10));
+		Go("left_bonus").GetComponent<BoxCollider>().size = new Vector3(6, 1, 1);
+		Host.MouseDown(log);
+		Host.Drag(new Vector3(-3, 8, 0), 1);
+		Host.Seconds(0.5f);
+		Assert.Equal(-2.56f, log.transform.position.x, 3);
+		Host.MouseUp();
+		NoErrors();
+	}
+
 	[Fact]
 	public void BonusUpDownPlacesTheUpAndDownControlsAndReleaseParksAll()
 	{

@@ -15,10 +15,14 @@ public class PlayLevelTests : EngineTest
 		ExampleLevel.Load();
 	}
 
-	[Fact]
-	public void WinningRouteSavesTheScoreAndShowsTheWinButtons()
+	// A level may have no hint button.
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void WinningRouteSavesTheScoreAndShowsTheWinButtons(bool hint)
 	{
 		Load();
+		GameObject.Find("hint").SetActive(hint);
 		ExampleLevel.Play('R', 'R', 'U', 'L', 'L');
 		Assert.True(ExampleLevel.RunToEnd());
 		int points = Global.ochki;

@@ -73,6 +73,19 @@ public class TileTests : BoardTest
 		Won();
 	}
 
+	// A tile named for the side it is entered from scores its step like any other.
+	[Theory]
+	[InlineData("inright")]
+	[InlineData("inleft")]
+	public void AnInTileScoresItsStep(string name)
+	{
+		Level(() => { Board[1, 0].SetActive(false); On(name, 1, 0, typeof(DestroyOzer)); });
+		int stars = Global.stars;
+		Moves("R");
+		Assert.InRange(Global.stars - stars, 5, 9);
+		NoErrors();
+	}
+
 	// An obstacle stops only the probe of its own side; a river stops the hero; fire without
 	// water loses the level.
 	[Theory]

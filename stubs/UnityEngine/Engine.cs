@@ -16,6 +16,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal string name;
 		internal bool done, endOfFrame;
 		internal long resumeFrame;
 		internal double resumeTime = -1;
@@ -183,6 +184,7 @@ namespace UnityEngine
 			coroutines.RemoveAll(c => c.done);
 		}
 		internal static void StopCoroutine(IEnumerator routine) { foreach (var co in coroutines) if (co.routine == routine) co.done = true; }
+		internal static void StopCoroutine(MonoBehaviour owner, string name) { foreach (var co in coroutines) if (co.owner == owner && co.name == name) co.done = true; }
 		internal static void Schedule(MonoBehaviour owner, string name, float delay) { invokes.Add(Tuple.Create(now + delay, owner, name)); }
 
 		// ---- objects ----

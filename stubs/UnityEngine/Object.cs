@@ -179,9 +179,14 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			var routine = Engine.Invoke(this, methodName, value, value != null) as IEnumerator;
-			return routine == null ? null : Engine.StartCoroutine(this, routine);
+			if (routine == null) return null;
+			var co = Engine.StartCoroutine(this, routine);
+			co.name = methodName;
+			return co;
 		}
 		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(routine); }
+		// Stops the coroutines this behaviour started by that name, as Unity does.
+		public void StopCoroutine(string methodName) { Engine.StopCoroutine(this, methodName); }
 		public void Invoke(string methodName, float time) { Engine.Schedule(this, methodName, time); }
 		public static void print(object message) { Debug.Log(message); }
 	}
