@@ -48,8 +48,7 @@ public class AchivmentPanel : MonoBehaviour {
 		if(open) {
 			win = Instantiate(Resources.Load("prefabs/achivment/" + AchivmentText), new Vector3(mp.x + con, 8, mp.z), Quaternion.Euler(90, 0, 0)) as GameObject;
 			
-			// The key "deley" is not a delay key, so no delay is applied.
-			iTween.ScaleTo(win, iTween.Hash("x",1,"y",1, "time", 0.3f, "deley", 0.4f, "easetype", iTween.EaseType.easeOutQuad));
+			iTween.ScaleTo(win, iTween.Hash("x",1,"y",1, "time", 0.3f, "delay", 0.4f, "easetype", iTween.EaseType.easeOutQuad));
 			open = false;
 			window = true;
 		}

@@ -113,7 +113,7 @@ public class AudioPlay : MonoBehaviour {
 		Debug.Log(name);
 		
 		
-		StartPlay("name");
+		StartCoroutine(StartPlay(name));
 	}
 	
 	
@@ -132,12 +132,14 @@ public class AudioPlay : MonoBehaviour {
 		}
 		source.clip=(AudioClip)Resources.Load ("Sounds/"+name, typeof(AudioClip));
 		// Sound setting 1 mutes and 2 enables; any other value keeps the source's current volume.
+		// A volume given to Play replaces the full or kept one.
 		if(PlayerPrefs.GetInt("Sound")==1){
 			source.volume=0;
 		}
 		if(PlayerPrefs.GetInt("Sound")==2){
 			source.volume=1;
 		}
+		if(volume>0&&PlayerPrefs.GetInt("Sound")!=1)source.volume=volume;
 		source.pitch=Pitch;
 		
 		

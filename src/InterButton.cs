@@ -340,7 +340,7 @@ public class InterButton : MonoBehaviour {
 
 		yield return new WaitForSeconds(0.5f);
 
-		GameObject.Find("Music").GetComponent<AudioSource>().volume = 0;
+		if(GameObject.Find("Music") != null)GameObject.Find("Music").GetComponent<AudioSource>().volume = 0;
 		// The "wons" key is written after the load call; LoadLevel finishes at the end of the
 		// frame, so this line still runs.
 		Application.LoadLevel("map");
@@ -417,7 +417,7 @@ public class InterButton : MonoBehaviour {
 			for(int i=0;i<20;i++){
 							
 				yield return new WaitForSeconds(0.05f);
-				sounds.GetComponent<AudioSource>().volume  = sounds.GetComponent<AudioSource>().volume - 0.05f;
+				if(sounds != null)sounds.GetComponent<AudioSource>().volume  = sounds.GetComponent<AudioSource>().volume - 0.05f;
 				
 			}
 		}

@@ -40,6 +40,7 @@ public class MainBack : MonoBehaviour {
 		
 		if (GameObject.Find("win_lvl")!=null){
 		GameObject win = GameObject.Find("win_lvl");
+		global.GetComponent<MapGlobal>().anim=true;
 		StartCoroutine(CloseWin(win));}
 		}
 		

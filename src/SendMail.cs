@@ -13,6 +13,7 @@ public class SendMail : MonoBehaviour {
 	public GameObject[] opt;
 	public open show;
 	private bool WinOpen;
+	private GameObject opening;
 	public GameObject[] lng;
 	public GameObject[] titles;
 	void Start(){
@@ -100,7 +101,7 @@ public class SendMail : MonoBehaviour {
 	}
 	IEnumerator closeWin(GameObject win){
 		// Clearing WinOpen stops a running fade-in; a later Open sets it again and ends this
-		// fade-out early, though the window is still deactivated afterwards.
+		// fade-out early; the window is deactivated unless it is the one opened again.
 		WinOpen = false;
 		CanvasGroup group = win.GetComponent<CanvasGroup>();
 		while(group.alpha>0.02f){
@@ -110,7 +111,7 @@ public class SendMail : MonoBehaviour {
 			if(WinOpen)break;
 			yield return new WaitForEndOfFrame();
 		}
-		win.SetActive(false);
+		if(!WinOpen || opening != win)win.SetActive(false);
 	}
 	IEnumerator BlackHide(){
 		CanvasGroup group = Black.GetComponent<CanvasGroup>();
@@ -127,6 +128,7 @@ public class SendMail : MonoBehaviour {
 	}
 	IEnumerator OpenWin(GameObject win){
 		WinOpen = true;
+		opening = win;
 		Debug.Log("Open "+win);
 		// Windows without a CanvasGroup get one so they can fade.
 		if(win.GetComponent<CanvasGroup>()==null)win.AddComponent<CanvasGroup>();

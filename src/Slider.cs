@@ -246,7 +246,7 @@ public class Slider : MonoBehaviour
 
     IEnumerator goon2()
     {
-       PlayerPrefs.SetInt("LevelCountSel", count);
+       if (Application.loadedLevelName == "map" && !Achivments) PlayerPrefs.SetInt("LevelCountSel", count);
         yield return new WaitForSeconds(1);
         go = true;
     }
@@ -254,7 +254,7 @@ public class Slider : MonoBehaviour
     {
         // Saving the page here lets Start reopen the map on it; the drag values are cleared a
         // second later.
-        PlayerPrefs.SetInt("LevelCountSel", count);
+        if (Application.loadedLevelName == "map" && !Achivments) PlayerPrefs.SetInt("LevelCountSel", count);
         Debug.Log(PlayerPrefs.GetInt("LevelCountSel"));
         yield return new WaitForSeconds(1f);
         pos3 = 0;

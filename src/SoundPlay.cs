@@ -36,12 +36,10 @@ public class SoundPlay : MonoBehaviour {
 			   audio.Play ();
 			}
 			if(random == true && trigger == false){
-					 // Values exactly 333 or 666 match no branch, so the previous clip plays
-					 // again.
 					 ran = Random.Range (0, 1000);
 					 if(ran < 333) audio.clip = (AudioClip)Resources.Load("Sounds/"+ranFileName1);
-					 if(ran < 666 && ran > 333) audio.clip = (AudioClip)Resources.Load("Sounds/"+ranFileName2);
-					 if(ran < 1000 && ran > 666) audio.clip = (AudioClip)Resources.Load("Sounds/"+ranFileName3);
+					 if(ran < 666 && ran >= 333) audio.clip = (AudioClip)Resources.Load("Sounds/"+ranFileName2);
+					 if(ran < 1000 && ran >= 666) audio.clip = (AudioClip)Resources.Load("Sounds/"+ranFileName3);
 					 audio.Play ();
 			}
 		}
@@ -60,8 +58,8 @@ public class SoundPlay : MonoBehaviour {
 			if(random == true && trigger == false){
 					 ran = Random.Range (0, 1000);
 					 if(ran < 333) audio.clip = (AudioClip)Resources.Load("Sounds/"+ranUpFileName1);
-					 if(ran < 666 && ran > 333) audio.clip = (AudioClip)Resources.Load("Sounds/"+ranUpFileName2);
-					 if(ran < 1000 && ran > 666) audio.clip = (AudioClip)Resources.Load("Sounds/"+ranUpFileName3);
+					 if(ran < 666 && ran >= 333) audio.clip = (AudioClip)Resources.Load("Sounds/"+ranUpFileName2);
+					 if(ran < 1000 && ran >= 666) audio.clip = (AudioClip)Resources.Load("Sounds/"+ranUpFileName3);
 					 audio.Play ();
 			}
 			}
@@ -83,7 +81,7 @@ public class SoundPlay : MonoBehaviour {
 		if(PlayerPrefs.GetInt("Sound") == 1) audio.volume=0;
 		if(PlayerPrefs.GetInt("Sound") == 2) audio.volume=1;
 		audio.playOnAwake = false;
-		// OneShot0 sets volume to 1 after 0.2 s, overriding a muted setting.
+		// OneShot0 sets volume to 1 after 0.2 s, unless the setting mutes.
 		if(OneShot0 == true){StartCoroutine(Vol());
 		
 		
@@ -92,7 +90,7 @@ public class SoundPlay : MonoBehaviour {
 
 	public IEnumerator Vol(){
 		yield return new WaitForSeconds(0.2f);
-		audio.volume = 1;}
+		if(PlayerPrefs.GetInt("Sound") != 1) audio.volume = 1;}
 
 	void Update () {
 	}

@@ -32,10 +32,12 @@ public class TextLoad : MonoBehaviour {
 		// The short wait gives MyLoadXML on the main camera time to fill nodeList before it is
 		// read.
 		yield return new WaitForSeconds(0.1f);
-		// With RandomText, str is still unset here, so the typed or direct pass below runs on a
-		// null string; the random text only appears afterwards.
+		// With RandomText, str is one of the Arraytext entries; Random.Range with ints excludes
+		// the upper bound, so every entry can be picked.
 		if(!RandomText){
 			str = Camera.main.GetComponent<MyLoadXML>().nodeList[Number].InnerText; //записываем текст с панельки
+		}else{
+			str = Camera.main.GetComponent<MyLoadXML>().nodeList[Arraytext[Random.Range(0,Arraytext.Length)]].InnerText; //записываем текст с панельки
 		}
 		if(oneChart){
 			for(int i = 0; i < str.Length; i++){ //по одному вылетающие в строку буквы
@@ -49,11 +51,10 @@ public class TextLoad : MonoBehaviour {
 				    //текст плюс буквы
 				}else{
 					if(gameObject.GetComponent<UnityEngine.UI.Text>()==null){
-						// The saved value is appended after every character, so "ab" with a stored
-						// 5 shows "a5b5".
-						gameObject.GetComponent<TextMesh>().text =gameObject.GetComponent<TextMesh>().text +str[i]+PlayerPrefs.GetInt(PlusePrefsStr); //текст плюс буквы
+						// The saved value follows the last character, so "ab" with a stored 5 shows "ab5".
+						gameObject.GetComponent<TextMesh>().text =gameObject.GetComponent<TextMesh>().text +str[i]+(i+1 < str.Length ? "" : PlayerPrefs.GetInt(PlusePrefsStr).ToString()); //текст плюс буквы
 					}else{
-						gameObject.GetComponent<UnityEngine.UI.Text>().text =gameObject.GetComponent<UnityEngine.UI.Text>().text +str[i]+PlayerPrefs.GetInt(PlusePrefsStr); //текст плюс буквы
+						gameObject.GetComponent<UnityEngine.UI.Text>().text =gameObject.GetComponent<UnityEngine.UI.Text>().text +str[i]+(i+1 < str.Length ? "" : PlayerPrefs.GetInt(PlusePrefsStr).ToString()); //текст плюс буквы
 					}
 				}
 			}
@@ -73,9 +74,6 @@ public class TextLoad : MonoBehaviour {
 			}
 		}
 		if(RandomText){
-			// Arraytext holds node indices; Random.Range with ints excludes the upper bound, so
-			// every entry can be picked.
-			str = Camera.main.GetComponent<MyLoadXML>().nodeList[Arraytext[Random.Range(0,Arraytext.Length)]].InnerText; //записываем текст с панельки
 			if(gameObject.GetComponent<UnityEngine.UI.Text>()==null){
 				gameObject.GetComponent<TextMesh>().text =str;
 			}else{

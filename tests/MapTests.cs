@@ -138,7 +138,7 @@ public class MapTests : EngineTest
 		align = side;
 		OpenMap(0);
 		Host.MouseDown(icon);
-		Host.Seconds(0.3f);
+		Host.Seconds(0.7f);
 		var popup = GameObject.Find("Achivka1(Clone)").transform;
 		Assert.Equal(-8 + offset, popup.position.x, 3);
 		Assert.Equal(8f, popup.position.y, 3);

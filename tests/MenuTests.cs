@@ -253,6 +253,14 @@ public class MenuTests : EngineTest
 		mail.Close(win);
 		Host.Seconds(1);
 		Assert.False(win.active);
+		// Opened again while its close still fades, the window stays.
+		mail.Open(win);
+		Host.Seconds(1);
+		mail.Close(win);
+		Host.Frames(2);
+		mail.Open(win);
+		Host.Seconds(1);
+		Assert.True(win.active);
 		NoErrors();
 	}
 

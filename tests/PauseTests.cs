@@ -197,6 +197,20 @@ public class PauseTests : EngineTest
 		NoErrors();
 	}
 
+	// With music on, main menu still loads "map" when there is no "Music" to silence.
+	[Fact]
+	public void MainMenuLoadsTheMapWithoutMusic()
+	{
+		PlayerPrefs.SetInt("Music", 2);
+		Kit.Load();
+		Kit.Find("Music").name = "tune";
+		Kit.Escape();
+		Kit.Tap("but_mainmenu");
+		Host.Seconds(1.5f);
+		Assert.Equal("map", Application.loadedLevelName);
+		NoErrors();
+	}
+
 	// Main menu loads "map"; both restarts reload the level (its load count rises); each ends the
 	// win streak.
 	[Theory]

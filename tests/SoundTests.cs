@@ -71,6 +71,8 @@ public class SoundTests : EngineTest
 		Assert.Equal(0, mixer.coutPlays);
 		var mixed = GameObject.Find("MusicMixerObject").audio;
 		Assert.True(mixed.clip.name == "theme" && mixed.loop && mixed.isPlaying);
+		mixed.GetComponent<AudioPlay>().PlayMusic("Won");
+		Assert.True(mixed.clip.name == "Won" && mixed.isPlaying);
 
 		// The next level reuses the playing music and applies the new setting.
 		PlayerPrefs.SetInt("Music", 2);
@@ -82,16 +84,20 @@ public class SoundTests : EngineTest
 		NoErrors();
 	}
 
+	// A volume asked for (0.3 here) takes the place of the full one; Sound 1 still mutes.
 	[Theory]
-	[InlineData(0, 0.5f)]
-	[InlineData(1, 0f)]
-	[InlineData(2, 1f)]
-	public void CloneVolumeFollowsTheSoundSetting(int sound, float volume)
+	[InlineData(0, 0f, 0.5f)]
+	[InlineData(1, 0f, 0f)]
+	[InlineData(2, 0f, 1f)]
+	[InlineData(0, 0.3f, 0.3f)]
+	[InlineData(1, 0.3f, 0f)]
+	[InlineData(2, 0.3f, 0.3f)]
+	public void CloneVolumeFollowsTheSoundSetting(int sound, float asked, float volume)
 	{
 		PlayerPrefs.SetInt("Sound", sound);
 		Sounds("lost");
 		Host.Build(() => Mixer("AudioMixerObject"));
-		AudioMixer.Play("lost");
+		if (asked > 0) AudioMixer.Play("lost", asked); else AudioMixer.Play("lost");
 		Assert.Equal(volume, Clones()[0].volume);
 		NoErrors();
 	}
@@ -258,13 +264,15 @@ public class AdsTests : EngineTest
 		NoErrors();
 	}
 
+	// Music 2 fades a "Sound" object for a second more; this scene has none.
 	[Theory]
-	[InlineData(50, 0, 1)]
-	[InlineData(50, 1, 0)]
-	[InlineData(49, 0, 0)]
-	public void LeavingLevel50SendsEndGameOnce(int levelCount, int endGame, int sent)
+	[InlineData(50, 0, 1, 0)]
+	[InlineData(50, 1, 0, 0)]
+	[InlineData(49, 0, 0, 2)]
+	public void LeavingLevel50SendsEndGameOnce(int levelCount, int endGame, int sent, int music)
 	{
 		PlayerPrefs.SetInt("end_game", endGame);
+		PlayerPrefs.SetInt("Music", music);
 		GameObject button = null;
 		Host.Build(() =>
 		{
@@ -279,7 +287,7 @@ public class AdsTests : EngineTest
 			button.AddComponent<InterButton>().butt = new GameObject[0];
 		});
 		Host.Click(button);
-		Host.Seconds(3.2f);
+		Host.Seconds(5);
 		Assert.Equal("lvl_next", Application.loadedLevelName);
 		Assert.Equal(sent, Count("Ads: placement end_game requested"));
 		Assert.Equal(sent, Count("Flurry: event end_game"));

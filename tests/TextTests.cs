@@ -19,7 +19,7 @@ public class TextTests : EngineTest
 	public void TextLoadShowsEntriesAtOnceTypedWithPrefsAndAtRandom()
 	{
 		PlayerPrefs.SetInt("Score", 120);
-		TextMesh once = null, prefs = null, random = null;
+		TextMesh once = null, prefs = null, random = null, typedRandom = null;
 		UnityEngine.UI.Text typed = null;
 		Host.Build(() =>
 		{
@@ -31,6 +31,8 @@ public class TextTests : EngineTest
 			var p = prefs.gameObject.AddComponent<TextLoad>(); p.Number = 4; p.PlusePrefs = true; p.PlusePrefsStr = "Score";
 			random = Text("random");
 			var r = random.gameObject.AddComponent<TextLoad>(); r.RandomText = true; r.Arraytext = new[] { 65, 66, 67 };
+			typedRandom = Text("typedRandom");
+			var tr = typedRandom.gameObject.AddComponent<TextLoad>(); tr.RandomText = tr.oneChart = true; tr.Arraytext = new[] { 66 };
 		});
 		var seen = new List<string>();
 		float full = 0;
@@ -43,6 +45,7 @@ public class TextTests : EngineTest
 		Assert.Equal("Don't give up!", once.text);
 		Assert.Equal("Day total: 120", prefs.text);
 		Assert.Contains(random.text, new[] { "Don't give up!", "Try again!", "So close! One more try." });
+		Assert.Equal("Try again!", typedRandom.text);
 		// One letter at a time, 0.07 s apart, after the 0.1 s wait.
 		Assert.Equal(11, seen.Count);
 		for (int i = 0; i < seen.Count; i++) Assert.Equal("Try again!".Substring(0, i), seen[i]);
