@@ -339,7 +339,7 @@ public class Center : MonoBehaviour {
 			Progress.GetComponent<ProgressBar> ().SendMessage ("progress");
 			StartCoroutine (PlaySound ());
 		}
-		// Counts every trigger entry, scored or not. PlaySound also writes this same field.
+		// Counts every trigger entry, scored or not.
 		i = i+1;
 		#endregion
 	}
@@ -851,9 +851,9 @@ public class Center : MonoBehaviour {
 			shot.audio.volume = 1;
 		}
 		yield return new WaitForSeconds(0.1f);
-		// Sets the shared i to 1, so the loop plays the shot sound twice, each time after a random
-		// 0.1 to 0.5 s delay and at a random pitch.
-		i=1;
+		// A count of its own from 1, so the loop plays the shot sound twice, each time after a
+		// random 0.1 to 0.5 s delay and at a random pitch.
+		int i=1;
 
 		while (i<3)
 		{

@@ -67,7 +67,7 @@ public class GoToKamen : MonoBehaviour {
 		up.GetComponent<GoUpKamen>().most = most;
 		down.GetComponent<GoDownKamen>().most = most;
 		
-		if(GameObject.Find("hint").GetComponent<HintButton>().win == true)
+		if(GameObject.Find("hint")!=null && GameObject.Find("hint").GetComponent<HintButton>().win == true)
 		{
 			GameObject.Find("closeu").GetComponent<DestroyObj>().SendMessage("WinClose");
 		}

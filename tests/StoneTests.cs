@@ -44,11 +44,15 @@ public class StoneTests : BoardTest
 		return stone;
 	}
 
-	[Fact]
-	public void HeldStoneMovesCellByCellWhereItsProbesAllowAndIsPutDownOnRelease()
+	// A level may have no hint button.
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void HeldStoneMovesCellByCellWhereItsProbesAllowAndIsPutDownOnRelease(bool hint)
 	{
 		GameObject stone = null;
 		Level(() => stone = Stone(false), false);
+		GameObject.Find("hint").SetActive(hint);
 		GameObject hero = Go("right"), arrow = Go("toright_kamen"), probe = Go("right_kamen");
 		var g = stone.GetComponent<GoToKamen>();
 		Vector3 heroAt = hero.transform.position;
