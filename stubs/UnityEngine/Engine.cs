@@ -16,7 +16,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string name;
+		internal string methodName;
 		internal bool done, endOfFrame;
 		internal long resumeFrame;
 		internal double resumeTime = -1;
@@ -146,9 +146,9 @@ namespace UnityEngine
 		}
 
 		// ---- coroutines and Invoke ----
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName = null)
 		{
-			var co = new Coroutine { owner = owner, routine = routine };
+			var co = new Coroutine { owner = owner, routine = routine, methodName = methodName };
 			coroutines.Add(co);
 			Advance(co);
 			return co;
@@ -184,7 +184,7 @@ namespace UnityEngine
 			coroutines.RemoveAll(c => c.done);
 		}
 		internal static void StopCoroutine(IEnumerator routine) { foreach (var co in coroutines) if (co.routine == routine) co.done = true; }
-		internal static void StopCoroutine(MonoBehaviour owner, string name) { foreach (var co in coroutines) if (co.owner == owner && co.name == name) co.done = true; }
+		internal static void StopCoroutine(MonoBehaviour owner, string methodName) { foreach (var co in coroutines) if (co.owner == (object)owner && co.methodName == methodName) co.done = true; }
 		internal static void Schedule(MonoBehaviour owner, string name, float delay) { invokes.Add(Tuple.Create(now + delay, owner, name)); }
 
 		// ---- objects ----

@@ -179,10 +179,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			var routine = Engine.Invoke(this, methodName, value, value != null) as IEnumerator;
-			if (routine == null) return null;
-			var co = Engine.StartCoroutine(this, routine);
-			co.name = methodName;
-			return co;
+			return routine == null ? null : Engine.StartCoroutine(this, routine, methodName);
 		}
 		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(routine); }
 		// Stops the coroutines this behaviour started by that name, as Unity does.
