@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 13: achievements, on the example's level as tests/PauseTests.cs (Kit) sets it up.
+// Achievements, on the example's level as tests/PauseTests.cs (Kit) sets it up.
 public class AchievementTests : EngineTest
 {
 	static string[] Popups { get { return UnityEngine.Object.FindObjectsOfType(typeof(GameObject)).Select(g => g.name).Where(n => n.StartsWith("AchiWin")).ToArray(); } }

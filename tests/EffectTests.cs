@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Job 22: effects, each on the stand-in's transform, material, particle or renderer state.
+// Effects, each on the stand-in's transform, material, particle or renderer state.
 public class EffectTests : EngineTest
 {
 	static T Add<T>(string name, Vector3 position) where T : Component { return Make(name, position).AddComponent<T>(); }
@@ -24,7 +24,7 @@ public class EffectTests : EngineTest
 			arrow = Add<Cursor>("arrow", Vector3.zero).gameObject; arrow.GetComponent<Cursor>().camera = cam; arrow.GetComponent<Cursor>().arrow = true;
 			popup = Make("popup", Vector3.zero);
 			Add<BoxCollider>("close", new Vector3(3, 0, 2)).gameObject.AddComponent<DestroyObject>().obj = "popup";
-			// Global's own Start (a level's set-up) is not part of these jobs.
+			// Global's own Start (a level's set-up) is not tested here.
 			global = Add<Global>("GLOBAL", Vector3.zero); global.enabled = false; global.WaterLevel = true; global.countobject = 1;
 			yellow = Add<ParticleSystem>("yellow", Vector3.zero);
 			Make("flowers", Vector3.zero).AddComponent<Flower_start>().ellow = yellow;

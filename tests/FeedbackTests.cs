@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 4: send feedback (WriteText typing, SendMail.SendMessager) to the stand-in feedback server.
+// Send feedback (WriteText typing, SendMail.SendMessager) to the stand-in feedback server.
 public class FeedbackTests : EngineTest, IDisposable
 {
 	readonly FeedbackServer server = new FeedbackServer();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 10: frog (FrogJump, FrogColl), on the example's board.
+// Frog (FrogJump, FrogColl), on the example's board.
 public class FrogTests : BoardTest
 {
 	// The frog on tile [1, 1] with its four probes around it; the hero steps up from the start,

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 21: helpers (Util, Progress.bar, MessageBox.WinCall, ShowWinLvl.ShowLvlOptions).
+// Helpers (Util, Progress.bar, MessageBox.WinCall, ShowWinLvl.ShowLvlOptions).
 public class HelperTests : EngineTest
 {
 	// A blank prefab under prefabs/<name>, scaled small, with children a TextMesh each.

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 12: hints. A small level of the tests' own: tiles (DestroyOzer) row by row, its routes
+// Hints. A small level of the tests' own: tiles (DestroyOzer) row by row, its routes
 // registered as levels/hint_lvl, the hint buttons, HINT (CreateFile) and the windows.
 public class HintTests : EngineTest, IDisposable
 {

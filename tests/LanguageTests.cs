@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 1: choose language by flag.
+// Choose language by flag.
 public class LanguageTests : EngineTest
 {
 	GameObject Flag(string name)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 18: loading and tutorial screens (Loader, Tutorials, StartScreen, BlinkAlpha, NextAnim).
+// Loading and tutorial screens (Loader, Tutorials, StartScreen, BlinkAlpha, NextAnim).
 public class LoaderTests : EngineTest
 {
 	static void Tutorial(string next)

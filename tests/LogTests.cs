@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 9: logs (Bonus, BonusUpDown, GorizontalBonus, CollLeft/CollRight).
+// Logs (Bonus, BonusUpDown, GorizontalBonus, CollLeft/CollRight).
 public class LogTests : BoardTest
 {
 	GameObject log, logUp, logDown, group, hero;

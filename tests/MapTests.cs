@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 5: map and level choice (Slider, GoLevel, ButLoadLevel, AchivCounter, AchivmentPanel).
+// Map and level choice (Slider, GoLevel, ButLoadLevel, AchivCounter, AchivmentPanel).
 public class MapTests : EngineTest
 {
 	static readonly float[] Pages = { 0, 24.48f, 48.96f, 73.44f };

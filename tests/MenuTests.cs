@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 2: main menu (MainMenuButton, AudioMeneger, MainBack, MainOptions).
-// Job 3: settings panel (SendMail's public methods, ButtonClick).
+// Main menu (MainMenuButton, AudioMeneger, MainBack, MainOptions).
+// Settings panel (SendMail's public methods, ButtonClick).
 public class MenuTests : EngineTest
 {
 	static GameObject Sprite(string name, Vector3 at, bool shown = true)
@@ -207,7 +207,7 @@ public class MenuTests : EngineTest
 		NoErrors();
 	}
 
-	// ---- job 3: the settings panel ----
+	// ---- the settings panel ----
 	SendMail mail;
 	GameObject win, button;
 	MusicPlay music;

@@ -3,10 +3,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The example's level as jobs 11, 13 and 14 play it. Its interface sits at y 11, under the
-// overlay (y 12) that takes the taps while a menu is up, so it is lifted 2 above; the pause menu
-// gets the sound and music toggles and restart, each menu button the six (butt) it closes; plus
-// the "bar" Center refreshes, the loading screen, the reward bag and the achievement popups.
+// The example's level as the pause, achievement and reward tests play it. Its interface sits at
+// y 11, under the overlay (y 12) that takes the taps while a menu is up, so it is lifted 2 above;
+// the pause menu gets the sound and music toggles and restart, each menu button the six (butt) it
+// closes; plus the "bar" Center refreshes, the loading screen, the reward bag and the achievement
+// popups.
 static class Kit
 {
 	public static void Load(Action extra = null)
@@ -77,7 +78,7 @@ static class Kit
 	public static void Escape() { Host.PressKey(KeyCode.Escape); Host.Seconds(1.1f); }
 }
 
-// Job 11: pause, resume, restart, next level.
+// Pause, resume, restart, next level.
 public class PauseTests : EngineTest
 {
 	static Global Global { get { return ExampleLevel.Global; } }

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 6: play a level, through the example's level (example/ExampleLevel.cs).
+// Play a level, through the example's level (example/ExampleLevel.cs).
 public class PlayLevelTests : EngineTest
 {
 	static Global Global { get { return ExampleLevel.Global; } }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 14: flower rewards and the inventory, on the example's level as tests/PauseTests.cs (Kit)
+// Flower rewards and the inventory, on the example's level as tests/PauseTests.cs (Kit)
 // sets it up. The board is small, so the stars since the last bag (Center.ItemTakeInt) start
 // near 500.
 public class RewardTests : EngineTest

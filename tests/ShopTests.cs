@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 15: shop (BuyFlower, InterButton but_window, SliderShop, DestroyObj).
+// Shop (BuyFlower, InterButton but_window, SliderShop, DestroyObj).
 public class ShopTests : EngineTest
 {
 	// The pager moves its own object, which gets the move's "goon" at the end.
@@ -120,7 +120,7 @@ public class ShopTests : EngineTest
 	}
 }
 
-// Job 16: share (PhotoButton).
+// Share (PhotoButton).
 public class ShareTests : EngineTest
 {
 	// The hint button and the three buttons its Start switches off.

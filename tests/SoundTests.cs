@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 17: sound and music (AudioMixer, AudioPlay, MusicPlay, FonSound, SoundPlay; AudioMeneger is
+// Sound and music (AudioMixer, AudioPlay, MusicPlay, FonSound, SoundPlay; AudioMeneger is
 // played by the main menu tests).
 public class SoundTests : EngineTest
 {
@@ -205,7 +205,7 @@ public class SoundTests : EngineTest
 	}
 }
 
-// Job 19: ads and analytics (UpsightSender, AddFlurry, InterButton.NextLevel on level 50, Center's
+// Ads and analytics (UpsightSender, AddFlurry, InterButton.NextLevel on level 50, Center's
 // EndGame on a win or a loss, played on the example's level).
 public class AdsTests : EngineTest
 {

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Job 8: stones and bridges (Kamen, GoToKamen, ToleftKamen, Go*Kamen, MostUpDown, GorizontalMost),
+// Stones and bridges (Kamen, GoToKamen, ToleftKamen, Go*Kamen, MostUpDown, GorizontalMost),
 // on the example's board. GVmost and CollideMost are tested with the effects (EffectTests).
 public class StoneTests : BoardTest
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Job 20: texts from the chosen language file; job 3, language part: the settings panel's ChangeLanguage.
+// Texts from the chosen language file; the language part of the settings panel's ChangeLanguage.
 public class TextTests : EngineTest
 {
 	static GameObject XmlCamera() { var cam = MainCamera(new Vector3(0, 20, 0)); cam.AddComponent<MyLoadXML>(); return cam; }

@@ -41,7 +41,7 @@ public abstract class BoardTest : EngineTest
 	protected static void Won() { ExampleLevel.Release(); Assert.True(ExampleLevel.RunToEnd()); Assert.True(Center.won); NoErrors(); }
 }
 
-// Job 7: special tiles (DestroyOzer, Point, Obstacle, Teleport, RotateMost, GoNext, ReplaceModelsLvl).
+// Special tiles (DestroyOzer, Point, Obstacle, Teleport, RotateMost, GoNext, ReplaceModelsLvl).
 public class TileTests : BoardTest
 {
 	// The particle prefabs of the water, fire and sand tiles.
