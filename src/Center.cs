@@ -753,21 +753,21 @@ public class Center : MonoBehaviour {
 	private void SaveScore()
 	{
 		Debug.Log ("SAVE SCORE");
-		Debug.Log (PlayerPrefs.GetInt (Application.loadedLevelName.ToString ()));
+		Debug.Log (PlayerPrefs.GetInt (Application.loadedLevelName));
 
 
 
 		PlayerPrefs.SetInt("Score",PlayerPrefs.GetInt("Score")+GlobalObj.GetComponent<Global>().ochki);
 
-		if ((PlayerPrefs.GetInt (Application.loadedLevelName.ToString ()) < GlobalObj.GetComponent<Global> ().ochki) || 
-				 (PlayerPrefs.GetInt (Application.loadedLevelName.ToString ()) == 0)) {
+		if ((PlayerPrefs.GetInt (Application.loadedLevelName) < GlobalObj.GetComponent<Global> ().ochki) || 
+				 (PlayerPrefs.GetInt (Application.loadedLevelName) == 0)) {
 				Debug.Log("SAVE TO LOG");
 
-				PlayerPrefs.SetInt ("money", PlayerPrefs.GetInt ("money") - PlayerPrefs.GetInt (Application.loadedLevelName.ToString ()));
-				PlayerPrefs.SetInt ("scorelvl2", PlayerPrefs.GetInt ("scorelvl2") - PlayerPrefs.GetInt (Application.loadedLevelName.ToString ()));
+				PlayerPrefs.SetInt ("money", PlayerPrefs.GetInt ("money") - PlayerPrefs.GetInt (Application.loadedLevelName));
+				PlayerPrefs.SetInt ("scorelvl2", PlayerPrefs.GetInt ("scorelvl2") - PlayerPrefs.GetInt (Application.loadedLevelName));
 				
 				
-				PlayerPrefs.SetInt (Application.loadedLevelName.ToString (), GlobalObj.GetComponent<Global> ().ochki);
+				PlayerPrefs.SetInt (Application.loadedLevelName, GlobalObj.GetComponent<Global> ().ochki);
 
 				PlayerPrefs.SetInt("money",PlayerPrefs.GetInt("money")+GlobalObj.GetComponent<Global>().ochki);
 		

@@ -16,7 +16,7 @@ public class Say : MonoBehaviour {
 			XmlDocument xmldoc = new XmlDocument();
 			xmldoc.XmlResolver = null;
 			
-			xmldoc.LoadXml(File.ReadAllText(Application.streamingAssetsPath + "/" + PlayerPrefs.GetString("language") + ".xml").ToString());
+			xmldoc.LoadXml(File.ReadAllText(Application.streamingAssetsPath + "/" + PlayerPrefs.GetString("language") + ".xml"));
 			XmlNodeList nodeList;
 			XmlNode myPers = xmldoc.DocumentElement;
 			string myWay2 = "descendant::page[@id='0']";
@@ -34,7 +34,7 @@ public class Say : MonoBehaviour {
 		XmlDocument xmldoc = new XmlDocument();
 		xmldoc.XmlResolver = null;
 		
-		xmldoc.LoadXml(File.ReadAllText(Application.streamingAssetsPath + "/" + filename + ".xml").ToString());
+		xmldoc.LoadXml(File.ReadAllText(Application.streamingAssetsPath + "/" + filename + ".xml"));
 		XmlNodeList nodeList;
 		XmlNode myPers = xmldoc.DocumentElement;
 		string myWay2 = "descendant::page[@id='0']";
