@@ -241,8 +241,6 @@ public class Center : MonoBehaviour {
  
 		    ))
 		{
-			Vector3 go = new Vector3(this.transform.position.x,7,this.transform.position.z);
-		
 			stars = GlobalObj.GetComponent<Global>().stars;
 			ochki = GlobalObj.GetComponent<Global>().ochki;
 

@@ -29,9 +29,7 @@ public class OffsetText : MonoBehaviour
 		float colOfs = 1f/colCount * col - 1f/colCount;
 		float rowOfs = 1f/rowCount * row - 1f/rowCount;
 		
-		Vector2 offsetTile = new Vector2(szX,szY);
-		
-		gameObject.renderer.material.mainTextureScale = new Vector2 (offsetTile.x , offsetTile.y);
+		gameObject.renderer.material.mainTextureScale = new Vector2 (szX , szY);
 		gameObject.renderer.material.mainTextureOffset = new Vector2 (colOfs , rowOfs);
 	}
 }

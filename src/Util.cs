@@ -42,8 +42,6 @@ public class Util : MonoBehaviour {
 	        strBuilder.Append(matches[i].Value);
 	    }
 		
-    	string NewString = strBuilder.ToString();
-		
-		return NewString.ToString ();
+    	return strBuilder.ToString();
 	}
 }
