@@ -41,7 +41,7 @@ public class Center : MonoBehaviour {
 	public bool water = false;
 	public int sellvl;
 	public Material green;
-	private int i;
+	private int triggerCount;
 
 
 
@@ -128,9 +128,9 @@ public class Center : MonoBehaviour {
 		if (GamePanel.GetComponent<PanelInventar> ().day == false) {
 						shot = Instantiate (Resources.Load ("prefabs/SphereShots/" + PrefabFlowerNight [CountLvl]), newpos, Quaternion.EulerAngles (0, 0, 0)) as GameObject;
 				}
-		GameObject Y = shot.transform.GetChild (0).gameObject;
+		GameObject firstChild = shot.transform.GetChild (0).gameObject;
 		// The first child is moved one unit down and one unit forward from its prefab position.
-		Y.transform.localPosition = new Vector3 (Y.transform.localPosition.x, Y.transform.localPosition.y-1 , Y.transform.localPosition.z+1);
+		firstChild.transform.localPosition = new Vector3 (firstChild.transform.localPosition.x, firstChild.transform.localPosition.y-1 , firstChild.transform.localPosition.z+1);
 		shot.name = "Sphere_shot";
 		// An AudioSource is added here and its clip set, so later code can read shot.audio.
 		shot.AddComponent<AudioSource> ();
@@ -338,7 +338,7 @@ public class Center : MonoBehaviour {
 			StartCoroutine (PlaySound ());
 		}
 		// Counts every trigger entry, scored or not.
-		i = i+1;
+		triggerCount = triggerCount+1;
 		#endregion
 	}
 
