@@ -26,8 +26,8 @@ public class DestroyOzer : MonoBehaviour {
 		if(GameObject.Find("GLOBAL")!=null){Global=GameObject.Find("GLOBAL");GlobalComponent=Global.GetComponent<Global>();}
 		if(reka){name="reka";}
 	if (pesok){
-			GameObject aa=Instantiate(Resources.Load("prefabs/pesokN")) as GameObject;
-			aa.transform.position=new Vector3(gameObject.transform.position.x,6f,gameObject.transform.position.z);
+			GameObject sand=Instantiate(Resources.Load("prefabs/pesokN")) as GameObject;
+			sand.transform.position=new Vector3(gameObject.transform.position.x,6f,gameObject.transform.position.z);
 			name="pesok";
 	}	if (fire){
 			name="fire";
