@@ -12,10 +12,10 @@ public class Particle_play : MonoBehaviour {
 	float obj = 0;		
 	
 
-	void OnTriggerEnter(Collider share)
+	void OnTriggerEnter(Collider other)
 	{
-		// Only an object named "Sphere" starts the particles; the parameter hides the share field.
-		if(share.gameObject.name == "Sphere")
+		// Only an object named "Sphere" starts the particles.
+		if(other.gameObject.name == "Sphere")
 		{
 			particleSystem.Play ();
 		}
