@@ -41,7 +41,7 @@ public class Center : MonoBehaviour {
 	public bool water = false;
 	public int sellvl;
 	public Material green;
-	private int i;
+	private int triggerCount;
 
 
 
@@ -128,9 +128,9 @@ public class Center : MonoBehaviour {
 		if (GamePanel.GetComponent<PanelInventar> ().day == false) {
 						shot = Instantiate (Resources.Load ("prefabs/SphereShots/" + PrefabFlowerNight [CountLvl]), newpos, Quaternion.EulerAngles (0, 0, 0)) as GameObject;
 				}
-		GameObject Y = shot.transform.GetChild (0).gameObject;
+		GameObject firstChild = shot.transform.GetChild (0).gameObject;
 		// The first child is moved one unit down and one unit forward from its prefab position.
-		Y.transform.localPosition = new Vector3 (Y.transform.localPosition.x, Y.transform.localPosition.y-1 , Y.transform.localPosition.z+1);
+		firstChild.transform.localPosition = new Vector3 (firstChild.transform.localPosition.x, firstChild.transform.localPosition.y-1 , firstChild.transform.localPosition.z+1);
 		shot.name = "Sphere_shot";
 		// An AudioSource is added here and its clip set, so later code can read shot.audio.
 		shot.AddComponent<AudioSource> ();
@@ -241,8 +241,6 @@ public class Center : MonoBehaviour {
  
 		    ))
 		{
-			Vector3 go = new Vector3(this.transform.position.x,7,this.transform.position.z);
-		
 			stars = GlobalObj.GetComponent<Global>().stars;
 			ochki = GlobalObj.GetComponent<Global>().ochki;
 
@@ -340,7 +338,7 @@ public class Center : MonoBehaviour {
 			StartCoroutine (PlaySound ());
 		}
 		// Counts every trigger entry, scored or not.
-		i = i+1;
+		triggerCount = triggerCount+1;
 		#endregion
 	}
 
@@ -753,21 +751,21 @@ public class Center : MonoBehaviour {
 	private void SaveScore()
 	{
 		Debug.Log ("SAVE SCORE");
-		Debug.Log (PlayerPrefs.GetInt (Application.loadedLevelName.ToString ()));
+		Debug.Log (PlayerPrefs.GetInt (Application.loadedLevelName));
 
 
 
 		PlayerPrefs.SetInt("Score",PlayerPrefs.GetInt("Score")+GlobalObj.GetComponent<Global>().ochki);
 
-		if ((PlayerPrefs.GetInt (Application.loadedLevelName.ToString ()) < GlobalObj.GetComponent<Global> ().ochki) || 
-				 (PlayerPrefs.GetInt (Application.loadedLevelName.ToString ()) == 0)) {
+		if ((PlayerPrefs.GetInt (Application.loadedLevelName) < GlobalObj.GetComponent<Global> ().ochki) || 
+				 (PlayerPrefs.GetInt (Application.loadedLevelName) == 0)) {
 				Debug.Log("SAVE TO LOG");
 
-				PlayerPrefs.SetInt ("money", PlayerPrefs.GetInt ("money") - PlayerPrefs.GetInt (Application.loadedLevelName.ToString ()));
-				PlayerPrefs.SetInt ("scorelvl2", PlayerPrefs.GetInt ("scorelvl2") - PlayerPrefs.GetInt (Application.loadedLevelName.ToString ()));
+				PlayerPrefs.SetInt ("money", PlayerPrefs.GetInt ("money") - PlayerPrefs.GetInt (Application.loadedLevelName));
+				PlayerPrefs.SetInt ("scorelvl2", PlayerPrefs.GetInt ("scorelvl2") - PlayerPrefs.GetInt (Application.loadedLevelName));
 				
 				
-				PlayerPrefs.SetInt (Application.loadedLevelName.ToString (), GlobalObj.GetComponent<Global> ().ochki);
+				PlayerPrefs.SetInt (Application.loadedLevelName, GlobalObj.GetComponent<Global> ().ochki);
 
 				PlayerPrefs.SetInt("money",PlayerPrefs.GetInt("money")+GlobalObj.GetComponent<Global>().ochki);
 		
