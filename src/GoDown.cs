@@ -42,11 +42,11 @@ public class GoDown : MonoBehaviour {
 	/// The first enter of a tile resets flower and each blocker entered with it clears it, in any
 	/// order; an exit never resets it.
 	/// </summary>
-	private void OnTriggerEnter (Collider flowertriger) {
-		collname = flowertriger.name;
+	private void OnTriggerEnter (Collider coll) {
+		collname = coll.name;
 		// While Collide is true, flower and trigdetect keep their last values.
 		if(Collide==false){
-			if(flowertriger.gameObject.name=="Cube"){
+			if(coll.gameObject.name=="Cube"){
 				flower= false;
 				trigdetect = 1;	
 			}
@@ -56,31 +56,31 @@ public class GoDown : MonoBehaviour {
             }	
 			enteredAt = Time.time;
 			
-			if(flowertriger.gameObject.name=="kamen"){
+			if(coll.gameObject.name=="kamen"){
 				flower= false;
 				}
 			
-			if(flowertriger.gameObject.name=="NoDown"||
-				flowertriger.gameObject.name=="NoDownNoLeft"||
-				flowertriger.gameObject.name=="NoDownNoRight"||
-				flowertriger.gameObject.name=="NoDownNoUp"||
-				flowertriger.gameObject.name=="NoLeftRightDown"||
-				flowertriger.gameObject.name=="NoLeftDownUp"||
-				flowertriger.gameObject.name=="NoUpDownRight"){
+			if(coll.gameObject.name=="NoDown"||
+				coll.gameObject.name=="NoDownNoLeft"||
+				coll.gameObject.name=="NoDownNoRight"||
+				coll.gameObject.name=="NoDownNoUp"||
+				coll.gameObject.name=="NoLeftRightDown"||
+				coll.gameObject.name=="NoLeftDownUp"||
+				coll.gameObject.name=="NoUpDownRight"){
 				flower= false;
                 trigdetect = 1;
             }	
 			
 			// These names block the step but leave trigdetect at 0, unlike the walls above.
-			if(flowertriger.gameObject.name=="reka"||
-				flowertriger.gameObject.name=="MNoDown"||
-				flowertriger.gameObject.name=="MNoDownNoLeft"||
-				flowertriger.gameObject.name=="MNoDownNoRight"||
-				flowertriger.gameObject.name=="MNoDownNoUp"){
+			if(coll.gameObject.name=="reka"||
+				coll.gameObject.name=="MNoDown"||
+				coll.gameObject.name=="MNoDownNoLeft"||
+				coll.gameObject.name=="MNoDownNoRight"||
+				coll.gameObject.name=="MNoDownNoUp"){
 				flower= false;
 			}
 			
-			if(flowertriger.name=="Frog"){
+			if(coll.name=="Frog"){
 				flower= false;
 			}
 		}
