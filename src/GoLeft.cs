@@ -39,11 +39,11 @@ public class GoLeft : MonoBehaviour {
 	/// The first enter of a tile resets flower and each blocker on it clears it; Collide freezes the
 	/// last result.
 	/// </summary>
-	private void OnTriggerEnter (Collider flowertriger) {
-		collname = flowertriger.name;	
+	private void OnTriggerEnter (Collider coll) {
+		collname = coll.name;	
 		if(Collide==false){
-			Debug.Log("LEFT="+flowertriger.gameObject.name);
-			if(flowertriger.gameObject.name=="Cube"){
+			Debug.Log("LEFT="+coll.gameObject.name);
+			if(coll.gameObject.name=="Cube"){
 				flower= false;
 				trigdetect = 1;	
 			}
@@ -53,33 +53,33 @@ public class GoLeft : MonoBehaviour {
             }	
 			enteredAt = Time.time;
 			
-			if(flowertriger.gameObject.name=="kamen"){
+			if(coll.gameObject.name=="kamen"){
 				flower= false;
 				}
 			
 			// Names containing NoLeft block leftward entry and set trigdetect 1.
-			if(flowertriger.gameObject.name=="NoLeft"||
-				flowertriger.gameObject.name=="NoDownNoLeft"||
-				flowertriger.gameObject.name=="NoUpNoLeft"||
-				flowertriger.gameObject.name=="NoRightNoLeft"||
-				flowertriger.gameObject.name=="NoLeftRightDown"||
-				flowertriger.gameObject.name=="NoLeftDownUp"||
-				flowertriger.gameObject.name=="NoLeftRightUp"||
-				flowertriger.gameObject.name=="NoLeftUpRight"){
+			if(coll.gameObject.name=="NoLeft"||
+				coll.gameObject.name=="NoDownNoLeft"||
+				coll.gameObject.name=="NoUpNoLeft"||
+				coll.gameObject.name=="NoRightNoLeft"||
+				coll.gameObject.name=="NoLeftRightDown"||
+				coll.gameObject.name=="NoLeftDownUp"||
+				coll.gameObject.name=="NoLeftRightUp"||
+				coll.gameObject.name=="NoLeftUpRight"){
 				flower= false;
 				trigdetect = 1;	
 			}	
 			
 			// These block the move without setting trigdetect.
-			if(flowertriger.gameObject.name=="reka"||
-			   flowertriger.gameObject.name=="MNoLeft"||
-				flowertriger.gameObject.name=="MNoDownNoLeft"||
-				flowertriger.gameObject.name=="MNoUpNoLeft"||
-				flowertriger.gameObject.name=="MNoRightNoLeft"){
+			if(coll.gameObject.name=="reka"||
+			   coll.gameObject.name=="MNoLeft"||
+				coll.gameObject.name=="MNoDownNoLeft"||
+				coll.gameObject.name=="MNoUpNoLeft"||
+				coll.gameObject.name=="MNoRightNoLeft"){
 				flower= false;
 			}	
 			
-			if(flowertriger.name=="Frog"){
+			if(coll.name=="Frog"){
 				flower= false;
 			}
 		}
