@@ -23,12 +23,12 @@ public class GoRightKamen : MonoBehaviour {
 	/// For a bridge only the most recent trigger entry counts; for a stone any listed name on the
 	/// cell blocks.
 	/// </summary>
-	void OnTriggerEnter (Collider flowertriger)
+	void OnTriggerEnter (Collider coll)
 	{
 		if(most)
 		{
 		// A bridge piece passes only onto a cell named "reka".
-		if(flowertriger.gameObject.name == "reka")
+		if(coll.gameObject.name == "reka")
 		{
 			flower = true;
 		}
@@ -41,12 +41,12 @@ public class GoRightKamen : MonoBehaviour {
 		{
 		// A name in this list blocks a rightward move and sets CountCube to 1; anything else, the
 		// first of its cell, allows the move and sets it to 0.
-		if(flowertriger.gameObject.name == "Sphere2" || flowertriger.gameObject.name == "Cube" || flowertriger.gameObject.name == "Gorizontal" || flowertriger.gameObject.name == "kamen"
-				|| flowertriger.gameObject.name == "MNoRight"|| flowertriger.gameObject.name == "MNoDownNoRight"|| flowertriger.gameObject.name == "MNoUpNoRight"|| flowertriger.gameObject.name == "MNoRightNoLeft"
-				|| flowertriger.gameObject.name == "NoRight" || flowertriger.gameObject.name == "NoDownNoRight" || flowertriger.gameObject.name == "NoUpNoRight" || flowertriger.gameObject.name == "NoRightNoLeft"
-				|| flowertriger.gameObject.name == "NoLeftUpRight" || flowertriger.gameObject.name == "NoLeftRightDown" || flowertriger.gameObject.name == "NoUpDownRight" || flowertriger.gameObject.name == "NoLeftRightUp" || flowertriger.gameObject.name == "fire"
-				|| flowertriger.gameObject.name == "water"|| flowertriger.gameObject.name == "teleport" || flowertriger.gameObject.name == "MNoUpNoRight"|| flowertriger.gameObject.name == "MNoUpNoLeft"
-				||flowertriger.gameObject.name == "MNoDownNoLeft" || flowertriger.gameObject.name == "MNoDownNoRight") 
+		if(coll.gameObject.name == "Sphere2" || coll.gameObject.name == "Cube" || coll.gameObject.name == "Gorizontal" || coll.gameObject.name == "kamen"
+				|| coll.gameObject.name == "MNoRight"|| coll.gameObject.name == "MNoDownNoRight"|| coll.gameObject.name == "MNoUpNoRight"|| coll.gameObject.name == "MNoRightNoLeft"
+				|| coll.gameObject.name == "NoRight" || coll.gameObject.name == "NoDownNoRight" || coll.gameObject.name == "NoUpNoRight" || coll.gameObject.name == "NoRightNoLeft"
+				|| coll.gameObject.name == "NoLeftUpRight" || coll.gameObject.name == "NoLeftRightDown" || coll.gameObject.name == "NoUpDownRight" || coll.gameObject.name == "NoLeftRightUp" || coll.gameObject.name == "fire"
+				|| coll.gameObject.name == "water"|| coll.gameObject.name == "teleport" || coll.gameObject.name == "MNoUpNoRight"|| coll.gameObject.name == "MNoUpNoLeft"
+				||coll.gameObject.name == "MNoDownNoLeft" || coll.gameObject.name == "MNoDownNoRight") 
 		{
 			flower = false;
 			CountCube = 1;
