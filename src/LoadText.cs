@@ -38,7 +38,7 @@ public class LoadText : MonoBehaviour {
 
                     break;
                 case texts.str:
-                    gameObject.GetComponent<UnityEngine.UI.Text>().text = Say.ShowSay(NumTextXML) + PlayerPrefs.GetString(keyPrefs).ToString();
+                    gameObject.GetComponent<UnityEngine.UI.Text>().text = Say.ShowSay(NumTextXML) + PlayerPrefs.GetString(keyPrefs);
 
                     break;
                 case texts.floats:
