@@ -18,10 +18,9 @@ public class MyLoadXML : MonoBehaviour {
 		xmldoc.XmlResolver = null;
 		// File name comes from the "language" pref; XmlResolver is null so external
 		// entities are not fetched.
-		xmldoc.LoadXml(File.ReadAllText(Application.streamingAssetsPath + "/" + PlayerPrefs.GetString("language") + ".xml").ToString());
+		xmldoc.LoadXml(File.ReadAllText(Application.streamingAssetsPath + "/" + PlayerPrefs.GetString("language") + ".xml"));
 		XmlNode myPers = xmldoc.DocumentElement;
-		string myWay2 = "descendant::page[@id='0']";
-		nodeList = myPers.SelectNodes(myWay2);
+		nodeList = myPers.SelectNodes("descendant::page[@id='0']");
 		nodeList = nodeList[0].ChildNodes;
 	}
 
