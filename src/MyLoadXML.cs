@@ -7,7 +7,7 @@ public class MyLoadXML : MonoBehaviour {
 	public XmlDocument xmldoc = new XmlDocument(); //xmldoc - Our xml file
 	public XmlNodeList nodeList;
 
-	private bool paused = true;
+	private bool hasFocus = true;
 	private bool SoundOff = false;
 	
 	public void Start () {
@@ -19,8 +19,8 @@ public class MyLoadXML : MonoBehaviour {
 		// File name comes from the "language" pref; XmlResolver is null so external
 		// entities are not fetched.
 		xmldoc.LoadXml(File.ReadAllText(Application.streamingAssetsPath + "/" + PlayerPrefs.GetString("language") + ".xml"));
-		XmlNode myPers = xmldoc.DocumentElement;
-		nodeList = myPers.SelectNodes("descendant::page[@id='0']");
+		XmlNode root = xmldoc.DocumentElement;
+		nodeList = root.SelectNodes("descendant::page[@id='0']");
 		nodeList = nodeList[0].ChildNodes;
 	}
 
@@ -29,7 +29,7 @@ public class MyLoadXML : MonoBehaviour {
 	/// each pass to one change.
 	/// </summary>
 	void OnGUI () {
-        if (paused) {
+        if (hasFocus) {
             if (SoundOff) {
                 AudioSource[] audios = (AudioSource[])FindObjectsOfType(typeof(AudioSource));
                    foreach (AudioSource audio in audios) {
@@ -49,7 +49,7 @@ public class MyLoadXML : MonoBehaviour {
 	}	
 
 	void OnApplicationFocus(bool focusStatus) {
-       // paused is true while the app has focus, despite the name.
-       paused = focusStatus;
+       // hasFocus is true while the app has focus.
+       hasFocus = focusStatus;
 	}
 }
