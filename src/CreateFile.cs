@@ -17,7 +17,7 @@ public class CreateFile : MonoBehaviour {
 	public int col;
 	public int line;
 	public string arr;
-	TextAsset readText2;
+	TextAsset levelAsset;
 	string readText;
 	string s;
 	string[] leveltxt;
@@ -69,8 +69,8 @@ public class CreateFile : MonoBehaviour {
 
 	void ShowHint(int count)
 	{
-		readText2=(TextAsset)Resources.Load("levels/"+Application.loadedLevelName, typeof(TextAsset));
-		readText=readText2.text;
+		levelAsset=(TextAsset)Resources.Load("levels/"+Application.loadedLevelName, typeof(TextAsset));
+		readText=levelAsset.text;
 		if(readText==string.Empty)
 		{
 			Debug.LogError("ERROR LOAD FILE");
@@ -173,7 +173,7 @@ public class CreateFile : MonoBehaviour {
 		{
 			int cnt=count;
 
-			// Near the end of the solution, cnt is reduced so countobject+qwe stays below cubes.
+			// Near the end of the solution, cnt is reduced so countobject+step stays below cubes.
 			// Two moves left gives 2, because the second check overrides the first. One move left
 			// gives 1.
 			if(global.GetComponent<Global>().countobject==cubes-2)
@@ -188,14 +188,14 @@ public class CreateFile : MonoBehaviour {
 			{
 				cnt=1;
 			}
-			// Hint prefab qwe marks the qwe-th upcoming move, and is attached to that cell and
+			// Hint prefab step marks the step-th upcoming move, and is attached to that cell and
 			// recorded in its DestroyOzer.
-			for(int qwe=0;qwe<cnt;qwe++)
+			for(int step=0;step<cnt;step++)
 			{
-				GameObject hint=Instantiate(Resources.Load("prefabs/Hint"+qwe.ToString()),new Vector3(objects[lvl[mycount,global.GetComponent<Global>().countobject+qwe]].transform.position.x,11,objects[lvl[mycount,global.GetComponent<Global>().countobject+qwe]].transform.position.z),Quaternion.Euler(0,0,0))as GameObject;
+				GameObject hint=Instantiate(Resources.Load("prefabs/Hint"+step.ToString()),new Vector3(objects[lvl[mycount,global.GetComponent<Global>().countobject+step]].transform.position.x,11,objects[lvl[mycount,global.GetComponent<Global>().countobject+step]].transform.position.z),Quaternion.Euler(0,0,0))as GameObject;
 				hint.name="ObjectHint";
-				hint.transform.parent=objects[lvl[mycount,global.GetComponent<Global>().countobject+qwe]].transform;
-				objects[lvl[mycount,global.GetComponent<Global>().countobject+qwe]].GetComponent<DestroyOzer>().hints=hint;
+				hint.transform.parent=objects[lvl[mycount,global.GetComponent<Global>().countobject+step]].transform;
+				objects[lvl[mycount,global.GetComponent<Global>().countobject+step]].GetComponent<DestroyOzer>().hints=hint;
 				hint.particleSystem.Play();
 			}
 
@@ -337,37 +337,37 @@ public class CreateFile : MonoBehaviour {
 			// entries, which assumes the solution's cells are all distinct.
 			int[] normallcube=new int[obstace];
 			int ncount=0;
-			bool count2=false;
+			bool used=false;
 			#region TRY HARD EVENT FOUND NORMAL CUBES!!!!
 			Debug.Log("CUBES="+normallcube.Length);
 			for(int i=0;i<objects.Length;i++)
 			{
 				for(int k=0;k<m.Length;k++)
 				{
-					count2=false;
+					used=false;
 					if(i==lvl[mycount,k])
 					{
-						count2=true;
+						used=true;
 						k=m.Length;
 					}
 				}
-				if(!count2)
+				if(!used)
 				{
 					normallcube[ncount]=i;
 					ncount++;
 				}
 			}
-			bool kamen2=false;
+			bool kamenFound=false;
 		foreach(GameObject o in FindObjectsOfType(typeof(GameObject))as GameObject[])
 		{
 			if(o.name=="kamen")
 			{
-				kamen2=true;
+				kamenFound=true;
 			}
 		}
 			// On levels with a "kamen" object, the remaining hint budget cnt is spent marking
 			// those unused cells. Cells at local z 6 and river cells are skipped.
-			if(kamen2)
+			if(kamenFound)
 			{
 			for(int idx=0;idx<normallcube.Length;idx++)
 			{
@@ -399,8 +399,8 @@ public class CreateFile : MonoBehaviour {
 	/// </summary>
 	void WriteToFile()
 	{
-		readText2=(TextAsset)Resources.Load("levels/"+Application.loadedLevelName, typeof(TextAsset));
-		readText=readText2.text;
+		levelAsset=(TextAsset)Resources.Load("levels/"+Application.loadedLevelName, typeof(TextAsset));
+		readText=levelAsset.text;
 
 		string writeplay=PlayerPrefs.GetString(Application.loadedLevelName+"wons");
 		int j=0;
