@@ -24,12 +24,12 @@ public class GoLeftKamen : MonoBehaviour {
 	/// flower decides whether the next ToLeft is allowed: for a bridge the last collider entered sets
 	/// it, for a stone any listed name on the cell clears it.
 	/// </summary>
-	void OnTriggerEnter (Collider flowertriger)
+	void OnTriggerEnter (Collider coll)
 	{
 		if(most)
 		{
 		// A bridge can only pass onto a cell named "reka".
-		if(flowertriger.gameObject.name == "reka")
+		if(coll.gameObject.name == "reka")
 		{
 			flower = true;
 		}
@@ -42,13 +42,13 @@ public class GoLeftKamen : MonoBehaviour {
 		{
 		// Any name in this list blocks a leftward move and sets CountCube to 1; any other name, the
 		// first of its cell, allows the move and sets it to 0.
-		if(flowertriger.gameObject.name == "Sphere2" || flowertriger.gameObject.name == "Cube" || flowertriger.gameObject.name == "Gorizontal" || flowertriger.gameObject.name == "kamen"
-				||flowertriger.gameObject.name == "NoLeft" || flowertriger.gameObject.name == "NoDownNoLeft" || flowertriger.gameObject.name == "NoUpNoLeft" || flowertriger.gameObject.name == "NoRightNoLeft"
-				|| flowertriger.gameObject.name == "NoLeftRightDown" || flowertriger.gameObject.name == "NoLeftDownUp" || flowertriger.gameObject.name == "NoLeftUpRight" || flowertriger.gameObject.name == "NoLeftRightUp"
-				||flowertriger.gameObject.name == "MNoLeft" || flowertriger.gameObject.name == "MNoDownNoLeft" || flowertriger.gameObject.name == "MNoUpNoLeft" || flowertriger.gameObject.name == "MNoRightNoLeft"
-				 || flowertriger.gameObject.name == "fire"
-				|| flowertriger.gameObject.name == "water"|| flowertriger.gameObject.name == "teleport"|| flowertriger.gameObject.name == "MNoUpNoRight"|| flowertriger.gameObject.name == "MNoUpNoLeft"
-				||flowertriger.gameObject.name == "MNoDownNoLeft" || flowertriger.gameObject.name == "MNoDownNoRight") 
+		if(coll.gameObject.name == "Sphere2" || coll.gameObject.name == "Cube" || coll.gameObject.name == "Gorizontal" || coll.gameObject.name == "kamen"
+				||coll.gameObject.name == "NoLeft" || coll.gameObject.name == "NoDownNoLeft" || coll.gameObject.name == "NoUpNoLeft" || coll.gameObject.name == "NoRightNoLeft"
+				|| coll.gameObject.name == "NoLeftRightDown" || coll.gameObject.name == "NoLeftDownUp" || coll.gameObject.name == "NoLeftUpRight" || coll.gameObject.name == "NoLeftRightUp"
+				||coll.gameObject.name == "MNoLeft" || coll.gameObject.name == "MNoDownNoLeft" || coll.gameObject.name == "MNoUpNoLeft" || coll.gameObject.name == "MNoRightNoLeft"
+				 || coll.gameObject.name == "fire"
+				|| coll.gameObject.name == "water"|| coll.gameObject.name == "teleport"|| coll.gameObject.name == "MNoUpNoRight"|| coll.gameObject.name == "MNoUpNoLeft"
+				||coll.gameObject.name == "MNoDownNoLeft" || coll.gameObject.name == "MNoDownNoRight") 
 		{
 			flower = false;
 			CountCube = 1;

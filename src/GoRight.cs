@@ -43,16 +43,16 @@ public class GoRight : MonoBehaviour {
         share_shot = GameObject.Find("Sphere_shot");
     }
 
-    void OnTriggerEnter(Collider flowertriger)
+    void OnTriggerEnter(Collider coll)
     {
-        collname = flowertriger.name; //имя колайдера, с которым столепулся обьект
+        collname = coll.name; //имя колайдера, с которым столепулся обьект
         // While Collide is true, triggers are ignored and the last result stays in place.
         if (!Collide)
         {
             // Only the first trigger of a tile resets both values, so every blocker on the tile
             // clears flower, whatever order the triggers come in. The checks that follow can only
             // clear flower, never set it again.
-            if ((flowertriger.gameObject.name == "Cube"))
+            if ((coll.gameObject.name == "Cube"))
             {
                 flower = false;
                 trigdetect = 1;
@@ -64,27 +64,27 @@ public class GoRight : MonoBehaviour {
             }
             enteredAt = Time.time;
             // "kamen" blocks the move but leaves trigdetect at 0.
-            if ((flowertriger.gameObject.name == "kamen"))
+            if ((coll.gameObject.name == "kamen"))
             {
                 flower = false;
             }
 
             //получение имени обьекта, с которым столкнулся игровой обьект
-            if ((flowertriger.gameObject.name == "NoRight") || (flowertriger.gameObject.name == "NoDownNoRight") || (flowertriger.gameObject.name == "NoUpNoRight") || (flowertriger.gameObject.name == "NoRightNoLeft") || (flowertriger.gameObject.name == "NoLeftUpRight") || (flowertriger.gameObject.name == "NoLeftRightDown") || (flowertriger.gameObject.name == "NoLeftRightUp") || (flowertriger.gameObject.name == "NoUpDownRight"))
+            if ((coll.gameObject.name == "NoRight") || (coll.gameObject.name == "NoDownNoRight") || (coll.gameObject.name == "NoUpNoRight") || (coll.gameObject.name == "NoRightNoLeft") || (coll.gameObject.name == "NoLeftUpRight") || (coll.gameObject.name == "NoLeftRightDown") || (coll.gameObject.name == "NoLeftRightUp") || (coll.gameObject.name == "NoUpDownRight"))
             {
                 flower = false;
                 trigdetect = 1;
             }
             // "reka" and the "M…" names block the same way, clearing only flower.
-            if ((flowertriger.gameObject.name == "reka") || (flowertriger.gameObject.name == "MNoRight") || (flowertriger.gameObject.name == "MNoDownNoRight") || (flowertriger.gameObject.name == "MNoUpNoRight") || (flowertriger.gameObject.name == "MNoRightNoLeft"))
+            if ((coll.gameObject.name == "reka") || (coll.gameObject.name == "MNoRight") || (coll.gameObject.name == "MNoDownNoRight") || (coll.gameObject.name == "MNoUpNoRight") || (coll.gameObject.name == "MNoRightNoLeft"))
             {
                 flower = false;
             }
-            if (flowertriger.name == "Frog")
+            if (coll.name == "Frog")
             {
                 flower = false;
             }
-            Debug.Log("Right=" + flowertriger.gameObject.name);
+            Debug.Log("Right=" + coll.gameObject.name);
         }
     }
 

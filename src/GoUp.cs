@@ -35,10 +35,10 @@ public class GoUp : MonoBehaviour {
 		share_shot = GameObject.Find("Sphere_shot");
 	}
 	
-	private void OnTriggerEnter (Collider flowertriger) {
-		collname = flowertriger.name;
+	private void OnTriggerEnter (Collider coll) {
+		collname = coll.name;
 		if(Collide==false){
-			if(flowertriger.gameObject.name=="Cube"){
+			if(coll.gameObject.name=="Cube"){
 				flower= false;
 				trigdetect = 1;	
 			}
@@ -48,32 +48,32 @@ public class GoUp : MonoBehaviour {
             }	
 			enteredAt = Time.time;
 			
-			if(flowertriger.gameObject.name=="kamen"){
+			if(coll.gameObject.name=="kamen"){
 				flower= false;
 				}
 			
-			if(flowertriger.gameObject.name=="NoUp"||
-				flowertriger.gameObject.name=="NoUpNoLeft"||
-				flowertriger.gameObject.name=="NoUpNoRight"||
-				flowertriger.gameObject.name=="NoDownNoUp"||
-				flowertriger.gameObject.name=="NoUpDownRight"||
-				flowertriger.gameObject.name=="NoLeftUpRight"||
-				flowertriger.gameObject.name=="NoLeftDownUp"||
-				flowertriger.gameObject.name=="NoLeftRightUp"){
+			if(coll.gameObject.name=="NoUp"||
+				coll.gameObject.name=="NoUpNoLeft"||
+				coll.gameObject.name=="NoUpNoRight"||
+				coll.gameObject.name=="NoDownNoUp"||
+				coll.gameObject.name=="NoUpDownRight"||
+				coll.gameObject.name=="NoLeftUpRight"||
+				coll.gameObject.name=="NoLeftDownUp"||
+				coll.gameObject.name=="NoLeftRightUp"){
 				flower= false;
                 trigdetect = 1;
             }	
 			
 			// These names block the step but leave trigdetect at 0, unlike the walls above.
-			if(flowertriger.gameObject.name=="reka"||
-				flowertriger.gameObject.name=="MNoUp"||
-				flowertriger.gameObject.name=="MNoUpNoLeft"||
-				flowertriger.gameObject.name=="MNoUpNoRight"||
-				flowertriger.gameObject.name=="MNoDownNoUp"){
+			if(coll.gameObject.name=="reka"||
+				coll.gameObject.name=="MNoUp"||
+				coll.gameObject.name=="MNoUpNoLeft"||
+				coll.gameObject.name=="MNoUpNoRight"||
+				coll.gameObject.name=="MNoDownNoUp"){
 				flower= false;
 			}
 			
-			if(flowertriger.name=="Frog"){
+			if(coll.name=="Frog"){
 				flower= false;
 			}
 		}
