@@ -25,11 +25,11 @@ public class DestroyObj : MonoBehaviour {
 	  // Spawned far off at (500,50,500); children fade in fully except "Back_day", which stops at
 	  // half opacity.
 	  GameObject WIN = Instantiate(Resources.Load ("prefabs/IconShop"), new Vector3(500,50,500), Quaternion.Euler(0,0,0)) as GameObject;
-	  foreach ( Transform Windows in  WIN.transform){
-		if(Windows.name != "Back_day"){
-		    iTween.ColorTo(Windows.gameObject,iTween.Hash("a", 1f, "time", .7f));
+	  foreach ( Transform child in  WIN.transform){
+		if(child.name != "Back_day"){
+		    iTween.ColorTo(child.gameObject,iTween.Hash("a", 1f, "time", .7f));
 			}else{
-				iTween.ColorTo(Windows.gameObject,iTween.Hash("a", 0.5f, "time", .7f));
+				iTween.ColorTo(child.gameObject,iTween.Hash("a", 0.5f, "time", .7f));
 				}
 	  }
  	  // Renamed so other scripts can find it without the "(Clone)" suffix.
