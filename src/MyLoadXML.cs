@@ -49,7 +49,6 @@ public class MyLoadXML : MonoBehaviour {
 	}	
 
 	void OnApplicationFocus(bool focusStatus) {
-       // hasFocus is true while the app has focus.
        hasFocus = focusStatus;
 	}
 }

@@ -18,9 +18,8 @@ public class Say : MonoBehaviour {
 			
 			xmldoc.LoadXml(File.ReadAllText(Application.streamingAssetsPath + "/" + PlayerPrefs.GetString("language") + ".xml"));
 			XmlNodeList nodeList;
-			XmlNode myPers = xmldoc.DocumentElement;
-			string myWay2 = "descendant::page[@id='0']";
-			nodeList = myPers.SelectNodes(myWay2);
+			XmlNode root = xmldoc.DocumentElement;
+			nodeList = root.SelectNodes("descendant::page[@id='0']");
 			
 			nodeList = nodeList[0].ChildNodes;
 			return nodeList[LevelNumber].InnerText;
@@ -36,9 +35,8 @@ public class Say : MonoBehaviour {
 		
 		xmldoc.LoadXml(File.ReadAllText(Application.streamingAssetsPath + "/" + filename + ".xml"));
 		XmlNodeList nodeList;
-		XmlNode myPers = xmldoc.DocumentElement;
-		string myWay2 = "descendant::page[@id='0']";
-		nodeList = myPers.SelectNodes(myWay2);
+		XmlNode root = xmldoc.DocumentElement;
+		nodeList = root.SelectNodes("descendant::page[@id='0']");
 		
 		nodeList = nodeList[0].ChildNodes;
 		return nodeList[LevelNumber].InnerText;
