@@ -203,10 +203,10 @@ public class Center : MonoBehaviour {
 	/// Runs each time the piece enters a tile trigger. It scores listed tile names, grows the shot
 	/// effect and may award a reward bag.
 	/// </summary>
-	void OnTriggerEnter(Collider flowertriger)
+	void OnTriggerEnter(Collider coll)
 	{
-		CollEnterName = flowertriger.name;
-		if (flowertriger.name == "most")
+		CollEnterName = coll.name;
+		if (coll.name == "most")
 		{
 			StartCoroutine(RekaChekLost());
 		}
@@ -215,7 +215,7 @@ public class Center : MonoBehaviour {
 		{
 			shot.GetComponent<ParticleSystem>().Play();
 		}
-		collname = flowertriger.name;
+		collname = coll.name;
 		// Each trigger resets the idle countdown to 3. Svernylas then needs about three quiet
 		// seconds before it plays the mud animation.
 		edem = 3;
@@ -227,17 +227,17 @@ public class Center : MonoBehaviour {
 		}
 		
 		#region chech to next LVL
-		if ((flowertriger.gameObject.name != "up_kamen" || flowertriger.gameObject.name != "down_kamen" || flowertriger.gameObject.name != "left_kamen" || flowertriger.gameObject.name != "right_kamen") &&
+		if ((coll.gameObject.name != "up_kamen" || coll.gameObject.name != "down_kamen" || coll.gameObject.name != "left_kamen" || coll.gameObject.name != "right_kamen") &&
 
 
-		    (flowertriger.gameObject.name == "NoRight" || flowertriger.gameObject.name == "NoLeft" || flowertriger.gameObject.name == "NoDown" ||
-		    flowertriger.gameObject.name == "NoUp" || flowertriger.gameObject.name == "Cube" || flowertriger.gameObject.name == "ozer" ||
-		    flowertriger.gameObject.name == "Exitindown" || flowertriger.gameObject.name == "Exitinup" || flowertriger.gameObject.name == "Exitinright" ||
-		    flowertriger.gameObject.name == "Exitinleft" || flowertriger.gameObject.name == "indown" || flowertriger.gameObject.name == "inup" || flowertriger.gameObject.name == "inright" || flowertriger.gameObject.name == "inleft" ||
+		    (coll.gameObject.name == "NoRight" || coll.gameObject.name == "NoLeft" || coll.gameObject.name == "NoDown" ||
+		    coll.gameObject.name == "NoUp" || coll.gameObject.name == "Cube" || coll.gameObject.name == "ozer" ||
+		    coll.gameObject.name == "Exitindown" || coll.gameObject.name == "Exitinup" || coll.gameObject.name == "Exitinright" ||
+		    coll.gameObject.name == "Exitinleft" || coll.gameObject.name == "indown" || coll.gameObject.name == "inup" || coll.gameObject.name == "inright" || coll.gameObject.name == "inleft" ||
 		 		//Many block		    
-		    flowertriger.gameObject.name == "NoDownNoLeft" || flowertriger.gameObject.name == "NoDownNoRight"||
-		    flowertriger.gameObject.name == "NoDownNoUp"||flowertriger.gameObject.name == "NoUpNoLeft"||flowertriger.gameObject.name == "NoUpNoLeft"||
-		    flowertriger.gameObject.name == "NoRightNoLeft" || flowertriger.gameObject.name == "NoUpNoRight"
+		    coll.gameObject.name == "NoDownNoLeft" || coll.gameObject.name == "NoDownNoRight"||
+		    coll.gameObject.name == "NoDownNoUp"||coll.gameObject.name == "NoUpNoLeft"||coll.gameObject.name == "NoUpNoLeft"||
+		    coll.gameObject.name == "NoRightNoLeft" || coll.gameObject.name == "NoUpNoRight"
  
 		    ))
 		{

@@ -16,12 +16,12 @@ public class GoDownKamen : MonoBehaviour {
 	// The time of the last trigger taken; the triggers of one cell all come at the same time.
 	float enteredAt = -1;
 	
-	void OnTriggerEnter (Collider flowertriger)
+	void OnTriggerEnter (Collider coll)
 	{
 		// A bridge piece may only be placed on a cell named "reka"; any other collider blocks it.
 		if(most)
 		{
-		if(flowertriger.gameObject.name == "reka")
+		if(coll.gameObject.name == "reka")
 		{
 			flower = true;
 		}
@@ -35,13 +35,13 @@ public class GoDownKamen : MonoBehaviour {
 		// Names in this list block a downward move, including every variant with "NoDown" in its
 		// name; any other name, the first of its cell, lets the stone pass. CountCube is 1 when
 		// blocked and 0 when free.
-		if(flowertriger.gameObject.name == "Sphere2" || flowertriger.gameObject.name == "Cube" || flowertriger.gameObject.name == "Gorizontal" || flowertriger.gameObject.name == "kamen"
-			|| flowertriger.gameObject.name == "NoDown" || flowertriger.gameObject.name == "NoDownNoLeft" || flowertriger.gameObject.name == "NoDownNoRight" || flowertriger.gameObject.name == "NoDownNoUp"
-			|| flowertriger.gameObject.name == "NoLeftRightDown" || flowertriger.gameObject.name == "NoLeftDownUp" || flowertriger.gameObject.name == "NoUpDownRight"
-				||flowertriger.gameObject.name == "MNoDown" || flowertriger.gameObject.name == "MNoDownNoLeft" || flowertriger.gameObject.name == "MNoDownNoRight" || flowertriger.gameObject.name == "MNoDownNoUp"
-				|| flowertriger.gameObject.name == "fire"
-				|| flowertriger.gameObject.name == "water"|| flowertriger.gameObject.name == "teleport"|| flowertriger.gameObject.name == "MNoUpNoRight"|| flowertriger.gameObject.name == "MNoUpNoLeft"
-				||flowertriger.gameObject.name == "MNoDownNoLeft" || flowertriger.gameObject.name == "MNoDownNoRight") 
+		if(coll.gameObject.name == "Sphere2" || coll.gameObject.name == "Cube" || coll.gameObject.name == "Gorizontal" || coll.gameObject.name == "kamen"
+			|| coll.gameObject.name == "NoDown" || coll.gameObject.name == "NoDownNoLeft" || coll.gameObject.name == "NoDownNoRight" || coll.gameObject.name == "NoDownNoUp"
+			|| coll.gameObject.name == "NoLeftRightDown" || coll.gameObject.name == "NoLeftDownUp" || coll.gameObject.name == "NoUpDownRight"
+				||coll.gameObject.name == "MNoDown" || coll.gameObject.name == "MNoDownNoLeft" || coll.gameObject.name == "MNoDownNoRight" || coll.gameObject.name == "MNoDownNoUp"
+				|| coll.gameObject.name == "fire"
+				|| coll.gameObject.name == "water"|| coll.gameObject.name == "teleport"|| coll.gameObject.name == "MNoUpNoRight"|| coll.gameObject.name == "MNoUpNoLeft"
+				||coll.gameObject.name == "MNoDownNoLeft" || coll.gameObject.name == "MNoDownNoRight") 
 		{
 			flower = false;
 			CountCube = 1;

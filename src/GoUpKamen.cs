@@ -18,11 +18,11 @@ public class GoUpKamen : MonoBehaviour {
 	public int CountCube;    
 	// The time of the last trigger taken; the triggers of one cell all come at the same time.
 	float enteredAt = -1;
-	void OnTriggerEnter (Collider flowertriger) {	    
-		CollName=flowertriger.name;
+	void OnTriggerEnter (Collider coll) {	    
+		CollName=coll.name;
 		// With most set, only a cell named "reka" counts as free; every other collider blocks.
 		if (most){
-			if(flowertriger.gameObject.name=="reka"){
+			if(coll.gameObject.name=="reka"){
 				flower=true;
 			} else {
 				flower=false;
@@ -32,29 +32,29 @@ public class GoUpKamen : MonoBehaviour {
 		// blocking object must be added to this list by name.
 		if (!most){
 			if (
-				flowertriger.gameObject.name=="Sphere2" ||//net
-				flowertriger.gameObject.name=="Cube" ||//net    
-				flowertriger.gameObject.name=="Gorizontal" ||//net
-				flowertriger.gameObject.name=="NoUp" ||
-				flowertriger.gameObject.name=="NoUpNoLeft" ||
-				flowertriger.gameObject.name=="NoUpNoRight" ||
-				flowertriger.gameObject.name=="NoDownNoUp"||   
-				flowertriger.gameObject.name=="NoUpDownRight" ||
-				flowertriger.gameObject.name=="NoLeftUpRight"
-			    ||	flowertriger.gameObject.name=="NoLeftDownUp"
-			    ||	flowertriger.gameObject.name=="NoLeftRightUp"
-			    ||	flowertriger.gameObject.name=="MNoUp" 
-			    ||	flowertriger.gameObject.name=="MNoUpNoLeft" 
-			    ||	flowertriger.gameObject.name=="MNoUpNoRight" 
-			    ||	flowertriger.gameObject.name=="MNoDownNoUp"
-			    ||	flowertriger.gameObject.name=="kamen"
-			    ||	flowertriger.gameObject.name=="fire"
-			    ||	flowertriger.gameObject.name=="water"
-			    ||	flowertriger.gameObject.name=="teleport"	 
-			    ||	flowertriger.gameObject.name=="MNoUpNoRight"
-			    ||	flowertriger.gameObject.name=="MNoUpNoLeft"
-			    ||	flowertriger.gameObject.name=="MNoDownNoLeft"	
-			    ||	flowertriger.gameObject.name=="MNoDownNoRight"	){
+				coll.gameObject.name=="Sphere2" ||//net
+				coll.gameObject.name=="Cube" ||//net    
+				coll.gameObject.name=="Gorizontal" ||//net
+				coll.gameObject.name=="NoUp" ||
+				coll.gameObject.name=="NoUpNoLeft" ||
+				coll.gameObject.name=="NoUpNoRight" ||
+				coll.gameObject.name=="NoDownNoUp"||   
+				coll.gameObject.name=="NoUpDownRight" ||
+				coll.gameObject.name=="NoLeftUpRight"
+			    ||	coll.gameObject.name=="NoLeftDownUp"
+			    ||	coll.gameObject.name=="NoLeftRightUp"
+			    ||	coll.gameObject.name=="MNoUp" 
+			    ||	coll.gameObject.name=="MNoUpNoLeft" 
+			    ||	coll.gameObject.name=="MNoUpNoRight" 
+			    ||	coll.gameObject.name=="MNoDownNoUp"
+			    ||	coll.gameObject.name=="kamen"
+			    ||	coll.gameObject.name=="fire"
+			    ||	coll.gameObject.name=="water"
+			    ||	coll.gameObject.name=="teleport"	 
+			    ||	coll.gameObject.name=="MNoUpNoRight"
+			    ||	coll.gameObject.name=="MNoUpNoLeft"
+			    ||	coll.gameObject.name=="MNoDownNoLeft"	
+			    ||	coll.gameObject.name=="MNoDownNoRight"	){
 				// CountCube is 1 when blocked and 0 when free, mirroring flower.
 				flower=false;CountCube=1;    
 			} else if(Time.time!=enteredAt){
