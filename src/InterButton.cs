@@ -443,7 +443,7 @@ public class InterButton : MonoBehaviour {
 		{
 			
 			iTween.ScaleTo( box, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time",1f,"easetype",iTween.EaseType.easeInOutElastic));
-			iTween.ColorTo( box, iTween.Hash("a",0, "time",0.5f));		
+			iTween.ColorTo( box.gameObject, iTween.Hash("a",0, "time",0.5f));		
 
 		}
 			iTween.ScaleTo( gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time",1f,"easetype",iTween.EaseType.easeInOutElastic));
@@ -458,7 +458,7 @@ public class InterButton : MonoBehaviour {
 		{
 			
 			iTween.ScaleTo( box, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time",1f,"easetype",iTween.EaseType.easeInOutElastic));
-			iTween.ColorTo( box, iTween.Hash("a",0, "time",0.5f));
+			iTween.ColorTo( box.gameObject, iTween.Hash("a",0, "time",0.5f));
 			
 		}
 
