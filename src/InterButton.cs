@@ -542,14 +542,14 @@ public class InterButton : MonoBehaviour {
 		GameObject WIN = Instantiate(Resources.Load("prefabs/IconShop"),new Vector3(500, 50,500),Quaternion.Euler(0,0,0)) as GameObject;
 
 	
-		foreach (Transform Windows in WIN.transform)
+		foreach (Transform child in WIN.transform)
 		{
 
 			// Back_day fades only to half alpha so the scene behind it stays visible.
-			if(Windows.name != "Back_day"){
-				iTween.ColorTo( Windows.gameObject, iTween.Hash("a",1f, "time",0.7f));
+			if(child.name != "Back_day"){
+				iTween.ColorTo( child.gameObject, iTween.Hash("a",1f, "time",0.7f));
 			}else{
-				iTween.ColorTo( Windows.gameObject, iTween.Hash("a",0.5f, "time",0.7f));
+				iTween.ColorTo( child.gameObject, iTween.Hash("a",0.5f, "time",0.7f));
 			}
 
 
