@@ -253,19 +253,19 @@ public	IEnumerator ChekHint()
 		
 		if(m[point+1]==1 || m[point+1]==2 || m[point+1]==7)
 		{
-			left=1;
-		}
-		else
-		{
-			left=0;
-		}
-		if(m[point-1]==1 || m[point-1]==4 || m[point-1]==7)
-		{
 			right=1;
 		}
 		else
 		{
 			right=0;
+		}
+		if(m[point-1]==1 || m[point-1]==4 || m[point-1]==7)
+		{
+			left=1;
+		}
+		else
+		{
+			left=0;
 		}
 		
 		// A dead end is when all four neighbours count as blocked.
