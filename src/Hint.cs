@@ -346,7 +346,7 @@ public	IEnumerator ChekHint()
 	/// </summary>
 	void PrintPole(int mycol)
 	{
-		int mcol=mycol;
+		int rowEnd=mycol;
 		arr="";
 		arrsteps="";
 		for(int i=0;i<m.Length;i++)
@@ -358,11 +358,11 @@ public	IEnumerator ChekHint()
 				}
 				arrsteps=arrsteps+steps[i];
 
-			if(i==mcol-1)
+			if(i==rowEnd-1)
 			{              	
 				arr=arr+"\n";
 				arrsteps=arrsteps+"\n";
-				mcol=mcol+mycol;
+				rowEnd=rowEnd+mycol;
 			}
 		}
 		print(arr);
