@@ -251,7 +251,7 @@ public class interfeis : MonoBehaviour {
         float post = Screen.height/2* 40/100;
 		int fontSize=	Screen.width*4/100;
         // The tally step starts at 5% of the score; 1000 points count up by 50.
-        int x = GameObject.Find("GLOBAL").GetComponent<Global>().ochki*5/100;
+        int step = GameObject.Find("GLOBAL").GetComponent<Global>().ochki*5/100;
         int fs = 0;
         int flowers= GameObject.Find("GLOBAL").GetComponent<Global>().ochki;
         GameObject.Find("Flower_score").GetComponent<ParticleSystemRenderer>().mesh = GameObject.Find("Sphere_shot").GetComponent<ParticleSystemRenderer>().mesh;
@@ -268,14 +268,14 @@ public class interfeis : MonoBehaviour {
         // ends.
         while (flower < flowers)
         {
-            flower = flower + x;
+            flower = flower + step;
             if (flower > flowers-(flowers*10/100))
             {
-                x = 10;
+                step = 10;
             }
             if (flower > flowers-20)
             {
-                x = 1;
+                step = 1;
             }
             if (flower == flowers)
             {
@@ -331,9 +331,9 @@ public class interfeis : MonoBehaviour {
 		// The gain is spread over 30 steps of 0.06 seconds; integer division drops the remainder,
 		// so the saved value is written again at the end. A gain of 95 counts by 3 to 90, then
 		// jumps to 95.
-		int moneyNow=PlayerPrefs.GetInt("money")-money;
+		int gain=PlayerPrefs.GetInt("money")-money;
 		for(int i =0; i<30; i++){
-			money = money+(moneyNow/30);
+			money = money+(gain/30);
 			MoneyText.GetComponent<TextMesh>().text = money.ToString();
 			yield return new WaitForSeconds(0.06f);
 		}
