@@ -34,9 +34,9 @@ public class interfeis : MonoBehaviour {
         //позиция правого-верхнего угла в мировое пространство
 
 		Vector3 point = Camera.main.ViewportToWorldPoint(new Vector3(1,1, Camera.main.nearClipPlane));
-		float results = Screen.width / 100.0f;
-		float results2 = Screen.height / 100.0f;
-		float rezult = results / results2 * results;
+		float width = Screen.width / 100.0f;
+		float height = Screen.height / 100.0f;
+		float aspect = width / height * width;
 		float xpos = 1.0f;
 		float xpos2 = 2.7f;
 		int startmargin=0;
@@ -54,8 +54,8 @@ public class interfeis : MonoBehaviour {
 
 		//Создание интерфейса
 
-		GameObject Cloner11 = Instantiate(Resources.Load("prefabs/Interface")) as GameObject;
-		Cloner11.name="MainInterface";
+		GameObject mainInterface = Instantiate(Resources.Load("prefabs/Interface")) as GameObject;
+		mainInterface.name="MainInterface";
 		// The level label starts fully transparent.
 		iTween.ColorTo	(	GameObject.Find("LevelText"), iTween.Hash(	"a",      0));
 		
