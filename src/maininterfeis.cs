@@ -22,7 +22,7 @@ public class maininterfeis : MonoBehaviour {
 	{
 		// Viewport (1,1) is the top-right corner, so x here is the right screen edge in world
 		// units; its negation is the left edge only when the camera sits at x 0.
-		Vector3 bottomLeft = Camera.main.ViewportToWorldPoint(new Vector3(1, 1, Camera.main.nearClipPlane));
+		Vector3 topRight = Camera.main.ViewportToWorldPoint(new Vector3(1, 1, Camera.main.nearClipPlane));
 	 
 	var width = Screen.width/100f;
 	var height = Screen.height/100f;
@@ -32,11 +32,11 @@ public class maininterfeis : MonoBehaviour {
 	// With an edge x of 5, ButMail goes to -8, Options to -11, but_options to -16, Like to 8 and
 	// MoreGame to 11. These are local positions, matching world ones only under an untransformed
 	// parent.
-	ButMail.transform.localPosition = new Vector3 (-bottomLeft.x-3,ButMail.transform.localPosition.y, ButMail.transform.localPosition.z);
-	Options.transform.localPosition = new Vector3 (-bottomLeft.x-6,Options.transform.localPosition.y, Options.transform.localPosition.z);
-	but_options.transform.localPosition =new Vector3 (-bottomLeft.x-11,but_options.transform.localPosition.y, but_options.transform.localPosition.z);
-	Like.transform.localPosition = new Vector3 (bottomLeft.x+3,Like.transform.localPosition.y, Like.transform.localPosition.z);
-	MoreGame.transform.localPosition = new Vector3 (bottomLeft.x+6,MoreGame.transform.localPosition.y, MoreGame.transform.localPosition.z);
+	ButMail.transform.localPosition = new Vector3 (-topRight.x-3,ButMail.transform.localPosition.y, ButMail.transform.localPosition.z);
+	Options.transform.localPosition = new Vector3 (-topRight.x-6,Options.transform.localPosition.y, Options.transform.localPosition.z);
+	but_options.transform.localPosition =new Vector3 (-topRight.x-11,but_options.transform.localPosition.y, but_options.transform.localPosition.z);
+	Like.transform.localPosition = new Vector3 (topRight.x+3,Like.transform.localPosition.y, Like.transform.localPosition.z);
+	MoreGame.transform.localPosition = new Vector3 (topRight.x+6,MoreGame.transform.localPosition.y, MoreGame.transform.localPosition.z);
 
 	}
     public void Menu()
