@@ -45,8 +45,8 @@ public class SendMail : MonoBehaviour {
 	public void Close(GameObject win){
 			StartCoroutine(closeWin(win));
 	}	
-	public void ChangeLanguage(string lng){
-		PlayerPrefs.SetString("language",lng);	
+	public void ChangeLanguage(string language){
+		PlayerPrefs.SetString("language",language);	
 		// Every text component reloads at once in the new language, TextLoad from the reread list.
 		foreach(MyLoadXML xml in FindObjectsOfType(typeof(MyLoadXML))){xml.Start();}
 		foreach(TextLoad Obj in FindObjectsOfType(typeof(TextLoad))){Obj.SendMessage("loadtext");}
@@ -56,7 +56,7 @@ public class SendMail : MonoBehaviour {
 			titles[i].SetActive(false);
 		}for(int i = 0; i < titles.Length; i ++){
 			
-			if(titles[i].name == lng){
+			if(titles[i].name == language){
 				titles[i].SetActive(true);
 			}}
 		
@@ -169,10 +169,10 @@ public class SendMail : MonoBehaviour {
 		StartCoroutine(send(text.GetComponent<Text>().text));
 	}
 	public void RemoveAll(){
-		string lng = PlayerPrefs.GetString("language");
+		string language = PlayerPrefs.GetString("language");
 		// Clears all saved progress and settings but keeps the chosen language.
 		PlayerPrefs.DeleteAll();
-		PlayerPrefs.SetString("language",lng);
+		PlayerPrefs.SetString("language",language);
 	}
 	IEnumerator send(string txt){
 		// Messages of five characters or fewer are not sent.
