@@ -13,8 +13,8 @@ public class GVmost : MonoBehaviour {
 	/// While "Sphere" is on the bridge both ends are named "Cube", so movement probes treat them as
 	/// blocked.
 	/// </summary>
-	void OnTriggerEnter (Collider collname) {
-	if(collname.gameObject.name=="Sphere"){
+	void OnTriggerEnter (Collider coll) {
+	if(coll.gameObject.name=="Sphere"){
 	goup.name = "Cube";
 	godown.name = "Cube";
 		}
@@ -22,8 +22,8 @@ public class GVmost : MonoBehaviour {
 	/// <summary>
 	/// Exit restores the names "goup" and "godown", whatever the ends were called before.
 	/// </summary>
-	void OnTriggerExit (Collider collname) {
-	if(collname.gameObject.name=="Sphere"){
+	void OnTriggerExit (Collider coll) {
+	if(coll.gameObject.name=="Sphere"){
 	goup.name = "goup";
 	godown.name = "godown"; 
 		}
