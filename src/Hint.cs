@@ -253,19 +253,19 @@ public	IEnumerator ChekHint()
 		
 		if(m[point+1]==1 || m[point+1]==2 || m[point+1]==7)
 		{
-			left=1;
-		}
-		else
-		{
-			left=0;
-		}
-		if(m[point-1]==1 || m[point-1]==4 || m[point-1]==7)
-		{
 			right=1;
 		}
 		else
 		{
 			right=0;
+		}
+		if(m[point-1]==1 || m[point-1]==4 || m[point-1]==7)
+		{
+			left=1;
+		}
+		else
+		{
+			left=0;
 		}
 		
 		// A dead end is when all four neighbours count as blocked.
@@ -346,7 +346,7 @@ public	IEnumerator ChekHint()
 	/// </summary>
 	void PrintPole(int mycol)
 	{
-		int mcol=mycol;
+		int rowEnd=mycol;
 		arr="";
 		arrsteps="";
 		for(int i=0;i<m.Length;i++)
@@ -358,11 +358,11 @@ public	IEnumerator ChekHint()
 				}
 				arrsteps=arrsteps+steps[i];
 
-			if(i==mcol-1)
+			if(i==rowEnd-1)
 			{              	
 				arr=arr+"\n";
 				arrsteps=arrsteps+"\n";
-				mcol=mcol+mycol;
+				rowEnd=rowEnd+mycol;
 			}
 		}
 		print(arr);
